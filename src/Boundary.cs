@@ -1,0 +1,18 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Boundary
+{
+	public Vector2 min;
+	public Vector2 max;
+	
+	/// <summary>
+	/// Both corners start at zero, giving an empty area until they are set.
+	/// </summary>
+	public Boundary ()
+	{
+		min = Vector2.zero;
+		max = Vector2.zero;
+	}
+}

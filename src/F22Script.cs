@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class F22Script : MonoBehaviour {
+
+
+    /// <summary>
+    /// Path points are passed to iTween.PutOnPath in this order.
+    /// </summary>
+    public Transform[] WayPoints;
+    // Use this for initialization
+    void Start () {
+        while (true)
+        {
+            iTween.PutOnPath(this.gameObject, WayPoints, 1f);
+        }
+    }
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,141 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+using SimpleJSON;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Persistent singleton that signs in to the platform leaderboard, reports scores and holds the
+/// ranked users plus the local player.
+/// </summary>
+public class LeaderBoardManager : SingeltonBase<LeaderBoardManager>
+{
+    public int top_numbers = 5;
+    public bool isLeaderBoardReady;
+    public string leaderboard = "YOUR_LEADERBOARD_ID";
+
+    private List<UserData> users;
+    private UserData player;
+    private string[] U_names;
+    private bool isPlayerLoaded = false;
+
+    void Start()
+    {
+        users = new List<UserData>();
+        player = new UserData();
+        Debug.Log("LB Call for Login");
+            Debug.Log("LB Into android group");
+        
+           // Kept across scene loads so the sign-in and cached data outlive the menu scene.
+           DontDestroyOnLoad(gameObject);
+        // Login runs one second after Start. Invoke looks the method up by name, so renaming
+        // LoginLeaderBoard needs this string changed too.
+        Invoke("LoginLeaderBoard", 1f);
+    }
+
+    #region LeaderBoared methods
+
+    public void OnAddScoreToLeaderBorad(long val)
+    {
+        // When not signed in the score is dropped, with no queue or retry.
+        if (Social.localUser.authenticated)
+        {
+            Debug.Log("LB Add score local user id:" + Social.localUser.id);
+            Social.ReportScore(val, leaderboard, (bool success) =>
+            {
+                if (success)
+                {
+                    Debug.Log(("LB Update Score Success: " + val));
+                }
+                else
+                {
+                    Debug.Log("LB Update Score Fail");
+                }
+            });
+        }
+    }
+
+    public void OnShowLeaderBoard()
+    {
+        Debug.Log("LB Call to leaderboard");
+    }
+
+    private void getUserNames()
+    {
+        Debug.Log("LB getuserNamesFuntion");      
+        // One slot per user plus one; the player's id always takes the last slot, e.g. 5 users
+        // give 6 ids with the player at index 5.
+        this.U_names = new string[users.Count + 1];
+        for (int i = 0; i < U_names.Length - 1; i++)
+        {
+            this.U_names[i] = users[i].id;
+        }
+        U_names[U_names.Length - 1] = player.id;
+    }
+
+    public void TopScores()
+    {
+        StartCoroutine(TopScores_fn());
+    }
+
+    IEnumerator TopScores_fn()
+    {
+        yield return new WaitForSeconds(1);        
+        users.Clear();
+        
+            List<string> U_names = new List<string>();
+            bool playerisavtive = Social.localUser.authenticated;
+       
+    }
+    #endregion
+
+    public List<UserData> getUsersData()
+    {
+        return users;
+    }
+
+    public UserData getPlayerData()
+    {
+        return player;
+    }
+
+    public void GetPlayerScore()
+    {
+        // Both flags are reset first, so the view started below waits until isLeaderBoardReady is
+        // set again.
+        isLeaderBoardReady = false;
+        isPlayerLoaded = false;
+        player.id = "1245585";
+        Debug.Log("LB GetPlayerScore");
+        // Needs a LeaderBoardData in the loaded scene; FindObjectOfType returns null when there is
+        // none.
+        LeaderBoardData lbd = GameObject.FindObjectOfType<LeaderBoardData>();
+        lbd.WaitForLeaderBoardLoad();
+        Debug.Log("LB Calling Top Score");
+        TopScores();
+    }
+
+    private void LoginLeaderBoard()
+    {
+        Debug.Log("LB Login Call");
+
+        Social.localUser.Authenticate((bool success) =>
+        {
+            if (success)
+            {
+                Debug.Log(("LB Login Sucess"));
+            }
+            else
+            {
+                Debug.Log("LB Login failed");
+            }
+        });
+
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,88 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public class LevelSelection : MonoBehaviour {
+
+	//list of levels
+	public GameObject[] levels;
+	public float tweenTime;
+	private int currentLevel;
+
+	public LevelCompleteFailScript LevelScript;
+	// Use this for initialization
+	void Start () {
+	}
+
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+	void OnEnable(){
+		if (Constants.LevelSwitchFromMenu) {
+			LeanTween.moveLocalY(this.gameObject,0,tweenTime).setEase (LeanTweenType.easeOutBack);
+		} else {
+			LeanTween.moveLocalY(this.gameObject,-270,tweenTime).setEase (LeanTweenType.easeOutBack);
+		}
+		currentLevel = PreferenceManager.getLevelNumber();
+		// The grid shows 12 levels per page: earlier slots are locked as done, the current one
+		// pulses, later ones are hidden.
+		for (int i = 0; i < 12; i++) {
+			// When the level is a multiple of 12 no slot matches here, so the block below marks
+			// the last slot as current.
+			if(i < currentLevel %12 -1){
+				levels [i].GetComponent<Collider>().enabled = false;
+				levels[i].gameObject.GetComponent<tk2dSprite>().SetSprite(2);
+				levels [i].gameObject.GetComponentInChildren<TextMesh>().text = string.Empty;
+				LeanTween.cancel (levels[i]);
+			}
+			else if(i == currentLevel %12 -1){
+				levels [i].GetComponent<Collider>().enabled = true;
+				levels[i].gameObject.GetComponent<tk2dSprite>().SetSprite(0);
+				levels [i].gameObject.GetComponentInChildren<TextMesh>().text = currentLevel.ToString();
+				LeanTween.scale (levels [i].gameObject, new Vector3 (1.2f, 1.2f, 1), 0.3f).setLoopPingPong ();
+			}
+			else if(i > currentLevel %12 -1){
+				levels [i].GetComponent<Collider>().enabled = false;
+				levels[i].gameObject.GetComponent<tk2dSprite>().SetSprite(5);
+				levels [i].gameObject.GetComponentInChildren<TextMesh>().text = string.Empty;
+				LeanTween.cancel (levels [i]);
+			}
+		}
+
+		if (currentLevel % 12 == 0) {
+			levels [11].GetComponent<Collider>().enabled = true;
+			levels [11].gameObject.GetComponent<tk2dSprite>().SetSprite(0);
+			Debug.Log("CurrentLevel" + currentLevel);
+			levels [11].gameObject.GetComponentInChildren<TextMesh>().text = currentLevel.ToString();
+			LeanTween.scale (levels [11].gameObject, new Vector3 (1.2f, 1.2f, 1), 0.3f).setLoopPingPong ();
+
+		}
+	}
+
+	public void onBack(){
+		// The object is switched off before the tween, so the move-back is set up while the panel
+		// is hidden.
+		this.gameObject.SetActive (false);
+		if (Constants.LevelSwitchFromMenu) {
+			LeanTween.moveLocalY(this.gameObject,538.4f,tweenTime).setEase (LeanTweenType.easeOutBack);
+		} else {
+			LeanTween.moveLocalY(this.gameObject,270.4f,tweenTime).setEase (LeanTweenType.easeOutBack);
+		}
+	}
+
+	public void onLevelButton(){
+		if (Constants.LevelSwitchFromMenu) {
+			Constants.Current_Scene = Constants.Android_Scene.LOADING;
+			SceneManager.LoadScene("LoadingScene");
+		} else {
+			// Slides the panel away, moves on through the level-complete screen and shows its
+			// other root in place of this panel.
+			LeanTween.moveLocalY(this.gameObject,270.4f,tweenTime).setEase (LeanTweenType.easeOutBack);
+			LevelScript.OnNext ();
+			LevelScript.OtherRoot.SetActive(true);
+			this.gameObject.SetActive (false);
+		}
+	}
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public static class PoolingSystemExtensions
+{
+    /// <summary>
+    /// Thin wrappers that forward to PoolingSystem, so a GameObject can call these directly.
+    /// </summary>
+    public static void DestroyAPS(this GameObject myobject)
+    {
+        PoolingSystem.DestroyAPS(myobject);
+    }
+
+    public static void PlayEffect(this GameObject particleEffect, int particlesAmount)
+    {
+        PoolingSystem.PlayEffect(particleEffect, particlesAmount);
+
+    }
+
+    public static void PlaySound(this GameObject soundSource)
+    {
+        PoolingSystem.PlaySound(soundSource);
+    }
+}
