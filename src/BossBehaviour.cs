@@ -309,7 +309,7 @@ public class BossBehaviour : MonoBehaviour {
 					counter=0f;
 					
 				}
-				else if(HideScript.animType == HidePoint.Type.NORMAL) {
+				else if(HideScript.animType == HidePoint.Type.IDLE) {
 					
 					if(phone!=null) {
 						phone.SetActive (false);

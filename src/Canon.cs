@@ -73,7 +73,7 @@ public class Canon : MonoBehaviour
 
 		if (this.isFiredByPlayer)
 		{
-			base.StartCoroutine("Fire", this.startDelay);
+			base.Invoke("Fire", this.startDelay);
 			return;
 		}
 		// Enemy cannons fire every rateOfFire seconds until stopCPUFire stops the loop.
@@ -109,8 +109,9 @@ public class Canon : MonoBehaviour
 		this.isFiring = false;
 	}
 
-	private IEnumerator continuousFire()
+	private IEnumerator continuousFire(float delay)
 	{
+		yield return new WaitForSeconds(delay);
 		do
 		{
 			this.Fire();

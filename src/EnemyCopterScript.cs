@@ -17,7 +17,6 @@ public class EnemyCopterScript : EnemyScript
 		LeanTween.moveY (gameObject, -10, 3);
 
 		StartCoroutine ("showParticles");
-		Invoke ("crashSound", 2);
 	}
 
 	IEnumerator showParticles()

@@ -324,7 +324,7 @@ public class EnemyScript : MonoBehaviour
         {
             switch (LMC.currentLevelData.missionType)
             {
-                case LevelData.MissionType.ShootEveryone:
+                case LevelData.MissionType.StandAndDeliver:
 
                     if (self != null)
                     {
@@ -761,7 +761,7 @@ public class EnemyScript : MonoBehaviour
         {
             switch (LMC.currentLevelData.missionType)
             {
-                case LevelData.MissionType.ShootEveryone:
+                case LevelData.MissionType.StandAndDeliver:
                     if (self != null)
                     {
                         StopCoroutine("SADmoveToTargetNavMesh");

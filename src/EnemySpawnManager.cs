@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Places enemies at level spawn points for SearchAndDestroy and PointAtoB missions, and raises
+/// Places enemies at level spawn points for StandAndDeliver and PointAtoB missions, and raises
 /// OnLevelCompleted or ends the game on kills and escapes.
 /// </summary>
 public class EnemySpawnManager : MonoBehaviour
@@ -138,7 +138,7 @@ public class EnemySpawnManager : MonoBehaviour
 
         switch (LMC.currentLevelData.missionType)
         {
-            case LevelData.MissionType.SearchAndDestroy:
+            case LevelData.MissionType.StandAndDeliver:
                 {
                     saveSpawnPoints(LMC.currentLevelData.SADLevelPosition);
                 }
@@ -167,7 +167,7 @@ public class EnemySpawnManager : MonoBehaviour
     {
         switch (LMC.currentLevelData.missionType)
         {
-            case LevelData.MissionType.SearchAndDestroy:
+            case LevelData.MissionType.StandAndDeliver:
                 {
                     StartCoroutine("SADSpawnRoutine");
                 }
@@ -263,7 +263,7 @@ public class EnemySpawnManager : MonoBehaviour
     {
         switch (LMC.currentLevelData.missionType)
         {
-            case LevelData.MissionType.SearchAndDestroy:
+            case LevelData.MissionType.StandAndDeliver:
                 {
                     spawnEnemySAD(pEnemyType);
                 }
@@ -335,7 +335,7 @@ public class EnemySpawnManager : MonoBehaviour
         {
             return;
         }
-        // Same mapping as SearchAndDestroy, but there is no squad case here, so -1 spawns nothing.
+        // Same mapping as StandAndDeliver, but there is no squad case here, so -1 spawns nothing.
         switch (pEnemyType + 1)
         {
             case 1:
@@ -431,7 +431,7 @@ public class EnemySpawnManager : MonoBehaviour
     {
         switch (LMC.currentLevelData.missionType)
         {
-            case LevelData.MissionType.SearchAndDestroy:
+            case LevelData.MissionType.StandAndDeliver:
                 {
                     SADSavePoint(lvlPos);
                 }

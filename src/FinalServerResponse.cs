@@ -1,4 +1,3 @@
-using Assets.Sniper_3D_Gun_Shooter.Scripts.JsonWrappers;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -4,8 +4,6 @@ using System;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System.Collections.Generic;
-using JsonFx.Json;
-using DownloadAssets;
 
 public class GameModes : MonoBehaviour {
 

@@ -39,6 +39,7 @@ public class GameState : MonoBehaviour
 
 	void SwitchScene()
 	{
+		ServerCallHandler.LoginIMEI(this, delegate { });
 		// The menu is loaded only when the weapons load successfully; any other status code leaves
 		// the game on this screen.
 		ServerCallHandler.GetWeapons(this, (ServerConstants.ResponceStatusCodes code, string msg) => {

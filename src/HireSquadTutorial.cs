@@ -60,8 +60,8 @@ public class HireSquadTutorial : MonoBehaviour {
             DisableAll();
             LeanTween.moveLocal(HandAnimation, new Vector3(188.1f, 56.6f, -15f), 1);
             PlayPanel.gameObject.SetActive(true);
-            // Needs a MainMenu in the scene; it closes the squad selection screen.
-            FindObjectOfType<MainMenu>().OnSquadCharacterCancel();
+            // Needs a MainMenuManager in the scene; it closes the squad selection screen.
+            FindObjectOfType<MainMenuManager>().OnSquadCharacterCancel();
         }
     }
 

@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using AppAdvisory.Sniper.AppAdvisory.Sniper3D;
 using UnityStandardAssets.Vehicles.Car;
 
 public class KillShotManager : MonoBehaviour

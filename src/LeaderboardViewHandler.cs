@@ -43,7 +43,7 @@ public class LeaderboardViewHandler : MonoBehaviour
     private tk2dSprite[] buttons;
 
     [SerializeField]
-    private MainMenu mainMenu;
+    private MainMenuManager mainMenu;
 
     [SerializeField]
     private ErrorScreenHandler errorScreen;

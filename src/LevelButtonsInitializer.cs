@@ -40,7 +40,7 @@ public class LevelButtonsInitializer : MonoBehaviour {
 		LevelDataLoader.Instance.getLevelData(Constants.CURRENT_EPISODE, selectedLevel - 1);
 
 		Constants.EventFlowString2 += ":Mission" + selectedLevel;
-		FindObjectOfType<MainMenu>().SendMessage("OnPlayButtonPressed");
+		FindObjectOfType<MainMenuManager>().SendMessage("OnPlayButtonPressed");
 	}
 
 	/// <summary>

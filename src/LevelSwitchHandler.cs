@@ -37,7 +37,7 @@ public class LevelSwitchHandler : MonoBehaviour {
 	/// </summary>
 	public void setStartingPosition(){
 		switch (LMC.currentLevelData.missionType) {
-		case LevelData.MissionType.SAD:
+		case LevelData.MissionType.StandAndDeliver:
 			posNumber = lvlData.SADLevelPosition;
 			currentStartPos = SADstartingPos[posNumber];
 			player.transform.position = currentStartPos.transform.position;

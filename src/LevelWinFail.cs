@@ -331,15 +331,15 @@ public class LevelWinFail : MonoBehaviour
 		bool isTutorialLevel = (Constants.Selected_Level == Sniper3DGameplayTutorialManager.ZoomShootTutorialNum && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial()) || (Constants.Selected_Level == Sniper3DGameplayTutorialManager.ZoomInShootTutorialNum && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial2()) || (Constants.Selected_Level == Sniper3DGameplayTutorialManager.SlowMoTutorialNum && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial3());
 		if (Constants.Selected_Level == Sniper3DGameplayTutorialManager.ZoomInShootTutorialNum && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial2())
 		{
-			Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial2(hasBeenThroughTutorial: true);
+			Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial2(flag: true);
 		}
 		if (Constants.Selected_Level == Sniper3DGameplayTutorialManager.SlowMoTutorialNum && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial3())
 		{
-			Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial3(hasBeenThroughTutorial: true);
+			Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial3(flag: true);
 		}
 		if (Constants.Selected_Level == 1 && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial())
 		{
-			Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(hasBeenThroughTutorial: true);
+			Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(flag: true);
 		}
 		if (PreferenceManager.GetHasFinishedLevel(Constants.Selected_Level))
 		{
@@ -410,7 +410,7 @@ public class LevelWinFail : MonoBehaviour
 			else if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Endless)
 			{
 				SingeltonBase<LevelInfoManager>.Instance.PrevEndlessMissionStatus = 1;
-				Sniper3DTutorialPreferenceManager.SetHasBeenThroughEndlessTutorial(hasBeenThroughTutorial: true);
+				Sniper3DTutorialPreferenceManager.SetHasBeenThroughEndlessTutorial(flag: true);
 			}
 		}
 		int totalScore = 0;
@@ -491,15 +491,15 @@ public class LevelWinFail : MonoBehaviour
 		// Each step starts when the previous tween completes: the total counts up to the time
 		// bonus, then to time bonus plus accuracy. The headshot counter plays only when the
 		// headshot text is not "0".
-		TimeBonusCash.MoveToPostion(0, playSound: true, 1f, delegate
+		TimeBonusCash.MoveToPostion(0, true, 1f, delegate
 		{
 			Constants.AnimateText(this, TotalReward, 0f, Convert.ToInt32(TimeBonusText.text), 0.2f);
-			AccuracyCash.MoveToPostion(0, playSound: true, 1f, delegate
+			AccuracyCash.MoveToPostion(0, true, 1f, delegate
 			{
 				Constants.AnimateText(this, TotalReward, Convert.ToInt32(TimeBonusText.text), Convert.ToInt32(TimeBonusText.text) + Convert.ToInt32(AccuracyText.text), 0.2f);
 				if (HeadShots.text != "0")
 				{
-					HeadShotCash.MoveToPostion(0, playSound: true, 0.3f, delegate
+					HeadShotCash.MoveToPostion(0, true, 0.3f, delegate
 					{
 						Constants.AnimateText(this, TotalRewardGems, 0f, Convert.ToInt32(HeadShots.text), 0.2f);
 					});
@@ -537,7 +537,7 @@ public class LevelWinFail : MonoBehaviour
 				{
 					// A level is marked finished only after the server confirms a win. Later
 					// replays therefore send no XP.
-					PreferenceManager.SetHasFinishedLevel(Constants.Selected_Level, hasFinishedLevel: true);
+					PreferenceManager.SetHasFinishedLevel(Constants.Selected_Level, flag: true);
 				}
 				else if (Constants.discountedWeaponInfo != null && !Constants.getIsGunUnLocked((int)Constants.discountedWeaponInfo.id) && Constants.CachedServerData_GangBO.experiencePoints >= 11 && PreferenceManager.getIsPromoShown() && !PreferenceManager.getIsPromoShownTwice())
 				{

@@ -2,11 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
-using Prime31;
 using System;
 using Newtonsoft.Json;
-using Facebook.Unity;
-using GameAnalyticsSDK;
 
 
 /// <summary>
@@ -1060,6 +1057,14 @@ public class MouseLook : MonoBehaviour
         // stretches at their scaled length.
         float reqTime = missionEndTime - missionStartTime;
         return reqTime;
+    }
+
+    /// <summary>
+    /// Stops the mission timer when the last target is down (Sniper3DEnemyHandler).
+    /// </summary>
+    public void setMissionEndTime()
+    {
+        missionEndTime = Time.time;
     }
 
     public int getTotalBulletsFired()

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
-using GoogleMobileAds.Api;
 
 
 /// <summary>

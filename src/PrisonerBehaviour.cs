@@ -679,9 +679,9 @@ public class PrisonerBehaviour : MonoBehaviour
         }
         else if (damageManager.hp > 0)
         {
-            if (NextPoint.ArrivePointAnim.Equals(Point.Transition.RUN))
+            if (NextPoint.ArrivePointAnim.Equals(Point.Transition.MALEWALK))
             {
-                animator.SetInteger("State", 2); //run
+                animator.SetInteger("State", 2); //Male walk
             }
             else if (NextPoint.ArrivePointAnim.Equals(Point.Transition.MALERUN))
             {
@@ -861,7 +861,7 @@ public class PrisonerBehaviour : MonoBehaviour
                 // Deferred by 0.01 s, so it runs after idle state 1 has been set in this call.
                 Invoke("ShootTarget", 0.01f);
             }
-            else if (!NextPoint.PlayAnimation.Equals(Point.Anim.NONE))
+            else if (!NextPoint.PlayAnimation.Equals(Point.Anim.IDLE))
             {
                 Invoke("switchAfterDelay", 0.01f);
                 StartCoroutine("LookForward");

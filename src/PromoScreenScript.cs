@@ -12,7 +12,7 @@ public class PromoScreenScript : MonoBehaviour
 	public AnimateTweenUsingPositionArray self;
     public AnimateTweenUsingPositionArray confirmDialogue;
     public AnimateTweenUsingPositionArray promo2Dialouge;
-    public MainMenu mainmenu;
+    public MainMenuManager mainmenu;
 	public NewStoreScript store;
     public TextMesh orignalCost;
     public TextMesh newCost;

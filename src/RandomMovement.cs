@@ -69,13 +69,15 @@ public class RandomMovement : MonoBehaviour
                 }
             } else
             {
-                // A looping path restarts at 0; otherwise AnimationEnded is sent to this object.
+                // A looping path restarts at 0; otherwise the path stops and, as after the last
+                // point-by-point leg, the copter starts firing.
                 if (loop)
                 {
                     currentPathPercentage = 0;
                 } else
                 {
-                    gameObject.SendMessage("AnimationEnded");
+                    isOnPath = false;
+                    if (copter != null) copter.OnStartingFire();
                 }
             }
         }

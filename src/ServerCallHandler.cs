@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Security.Cryptography.X509Certificates;
 using Newtonsoft.Json;
 using ResponceStatusCodes = ServerConstants.ResponceStatusCodes;
-using PurchasableInfo = InAppPurchaseHandler.PurchasableInfo;
 
 /// <summary>
 /// Server call handler. 
@@ -90,6 +89,7 @@ public class ServerCallHandler :  MonoBehaviour
 		string requestToSend = ServerConstants.GetJSONFromObject(RequestBuilder.GetLoginRequestObject());
 
 		AppInfo resp = new AppInfo ();
+		LoadUserDataFromLoginBO(ServerConstants.GetValueFromJSON<gangBO>(FakeServer.GangInfo), resp);
 		loginStatusCallback(ResponceStatusCodes.Success, "success");
 	}
 

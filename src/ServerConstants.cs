@@ -2,7 +2,6 @@ using UnityEngine;
 using Newtonsoft.Json;
 using System.Text;
 using System.Text.RegularExpressions;
-using BOGangBounty;
 
 /// <summary>
 /// Server constants.

@@ -1,8 +1,11 @@
 using UnityEngine;
 
 public class SetAnimation : MonoBehaviour {
+	// Animator "State" values: the male run (7) and the death (41) the other character scripts set.
+	public enum Anim { NAV_SPRINT_FRONT = 7, DEATH_1 = 41 }
+
 	public static void setMovementAnim(Animator animator, Point NextPoint){
-		if(NextPoint.ArrivePointAnim==Point.Transition.WALK){
+		if(NextPoint.ArrivePointAnim==Point.Transition.MALEWALK){
 			animator.SetInteger("State",2);
 		}
 		if(NextPoint.ArrivePointAnim==Point.Transition.MALERUN){

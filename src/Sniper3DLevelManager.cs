@@ -182,9 +182,9 @@ public class Sniper3DLevelManager : MonoBehaviour
 
     private void Play()
     {
-        // SendMessage finds the method by name at runtime, so renaming it on MainMenu is not
+        // SendMessage finds the method by name at runtime, so renaming it on MainMenuManager is not
         // caught by the compiler.
-        FindObjectOfType<MainMenu>().SendMessage("OnPlayButtonPressed");
+        FindObjectOfType<MainMenuManager>().SendMessage("OnPlayButtonPressed");
     }
 
     public void OnLevelWindowClicked()
@@ -237,7 +237,7 @@ public class Sniper3DLevelManager : MonoBehaviour
 
 	public void OpenSurvivalLevel()
 	{
-		FindObjectOfType<MainMenu>().SendMessage("OnPlayButtonPressed");
+		FindObjectOfType<MainMenuManager>().SendMessage("OnPlayButtonPressed");
 	}
 
 	/// <summary>

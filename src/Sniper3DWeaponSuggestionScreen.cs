@@ -13,7 +13,7 @@ public class Sniper3DWeaponSuggestionScreen : MonoBehaviour
     int[] suggestionIDs = { 0, 1, 2, 3, 12, 13, 14, 15 };
     int idTOShow = -1;
 
-    public MainMenu menu;
+    public MainMenuManager menu;
     void Awake()
     {
         // When a promo weapon is due, the suggestion screen is suppressed.
@@ -25,7 +25,7 @@ public class Sniper3DWeaponSuggestionScreen : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        menu = FindObjectOfType<MainMenu>();
+        menu = FindObjectOfType<MainMenuManager>();
     }
 
     public void Show()

@@ -4,19 +4,13 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
-using DrameNex.Gameplay.Characters.HUD;
 using Newtonsoft.Json;
 
 /// <summary>
 /// Handles functionality for the main menu
 /// </summary>
-public class MainMenu : MonoBehaviour
+public class MainMenuManager : SingeltonBase<MainMenuManager>
 {
-    /// <summary>
-    /// Set in Start, not Awake, so it is null for any script that reads it before this menu's Start
-    /// has run.
-    /// </summary>
-    public static MainMenu Instance;
     /// <summary>
     /// Back stack of panel changes, where each act holds the undo for one change. It is created in
     /// Start, so no act can be pushed before then.
@@ -27,6 +21,11 @@ public class MainMenu : MonoBehaviour
 	public int numberOfLevelsInEpisode1=10;
     private IAPScreenManager IAPHandler;
     public NewStoreScript StorePrefab;
+    /// <summary>
+    /// The menu scene's store registers itself here (NewStoreScript.Awake), so the refill buttons
+    /// open that store.
+    /// </summary>
+    public NewStoreScript StoreMenu { get { return StorePrefab; } set { StorePrefab = value; } }
     public GameObject SigIn_Btn;
     public GameObject LevelSelectScreen;
 	public AnimateTweenUsingPositionArray MainMenuBottomBar;
@@ -45,6 +44,7 @@ public class MainMenu : MonoBehaviour
 	public AnimateTweenUsingPositionArray LevelsEpisode;                                                //  Episode levels select panel
 	public AnimateTweenUsingPositionArray LevelsTraining;                                               //  Training levels select panel
 	public AnimateTweenUsingPositionArray LevelModes;                                                   //  Training, Campaign, Survival buttons
+	public AnimateTweenUsingPositionArray LevelScreenBottomBar;                                         //  Level screen bottom bar
 	public AnimateTweenUsingPositionArray[] LevelsSerial;                                               //  Serial hunt
 	public AnimateTweenUsingPositionArray RateUs;                                                       //  Rate us panel
 	public AnimateTweenUsingPositionArray LevelUp;                                                      //  Level up panel
@@ -253,8 +253,27 @@ public class MainMenu : MonoBehaviour
             MainMenuBottomBar.OutAnimation();
         };
         PushMenuAct(_menuAct);
+    }
 
-        Instance = this;
+    /// <summary>
+    /// The menu belongs to its scene: unlike the other singletons it is not kept across loads, so
+    /// Instance finds each menu scene's own manager with its panels.
+    /// </summary>
+    public override void Awake()
+    {
+    }
+
+    /// <summary>
+    /// Called by gameplay as it loads the menu. The menu scene's own manager loads the items in
+    /// its Start; a manager without items, which Instance had to create outside the menu scene,
+    /// removes itself at once so it runs no Start and does not hide that manager from Instance.
+    /// </summary>
+    public void LoadMenuItems()
+    {
+        if (TopBar == null)
+        {
+            DestroyImmediate(gameObject);
+        }
     }
 
     public void OnSquadButton()
@@ -285,13 +304,13 @@ public class MainMenu : MonoBehaviour
 	/// the four does nothing.
 	/// </summary>
 	public void onBuyButton(){
-		if (index == (int)SquadMembersStats.SquadMember.DASHER) {
+		if (index == (int)SquadMembersStats.SquadMember.SHARPSHOOTER1) {
 			onSquadSelect1 ();
 		}
-		if (index == (int)SquadMembersStats.SquadMember.ENGINEER) {
+		if (index == (int)SquadMembersStats.SquadMember.SHARPSHOOTER2) {
 			onSquadSelect2 ();
 		}
-		if (index == (int)SquadMembersStats.SquadMember.PROTECTOR) {
+		if (index == (int)SquadMembersStats.SquadMember.SHARPSHOOTER3) {
 			onSquadSelect3 ();
 		}
 		if (index == (int)SquadMembersStats.SquadMember.SHARPSHOOTER4) {
@@ -301,7 +320,7 @@ public class MainMenu : MonoBehaviour
 	//PushMenu Dasher
 	public void onSquadCharacter1()
     {
-		index = (int)SquadMembersStats.SquadMember.DASHER;
+		index = (int)SquadMembersStats.SquadMember.SHARPSHOOTER1;
 		// Every model is hidden first so only the chosen member is shown.
 		foreach (SquadMemberMenuData m in squadDetails) {
 			m.SquadMember.SetActive (false);
@@ -322,7 +341,7 @@ public class MainMenu : MonoBehaviour
     }
 
 	public void onSquadSelect1(){
-		index = (int)SquadMembersStats.SquadMember.DASHER;
+		index = (int)SquadMembersStats.SquadMember.SHARPSHOOTER1;
 		// AddGold with a negative amount spends, and the int cast drops any fraction of the price.
 		// For example, 500 gold and a price of 300 leave 200. The new balance is copied into
 		// Constants so the displayed copy matches.
@@ -346,8 +365,8 @@ public class MainMenu : MonoBehaviour
 	        SquadCharactersScreen.MoveToPostion(0);
 	        SquadScreen.MoveToPostion(0);
 			// Ownership slots are the literals 0 to 3 here, while setBuySelectButton reads
-			// getSquad(index). The two agree only while the enum values of DASHER, ENGINEER,
-			// PROTECTOR and SHARPSHOOTER4 equal these literals.
+			// getSquad(index). The two agree only while the enum values of SHARPSHOOTER1 to
+			// SHARPSHOOTER4 equal these literals.
 			PreferenceManager.setSquad (0, true);
 			squadPurchaseDone = false;
 		}
@@ -356,7 +375,7 @@ public class MainMenu : MonoBehaviour
 	//PushMenu Engineer
 	public void onSquadCharacter2()
     {
-		index = (int)SquadMembersStats.SquadMember.ENGINEER;
+		index = (int)SquadMembersStats.SquadMember.SHARPSHOOTER2;
 		foreach (SquadMemberMenuData m in squadDetails) {
 			m.SquadMember.SetActive (false);
 		}
@@ -379,7 +398,7 @@ public class MainMenu : MonoBehaviour
 
     public void onSquadSelect2()
     {
-		index = (int)SquadMembersStats.SquadMember.ENGINEER;
+		index = (int)SquadMembersStats.SquadMember.SHARPSHOOTER2;
 		if (squadDetails [index].isCostGold) {
 			if (ServerPreference.GetGold () >= SquadMembersStats.getInstance ().getSquadMembersPriceGold (index)) {
 				ServerPreference.AddGold (-(int)SquadMembersStats.getInstance ().getSquadMembersPriceGold (index));
@@ -411,7 +430,7 @@ public class MainMenu : MonoBehaviour
 	//PushMenu Protector
 	public void onSquadCharacter3()
     {
-		index = (int)SquadMembersStats.SquadMember.PROTECTOR;
+		index = (int)SquadMembersStats.SquadMember.SHARPSHOOTER3;
 		foreach (SquadMemberMenuData m in squadDetails) {
 			m.SquadMember.SetActive (false);
 		}
@@ -427,7 +446,7 @@ public class MainMenu : MonoBehaviour
 
     public void onSquadSelect3()
     {
-		index = (int)SquadMembersStats.SquadMember.PROTECTOR;
+		index = (int)SquadMembersStats.SquadMember.SHARPSHOOTER3;
 		if (squadDetails [index].isCostGold) {
 			if (ServerPreference.GetGold () >= SquadMembersStats.getInstance ().getSquadMembersPriceGold (index)) {
 				ServerPreference.AddGold (-(int)SquadMembersStats.getInstance ().getSquadMembersPriceGold (index));

@@ -1,0 +1,7 @@
+public enum AdTypes
+{
+	Interstitial,
+	Video,
+	Rewarded,
+	Banner
+}

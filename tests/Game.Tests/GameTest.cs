@@ -1,0 +1,84 @@
+// Base of every test: a reset world (engine, a fresh PlayerPrefs folder, the game's static state).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+	protected readonly string DataDir;
+
+	protected GameTest()
+	{
+		DataDir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(DataDir);
+		EngineHost.Reset("Splash", DataDir);
+		ResetStatics();
+	}
+
+	static List<(FieldInfo field, object value)> initialStatics;
+
+	// Puts every static field of the game and of the outside-code stand-ins back to its value at the
+	// program's start (arrays and collections as copies, so a test's changes do not carry over).
+	static void ResetStatics()
+	{
+		if (initialStatics == null)
+		{
+			initialStatics = new List<(FieldInfo, object)>();
+			foreach (Type type in typeof(Constants).Assembly.GetTypes().Concat(typeof(EngineHost).Assembly.GetTypes()))
+			{
+				if (type.ContainsGenericParameters || type.Name.StartsWith("<") || (type.Namespace ?? "").StartsWith("UnityEngine"))
+					continue;
+				RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+				foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly)
+						initialStatics.Add((f, Copy(f.GetValue(null))));
+			}
+		}
+		foreach (var (field, value) in initialStatics)
+			field.SetValue(null, Copy(value));
+	}
+
+	static object Copy(object value)
+	{
+		if (value is Array array)
+			return array.Clone();
+		Type t = value?.GetType();
+		if (t != null && t.IsGenericType && (t.GetGenericTypeDefinition() == typeof(List<>) || t.GetGenericTypeDefinition() == typeof(Dictionary<,>)))
+			return Activator.CreateInstance(t, value);
+		return value;
+	}
+
+	protected static T Make<T>(string name = null, Transform parent = null) where T : Component
+	{
+		GameObject go = new GameObject(name ?? typeof(T).Name);
+		if (parent != null) go.transform.SetParent(parent, false);
+		return go.AddComponent<T>();
+	}
+
+	protected static void Frames(int n, float dt = 1f / 60f) => EngineHost.Step(n, dt);
+
+	protected static void RunFor(float seconds) => EngineHost.RunFor(seconds);
+
+	protected static bool RunUntil(Func<bool> done, float maxSeconds = 10f, float dt = 1f / 60f)
+	{
+		for (float t = 0; t < maxSeconds; t += dt)
+		{
+			if (done()) return true;
+			EngineHost.Step(dt);
+		}
+		return done();
+	}
+
+	public virtual void Dispose()
+	{
+		EngineHost.Reset("Splash", DataDir);
+		try { Directory.Delete(DataDir, true); } catch (IOException) { }
+	}
+}
