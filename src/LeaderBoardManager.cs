@@ -14,8 +14,8 @@ public class LeaderBoardManager : SingeltonBase<LeaderBoardManager>
     public bool isLeaderBoardReady;
     public string leaderboard = "YOUR_LEADERBOARD_ID";
 
-    private List<UserData> users;
-    private UserData player;
+    private List<UserData> users = new List<UserData>();
+    private UserData player = new UserData();
     private string[] U_names;
     private bool isPlayerLoaded = false;
 
@@ -85,7 +85,41 @@ public class LeaderBoardManager : SingeltonBase<LeaderBoardManager>
         
             List<string> U_names = new List<string>();
             bool playerisavtive = Social.localUser.authenticated;
-       
+        // Signed out, the board stays unready and the view keeps waiting.
+        if (playerisavtive)
+        {
+            Social.LoadScores(leaderboard, (IScore[] scores) =>
+            {
+                for (int i = 0; i < scores.Length; i++)
+                {
+                    if (i < top_numbers)
+                    {
+                        users.Add(new UserData { id = scores[i].userID, score = (int)scores[i].value, rank = i + 1 });
+                    }
+                    if (scores[i].userID == player.id)
+                    {
+                        player.score = (int)scores[i].value;
+                        player.rank = i + 1;
+                    }
+                }
+                getUserNames();
+                Social.LoadUsers(this.U_names, (IUserProfile[] profiles) =>
+                {
+                    foreach (IUserProfile profile in profiles)
+                    {
+                        foreach (UserData user in users)
+                        {
+                            if (user.id == profile.id)
+                                user.name = profile.userName;
+                        }
+                        if (player.id == profile.id)
+                            player.name = profile.userName;
+                    }
+                    isPlayerLoaded = true;
+                    isLeaderBoardReady = true;
+                });
+            });
+        }
     }
     #endregion
 
@@ -105,12 +139,12 @@ public class LeaderBoardManager : SingeltonBase<LeaderBoardManager>
         // set again.
         isLeaderBoardReady = false;
         isPlayerLoaded = false;
-        player.id = "1245585";
+        player.id = Social.localUser.id;
         Debug.Log("LB GetPlayerScore");
-        // Needs a LeaderBoardData in the loaded scene; FindObjectOfType returns null when there is
-        // none.
+        // The gameplay scene holds no LeaderBoardData; then only the scores are loaded.
         LeaderBoardData lbd = GameObject.FindObjectOfType<LeaderBoardData>();
-        lbd.WaitForLeaderBoardLoad();
+        if (lbd != null)
+            lbd.WaitForLeaderBoardLoad();
         Debug.Log("LB Calling Top Score");
         TopScores();
     }

@@ -272,13 +272,29 @@ public class LeaderboardViewHandler : MonoBehaviour
 
     public void OnDailyPressed()
     {
+        ShowBoard(1, Constants.DailyTimer);
     }
     public void OnWeeklyPressed()
     {
-
+        ShowBoard(2, Constants.WeeklyTimer);
     }
     public void OnMonthlyPressed()
     {
+        ShowBoard(3, Constants.MonthlyTimer);
+    }
+
+    /// <summary>
+    /// Shows one board (type 1 daily, 2 weekly, 3 monthly): its button selected, its reward
+    /// screen and its countdown.
+    /// </summary>
+    void ShowBoard(int type, float secs)
+    {
+        ResetSprites();
+        buttons[type - 1].SetSprite(selectedSprite);
+        buttons[type - 1].GetComponent<Collider>().enabled = false;
+        SetupRewards(null, type);
+        remaningSecs = secs;
+        SetupClock();
     }
 
     #region GW Leaderboard

@@ -68,6 +68,7 @@ public class PlayServicesManager
 
         if (Social.localUser.authenticated)
         {
+            Social.ReportScore(XP, LEADERBOARD_ID_XP, OnSubmitScore);
         }
     }
 
@@ -79,6 +80,7 @@ public class PlayServicesManager
 
         if (Social.localUser.authenticated)
         {
+            Social.ReportScore(HUNTS, LEADERBOARD_ID_HUNTS, OnSubmitScore);
         }
     }
 
@@ -90,6 +92,7 @@ public class PlayServicesManager
 
         if (Social.localUser.authenticated)
         {
+            Social.ReportScore(KIllS, LEADERBOARD_ID_KILLS, OnSubmitScore);
         }
 
     }
@@ -118,6 +121,7 @@ public class PlayServicesManager
 
         if (Social.localUser.authenticated)
         {
+            Social.ReportProgress(achievementId, 100.0, OnUnlockAC);
         }
 
     }

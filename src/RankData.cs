@@ -8,6 +8,12 @@ public class RankData : MonoBehaviour
     public Text Name;
     public Text Score;
     public Color playerColor;
+    private Color otherColor;
+
+    void Awake()
+    {
+        otherColor = Name.color;
+    }
 
     /// <summary>
     /// A rank of -1 blanks the rank and score but still shows the name. Player rows get playerColor
@@ -39,6 +45,12 @@ public class RankData : MonoBehaviour
         {
             Name.color = playerColor;
             Score.color = playerColor;
+        }
+        else
+        {
+            // A reused row goes back to the other rows' colour.
+            Name.color = otherColor;
+            Score.color = otherColor;
         }
     }
 }

@@ -39,9 +39,9 @@ public class RewardPopupHandler : MonoBehaviour
 			CashGoldGun.Find("Gold").GetComponent<TextMesh>().text = news.gold.ToString("N0");
 			CashGoldGun.Find("Cash").GetComponent<TextMesh>().text = news.cash.ToString("N0");
 			
-			// A gun reward marks the gun unlocked in both the loaded list and Constants. itemid
-			// must be a valid index into GunDataList.
-			LoadGunData.Instance.GunDataList[news.itemid].isUnlocked = true;
+			// A gun reward marks the gun unlocked in both the loaded list and Constants. itemid is
+			// the gun's 1-based id.
+			LoadGunData.Instance.GunDataList[news.itemid - 1].isUnlocked = true;
 			Constants.setIsGunUnLocked(news.itemid,true);
 		}
 		else if(news.gold > 0) // Gold
@@ -54,6 +54,12 @@ public class RewardPopupHandler : MonoBehaviour
 		{
 			Cash.gameObject.SetActive(true);
 			Cash.Find("Cash").GetComponent<TextMesh>().text = news.cash.ToString("N0");
+		}
+		// The gold and cash shown with a gun, gold or cash reward are credited.
+		if (news.newscategory != 0 && news.newscategory != 3)
+		{
+			Constants.incrementPlayerCoins(news.gold);
+			Constants.incrementPlayerCash((int)news.cash);
 		}
 	}
 

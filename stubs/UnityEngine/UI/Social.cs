@@ -49,6 +49,8 @@ namespace UnityEngine
 
         static LocalUser user = new LocalUser();
         static readonly List<Score> scores = new List<Score>();
+        static readonly Dictionary<string, LocalUser> profiles = new Dictionary<string, LocalUser>();
+        static readonly Dictionary<string, double> achievements = new Dictionary<string, double>();
 
         public static ILocalUser localUser => user;
 
@@ -71,16 +73,35 @@ namespace UnityEngine
             callback?.Invoke(scores.Where(s => s.leaderboardID == board).OrderByDescending(s => s.value).ToArray<IScore>());
         }
 
+        // The profiles of the users the service knows (those who signed in), in the order asked.
+        public static void LoadUsers(string[] userIDs, Action<IUserProfile[]> callback)
+        {
+            callback?.Invoke(userIDs.Where(profiles.ContainsKey).Select(id => (IUserProfile)profiles[id]).ToArray());
+        }
+
+        // Keeps the signed-in user's progress on an achievement; fails when nobody is signed in.
+        public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
+        {
+            if (user.authenticated)
+                achievements[achievementID] = progress;
+            callback?.Invoke(user.authenticated);
+        }
+
+        public static IReadOnlyDictionary<string, double> HostAchievements => achievements;
+
         // Host API (example/ and tests): sign a user in, or back to signed out with no scores.
         public static void HostSignIn(string userId, string userName)
         {
             user = new LocalUser { id = userId, userName = userName, authenticated = true };
+            profiles[userId] = user;
         }
 
         public static void HostReset()
         {
             user = new LocalUser();
             scores.Clear();
+            profiles.Clear();
+            achievements.Clear();
         }
     }
 }
