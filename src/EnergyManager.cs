@@ -66,6 +66,7 @@ public class EnergyManager : MonoBehaviour {
         // Loads saved energy through the resume path. This runs on every copy, including ones
         // Start later destroys.
         OnApplicationPause(false);
+        if (instance == null) instance = this;
     }
 
     public static bool IsEnergyFull()
@@ -76,9 +77,8 @@ public class EnergyManager : MonoBehaviour {
 
     void Start ()
     {
-        // Only the first instance survives. Static accessors that use instance throw until its
-        // Start has run.
-        if (instance != null)
+        // Only the first instance survives; it is the instance from its Awake on.
+        if (instance != this)
         {
             Destroy(gameObject);
             return;
@@ -132,6 +132,10 @@ public class EnergyManager : MonoBehaviour {
                 secondsPlayed = maxSecToRefillEnergy;
             }
             energyValue = secondsPlayed / maxSecToRefillEnergy;
+            if (onEnergyUpdate != null)
+            {
+                onEnergyUpdate(EnergyPercentage);
+            }
         }   
     }
 
@@ -147,6 +151,10 @@ public class EnergyManager : MonoBehaviour {
     public static void FillEnergy()
     {
         instance.FillEnergyLocal ();
+        if (onEnergyUpdate != null)
+        {
+            onEnergyUpdate(EnergyPercentage);
+        }
     }
 
     public static void SetEnergyValues(float curE, float maxE, float timeToFillOne)

@@ -71,17 +71,18 @@ public class HealthManager : MonoBehaviour {
         {
             print("Hook for android");
         }
+        if (instance == null) instance = this;
 
 
 	}
 
     /// <summary>
-    /// Later copies destroy themselves, so the first instance survives scene loads and keeps its
-    /// values.
+    /// Later copies destroy themselves, so the first instance (set in its Awake) survives scene
+    /// loads and keeps its values.
     /// </summary>
     void Start () {
 
-        if(instance != null)
+        if(instance != this)
         {
             Destroy(gameObject);
             return;
