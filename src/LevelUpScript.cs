@@ -12,13 +12,14 @@ public class LevelUpScript : MonoBehaviour {
 
 	/// <summary>
 	/// Waits half a second before taking the menu manager, so the panel's methods need it set
-	/// first.
+	/// first; then shows the level-up screen if a mission raised the level.
 	/// </summary>
 	IEnumerator Start()
 	{
 		yield return new WaitForSeconds (0.5f);
 		_menu = SingeltonBase<MainMenuManager>.Instance;
 		_menu.LevelUp = GetComponent<AnimateTweenUsingPositionArray> ();
+		GetLevelUpPanel ();
 
 	}
 

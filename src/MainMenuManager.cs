@@ -1057,9 +1057,7 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
 				{
 					if(code == ServerConstants.ResponceStatusCodes.Success){
 						HealthManager.FillHealth ();
-						// Coins drop locally only after the server confirms, and then the labels
-						// are refreshed.
-						Constants.decrementPlayerCoins (10);
+						// BuyRefill has taken the coins; the labels are refreshed.
 						reloadCash ();
 						OnHealthRefillCanceled ();
 					}else{
@@ -1133,9 +1131,8 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
 	public void OnLevelUpContinuePressed()
 	{
 		ignoreInput = false;
-		// The level-up reward is 1 gold, matching the "1" shown by ShowLevelUpScreen, and energy
-		// is refilled.
-		ServerPreference.AddGold (1);
+		// The level-up reward (1 gold) was given as the screen was shown; the label shows it and
+		// energy is refilled.
 		reloadCash ();
 		EnergyManager.FillEnergy ();
 		LevelUp.MoveToPostion (1, false, 0);
