@@ -32,20 +32,19 @@ public static class GoogleIABManager
 
 public static class GoogleIAB
 {
-    static readonly HashSet<string> allowed = new HashSet<string>();
-    static readonly Dictionary<string, string> prices = new Dictionary<string, string>();
-    static readonly Dictionary<string, GooglePurchase> owned = new Dictionary<string, GooglePurchase>();
+    // The products the host allowed, with their prices.
+    static Dictionary<string, string> prices = new Dictionary<string, string>();
+    static Dictionary<string, GooglePurchase> owned = new Dictionary<string, GooglePurchase>();
 
     // Host side: lets purchases of the product succeed (and gives it a price for queryInventory), or not.
     public static void HostSetPurchase(string productId, bool allow, string price = "$0.99")
     {
-        if (allow) { allowed.Add(productId); prices[productId] = price; }
-        else { allowed.Remove(productId); prices.Remove(productId); }
+        if (allow) prices[productId] = price;
+        else prices.Remove(productId);
     }
 
     public static void HostReset()
     {
-        allowed.Clear();
         prices.Clear();
         owned.Clear();
     }
@@ -64,7 +63,7 @@ public static class GoogleIAB
     public static void purchaseProduct(string sku, string developerPayload = "")
     {
         if (owned.ContainsKey(sku)) { GoogleIABManager.purchaseFailedEvent?.Invoke("Unable to buy item (response: 7:Item Already Owned)", 7); return; }
-        if (!allowed.Contains(sku)) { GoogleIABManager.purchaseFailedEvent?.Invoke("User canceled. (response: 1:User Canceled)", 1); return; }
+        if (!prices.ContainsKey(sku)) { GoogleIABManager.purchaseFailedEvent?.Invoke("User canceled. (response: 1:User Canceled)", 1); return; }
         GooglePurchase p = new GooglePurchase { productId = sku, originalJson = "{\"productId\":\"" + sku + "\",\"developerPayload\":\"" + developerPayload + "\"}", signature = "" };
         owned[sku] = p;
         GoogleIABManager.purchaseCompleteAwaitingVerificationEvent?.Invoke(p.originalJson, p.signature);

@@ -18,7 +18,7 @@ namespace Tapdaq
     // Use as Tapdaq.AdManager: the game has its own global AdManager.
     public static class AdManager
     {
-        static readonly HashSet<string> loaded = new HashSet<string>();
+        static List<string> loaded = new List<string>();
 
         // Host side: while set, ad requests load an ad.
         public static bool HostFill;
@@ -27,7 +27,7 @@ namespace Tapdaq
 
         public static void LoadRewardedVideo(string tag)
         {
-            if (HostFill) loaded.Add(tag);
+            if (HostFill && !loaded.Contains(tag)) loaded.Add(tag);
         }
 
         public static bool IsRewardedVideoReady(string tag) => loaded.Contains(tag);

@@ -8,7 +8,7 @@ public static class Tapstream
     }
 
     public static string AccountName;
-    public static readonly List<string> Events = new List<string>();
+    public static List<string> Events = new List<string>();
 
     // Creating the tracker records its app-open event, as the SDK fires one on start.
     public static void Create(string accountName, string developerSecret, Config config)

@@ -5,7 +5,7 @@ public static class Upsight
 {
     public static string AppToken;
     public static int AppOpens;
-    public static readonly List<string> ContentRequests = new List<string>();
+    public static List<string> ContentRequests = new List<string>();
 
     public static void init(string appToken, string appSecret, string gcmProjectNumber = null)
     {
