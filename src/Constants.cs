@@ -146,6 +146,7 @@ public static class Constants
 	public static void LogGAEvent(string eventName)
 	{
 		Debug.Log("GA event: " + eventName);
+		GameAnalyticsSDK.GameAnalytics.NewDesignEvent(eventName);
 	}
 
 	public static void ReportEventFlowString()

@@ -59,9 +59,11 @@ public class InAppHandler : MonoBehaviour {
                                                     };
 
     // variable to store if Ads are disabled or not
-    public static bool areAdsDisabled = false;
+    public static bool areAdsDisabled { get { return PreferenceManager.AdsRemoved; } set { PreferenceManager.AdsRemoved = value; } }
 
     private static bool initialized = false;
+
+    private const string GooglePublicKey = "YOUR_GOOGLE_PUBLIC_KEY";
 
     public static event System.Action<bool> AdStatusRecieved = delegate { };
 
@@ -90,11 +92,20 @@ public class InAppHandler : MonoBehaviour {
     //===============================
     public static void initialize()
     {
+        if (initialized)
+            return;
+        initialized = true;
+        GoogleIAB.init(GooglePublicKey);
     }
 
     //===============================
     void OnEnable()
     {
+        GoogleIABManager.billingSupportedEvent += billingSupportedEvent;
+        GoogleIABManager.queryInventorySucceededEvent += queryInventorySucceededEvent;
+        GoogleIABManager.queryInventoryFailedEvent += queryInventoryFailedEvent;
+        GoogleIABManager.purchaseCompleteAwaitingVerificationEvent += purchaseCompleteAwaitingVerificationEvent;
+        GoogleIABManager.purchaseFailedEvent += purchaseFailedEvent;
     }
 
     //===============================
@@ -107,6 +118,11 @@ public class InAppHandler : MonoBehaviour {
     //===============================
     void OnDisable()
     {
+        GoogleIABManager.billingSupportedEvent -= billingSupportedEvent;
+        GoogleIABManager.queryInventorySucceededEvent -= queryInventorySucceededEvent;
+        GoogleIABManager.queryInventoryFailedEvent -= queryInventoryFailedEvent;
+        GoogleIABManager.purchaseCompleteAwaitingVerificationEvent -= purchaseCompleteAwaitingVerificationEvent;
+        GoogleIABManager.purchaseFailedEvent -= purchaseFailedEvent;
     }
 
     //===============================
@@ -163,6 +179,8 @@ public class InAppHandler : MonoBehaviour {
         InAppIDsGold.CopyTo(array ,0);
 
         InAppIDsCash.CopyTo(array,InAppIDsGold.Length);
+
+        GoogleIAB.queryInventory(array);
 
     }
     /// <summary>
@@ -238,6 +256,7 @@ public class InAppHandler : MonoBehaviour {
             if (code == ServerConstants.ResponceStatusCodes.Success)
             {                
                 ServerCallHandler.PrintMessageInLog("Verification Success: " + msg);
+                updateDataOnInAppSuccess(sku);
             }
             else
             {
@@ -304,6 +323,7 @@ public class InAppHandler : MonoBehaviour {
 
             InAppIDsCash.CopyTo(array, InAppIDsGold.Length + 1);
 
+            GoogleIAB.queryInventory(array);
         }
         else
         {
@@ -338,6 +358,7 @@ public class InAppHandler : MonoBehaviour {
 
     public static void Purchase_AdRemoval()
     {
+        GoogleIAB.purchaseProduct(InAppID_AdRemoval);
     }
 
     /// <summary>
@@ -353,7 +374,8 @@ public class InAppHandler : MonoBehaviour {
             },
             () =>
             {
-
+                InAppCanceled();
+                InAppCanceled = delegate { };
             });
         Debug.Log("看视频");
     }
@@ -372,7 +394,8 @@ public class InAppHandler : MonoBehaviour {
             },
             () =>
             {
-
+                InAppCanceled();
+                InAppCanceled = delegate { };
             });
         Debug.Log("看视频");
     }
@@ -390,7 +413,8 @@ public class InAppHandler : MonoBehaviour {
             },
             () =>
             {
-
+                InAppCanceled();
+                InAppCanceled = delegate { };
             });
         Debug.Log("看视频");
     }
@@ -408,6 +432,8 @@ public class InAppHandler : MonoBehaviour {
         InAppIDsGold.CopyTo(array, 1);
 
         InAppIDsCash.CopyTo(array, InAppIDsGold.Length + 1);
+
+        GoogleIAB.queryInventory(array);
     }
 
 

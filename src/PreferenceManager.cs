@@ -833,10 +833,9 @@ public class PreferenceManager : object
         {
             return PlayerPrefs.GetInt(ADS_REMOVED, 0) == 1 ? true : false;
         }
-        // Like HasRatedUs, any assignment stores 1.
         set
         {
-            PlayerPrefs.SetInt(ADS_REMOVED, 1);
+            PlayerPrefs.SetInt(ADS_REMOVED, value ? 1 : 0);
         }
     }
 

@@ -14,9 +14,10 @@ public class ServerCallHandler :  MonoBehaviour
 	/// The live.
 	/// </summary>
 	private const string _CONTROLLER_URL_LIVE = "http://203.0.113.10:9090/client/controllerPage.aspx";
+	// The setting GAME_SERVER_URL gives the server's address; the live one is not called.
 	public static string CONTROLLER_URL
 	{
-		get { return _CONTROLLER_URL_LIVE; }
+		get { return System.Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? string.Empty; }
 	}
 	/// <summary>
 	/// The verification key alias.
