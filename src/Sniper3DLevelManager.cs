@@ -24,7 +24,7 @@ public class Sniper3DLevelManager : MonoBehaviour
 	private int 						CurrentLevel;
 	private bool						IsStart;
 	private int      					TrainingLevelsPlayed=0;
-	private int							EpisodeNum = 1;
+	private int							EpisodeNum = 0;
 
 	#region Public Methods
 
@@ -194,7 +194,7 @@ public class Sniper3DLevelManager : MonoBehaviour
 
 		for (int i = 0; i < _EpisodeInfo._EpisodeData[EpisodeNum]._LevelData.Length; i++) 
 		{
-			if (i == CurrentLevel-1) 
+			if (i == CurrentLevel-1-_EpisodeInfo._EpisodeData[EpisodeNum].LevelToUnlockEpisode) 
 				_EpisodeInfo._EpisodeData[EpisodeNum]._LevelData[i].IsSelected = true;
 			else
 				_EpisodeInfo._EpisodeData[EpisodeNum]._LevelData[i].IsSelected = false;
@@ -213,8 +213,11 @@ public class Sniper3DLevelManager : MonoBehaviour
 
 	public void setLevelInfoInConstants()
 	{
-		// Always reads the first episode and uses Selected_Level as a one-based index.
-		LevelSelected(_EpisodeInfo._EpisodeData [0]._LevelData [Constants.Selected_Level - 1]);
+		// Selected_Level is the one-based global level; its episode is the last one it lies past.
+		int ep = 0;
+		while (ep + 1 < _EpisodeInfo._EpisodeData.Length && Constants.Selected_Level > _EpisodeInfo._EpisodeData [ep + 1].LevelToUnlockEpisode)
+			ep++;
+		LevelSelected(_EpisodeInfo._EpisodeData [ep]._LevelData [Constants.Selected_Level - 1 - _EpisodeInfo._EpisodeData [ep].LevelToUnlockEpisode]);
 	}
 
 	/// <summary>
@@ -241,8 +244,8 @@ public class Sniper3DLevelManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Copies only the reward fields, then sets Selected_Level from CurrentLevel and marks the
-	/// level as needing a sniper.
+	/// Copies only the reward fields, then sets Selected_Level to the one-based global level of the
+	/// index and marks the level as needing a sniper.
 	/// </summary>
 	public void LevelSelected(int index)
 	{
@@ -250,7 +253,7 @@ public class Sniper3DLevelManager : MonoBehaviour
 		Constants.CashReward = data.CashCost;
 		Constants.Level_Message = data.Message1;
 		Constants.Level_XP = data.MinimumXP;
-		Constants.Selected_Level = CurrentLevel;
+		Constants.Selected_Level = index + 1 + _EpisodeInfo._EpisodeData [EpisodeNum].LevelToUnlockEpisode;
 		Constants.CurrentLevelRequiresSniper=true;
 	}
 	 
@@ -271,7 +274,7 @@ public class Sniper3DLevelManager : MonoBehaviour
 			{
 			}
 
-			return 19; 
+			return levelIndex;
 		}
 	}
 
