@@ -308,8 +308,9 @@ public class LevelInfoManager : SingeltonBase<LevelInfoManager>
 	/// <summary>
 	/// Advances the selection after a level. A new level is unlocked only when the player was on
 	/// the furthest unlocked one. For example, with 5 unlocked and 3 selected, selected becomes 4
-	/// and unlocked stays 5. At the caps (30 missions, 5 bosses) nothing changes. SpecialOffer has
-	/// no case and is left untouched.
+	/// and unlocked stays 5. Winning mission 30 unlocks 31, which opens the boss and endless tabs;
+	/// beyond that (30 selected, 31 unlocked, 5 bosses) nothing changes. SpecialOffer has no case
+	/// and is left untouched.
 	/// </summary>
 	public void IncrementSelectedLevel()
 	{
@@ -318,7 +319,7 @@ public class LevelInfoManager : SingeltonBase<LevelInfoManager>
 			case LevelType.Missions:
 			// The unlock check must run before the selection is incremented, because the equality
 			// test compares against the current selection.
-			if(this.UnlockedSniperLevel == this.SelectedSniperLevel && this.UnlockedSniperLevel + 1 <= 30)
+			if(this.UnlockedSniperLevel == this.SelectedSniperLevel && this.UnlockedSniperLevel + 1 <= 31)
 			{
 				this.UnlockedSniperLevel++;
 			}

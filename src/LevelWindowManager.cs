@@ -88,8 +88,8 @@ public class LevelWindowManager : MonoBehaviour {
 
         SetLatestLevel();
         // Boss missions unlock in steps of five: the first at UnlockBossAt, the next at
-        // UnlockBossAt + 5, and so on. With UnlockBossAt 10 and two bosses already unlocked, the
-        // threshold here is 20.
+        // UnlockBossAt + 5, and so on. With UnlockBossAt 31 and one boss already unlocked, the
+        // threshold here is 36.
         if (LevelInfoManager.Instance.UnlockedSniperLevel >= LevelInfoManager.Instance.UnlockBossAt + 5 * LevelInfoManager.Instance.NumOfBossesUnlocked)
         {
             // The first unlock switches straight to the boss tab and sets MissionTypeClicked, so
@@ -535,8 +535,8 @@ public class LevelWindowManager : MonoBehaviour {
         }
 
         bossOverlay.SetActive(true);
-            // The text counts one less than the next threshold. With UnlockBossAt 10 and no bosses
-            // unlocked yet, it reads "Play 9 Missions to unlock".
+            // The text counts one less than the next threshold. With UnlockBossAt 31 and no bosses
+            // unlocked yet, it reads "Play 30 Missions to unlock".
             bossOverlayText.text = "Play " + ( LevelInfoManager.Instance.UnlockBossAt + 5 * LevelInfoManager.Instance.NumOfBossesUnlocked - 1 ).ToString() + " Missions to unlock";
         StartButton.SetActive(false);
         UpdateLevelInfo(BossLevelInfo._EpisodeData[0], LevelInfoManager.Instance.SelectedBossLevel, MissionTitle, MissionTarget, MissionDescription);
@@ -565,7 +565,7 @@ public class LevelWindowManager : MonoBehaviour {
         }
 
         EndlessOverlay.SetActive(true);
-        // With UnlockEndlessAt 15, this reads "Play 14 Missions to unlock".
+        // With UnlockEndlessAt 31, this reads "Play 30 Missions to unlock".
         EndlessOverlayText.text = "Play " + ( LevelInfoManager.Instance.UnlockEndlessAt -1 ).ToString() + " Missions to unlock";
         StartButton.SetActive(false);
 
