@@ -211,11 +211,12 @@ public class MouseLook : MonoBehaviour
 
     void updateGun()
     {
-        GunSelected = PreferenceManager.getSelectedGun();
+        GunSelected = PreferenceManager.getSelectedGun() - 1;
 
         if (promoPanel != null) promoPanel.SetActive(false); //this is the unique promo panel for the promo levels
 
-        // CurrentGun is one-based, while GunSelected indexes GunDataList from zero.
+        // The saved selection and CurrentGun are one-based, while GunSelected indexes GunDataList
+        // from zero.
         CurrentGun = GunSelected + 1;
         // The gun sound is picked up 1 second later by loadGunSound.
         Invoke("loadGunSound", 1f);

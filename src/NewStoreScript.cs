@@ -310,13 +310,13 @@ public class NewStoreScript : MonoBehaviour {
     void CheckGunStatus(int index)
     {
         EquippedTag.gameObject.SetActive(false);
-        if (Constants.getIsGunUnLocked(index))
+        if (Constants.getIsGunUnLocked(index + 1))
         {
             LevelNeededGO.SetActive(false);
             ButtonquipGun.gameObject.SetActive(true);
             ButtonBuyGun.gameObject.SetActive(false);
 
-            if (PreferenceManager.getSelectedGun() == index)
+            if (PreferenceManager.getSelectedGun() == index + 1)
             {
                 ButtonquipGun.gameObject.SetActive(false);
                 EquippedTag.gameObject.SetActive(true);
@@ -389,6 +389,8 @@ public class NewStoreScript : MonoBehaviour {
         // id is 1-based and gunMoveCounter is 0-based. Stats and status update right away, while
         // the model swaps after the tween.
         gunMoveCounter = id - 1;
+        // A gun shown here sells at its full price: an earlier offer's discount is dropped.
+        DiscountedPrice = -1;
         UpdateGunsStats(gunMoveCounter);
         CheckGunStatus(gunMoveCounter);
         GunsModel.MoveToPostion(1, false, 0, ChangeGun);
@@ -452,9 +454,9 @@ public class NewStoreScript : MonoBehaviour {
             }
         }
 
-        if (Constants.getIsGunUnLocked(gunMoveCounter))
+        if (Constants.getIsGunUnLocked(gunMoveCounter + 1))
         {
-            PreferenceManager.setSelectedGun(gunMoveCounter);
+            PreferenceManager.setSelectedGun(gunMoveCounter + 1);
             MenuScript.OnBackButtonPressed();
         }
     }
@@ -553,14 +555,15 @@ public class NewStoreScript : MonoBehaviour {
             Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2, ":AddGold", ":Play");
             Constants.CashSelected = false;
 
-            // Every pack where balance plus pack amount reaches the price is sent, in array order.
-            // For example, with a balance of 300, a price of 1000 and packs of 500 and 1000, only
-            // index 1 qualifies.
+            // The first pack, in array order, where balance plus pack amount reaches the price is
+            // offered. For example, with a balance of 300, a price of 1000 and packs of 500 and
+            // 1000, only index 1 qualifies.
             for (int i = 0; i < InAppHandler.GoldQuantities.Length; i++)
             {
                 if ((Constants.getPlayerCoins() + InAppHandler.GoldQuantities[i]) >= _reqcoins)
                 {
                     IAPScreen.SendMessage("GoldOfferSelected", i);
+                    break;
                 }
             }
         }
@@ -573,6 +576,7 @@ public class NewStoreScript : MonoBehaviour {
                 if ((Constants.getPlayerCash() + InAppHandler.CashQuantities[i]) >= _reqcoins)
                 {
                     IAPScreen.SendMessage("CashOfferSelected", i);
+                    break;
                 }
             }
         }
@@ -666,7 +670,7 @@ public class NewStoreScript : MonoBehaviour {
         ButtonBuyGun.SetActive(false);
         ButtonquipGun.SetActive(true);
         SingeltonBase<LoadGunData>.Instance.GunDataList[gunMoveCounter].isUnlocked = true;
-        Constants.setIsGunUnLocked(gunMoveCounter, true);
+        Constants.setIsGunUnLocked(gunMoveCounter + 1, true);
 
         ButtonBuyGun.SetActive(false);
         ButtonquipGun.SetActive(true);
