@@ -112,7 +112,7 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
 	bool isOnConnectingScreen = false;                                                                  //  false when not connecting for anything else
 
 	#region Squad stuff
-	SquadMemberMenuData[] squadDetails;
+	public SquadMemberMenuData[] squadDetails;
 	public TextMesh squadMemberName;
 	public TextMesh Speciality;
 	public TextMesh BIO;
@@ -334,9 +334,9 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
         SquadCharactersScreen.MoveToPostion(1);
 		SquadSelectScreen.MoveToPostion(0);
         // Bar widths are relative to SHARPSHOOTER4's stats, so health 80 against 100 gives an x
-        // scale of 0.8. Y and z are set to zero.
-        SelectScreenHpBar.transform.localScale = new Vector3(SquadMembersStats.getInstance().getSquadMembersHealth((SquadMembersStats.SquadMember)index) / SquadMembersStats.getInstance().getSquadMembersHealth(SquadMembersStats.SquadMember.SHARPSHOOTER4), 0,0);
-        SelectScreenAccuracyBar.transform.localScale = new Vector3(SquadMembersStats.getInstance().getSquadMembersAccuracy((SquadMembersStats.SquadMember)index) / SquadMembersStats.getInstance().getSquadMembersAccuracy(SquadMembersStats.SquadMember.SHARPSHOOTER4), 0, 0);
+        // scale of 0.8.
+        SelectScreenHpBar.transform.localScale = new Vector3(SquadMembersStats.getInstance().getSquadMembersHealth((SquadMembersStats.SquadMember)index) / SquadMembersStats.getInstance().getSquadMembersHealth(SquadMembersStats.SquadMember.SHARPSHOOTER4), 1, 1);
+        SelectScreenAccuracyBar.transform.localScale = new Vector3(SquadMembersStats.getInstance().getSquadMembersAccuracy((SquadMembersStats.SquadMember)index) / SquadMembersStats.getInstance().getSquadMembersAccuracy(SquadMembersStats.SquadMember.SHARPSHOOTER4), 1, 1);
 		setBuySelectButton (index);
     }
 
@@ -393,6 +393,8 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
 			HireSquadTutorial ht = FindObjectOfType<HireSquadTutorial> ();
 			ht.EnforceSquadMemberSelection ();
 		}
+        SelectScreenHpBar.transform.localScale = new Vector3(SquadMembersStats.getInstance().getSquadMembersHealth((SquadMembersStats.SquadMember)index) / SquadMembersStats.getInstance().getSquadMembersHealth(SquadMembersStats.SquadMember.SHARPSHOOTER4), 1, 1);
+        SelectScreenAccuracyBar.transform.localScale = new Vector3(SquadMembersStats.getInstance().getSquadMembersAccuracy((SquadMembersStats.SquadMember)index) / SquadMembersStats.getInstance().getSquadMembersAccuracy(SquadMembersStats.SquadMember.SHARPSHOOTER4), 1, 1);
 		setBuySelectButton (index);
     }
 
@@ -441,6 +443,8 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
 
 		SquadCharactersScreen.MoveToPostion(1);
 		SquadSelectScreen.MoveToPostion(0);
+        SelectScreenHpBar.transform.localScale = new Vector3(SquadMembersStats.getInstance().getSquadMembersHealth((SquadMembersStats.SquadMember)index) / SquadMembersStats.getInstance().getSquadMembersHealth(SquadMembersStats.SquadMember.SHARPSHOOTER4), 1, 1);
+        SelectScreenAccuracyBar.transform.localScale = new Vector3(SquadMembersStats.getInstance().getSquadMembersAccuracy((SquadMembersStats.SquadMember)index) / SquadMembersStats.getInstance().getSquadMembersAccuracy(SquadMembersStats.SquadMember.SHARPSHOOTER4), 1, 1);
 		setBuySelectButton (index);
     }
 
@@ -488,6 +492,8 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
 
 		SquadCharactersScreen.MoveToPostion(1);
 		SquadSelectScreen.MoveToPostion(0);
+        SelectScreenHpBar.transform.localScale = new Vector3(SquadMembersStats.getInstance().getSquadMembersHealth((SquadMembersStats.SquadMember)index) / SquadMembersStats.getInstance().getSquadMembersHealth(SquadMembersStats.SquadMember.SHARPSHOOTER4), 1, 1);
+        SelectScreenAccuracyBar.transform.localScale = new Vector3(SquadMembersStats.getInstance().getSquadMembersAccuracy((SquadMembersStats.SquadMember)index) / SquadMembersStats.getInstance().getSquadMembersAccuracy(SquadMembersStats.SquadMember.SHARPSHOOTER4), 1, 1);
 		setBuySelectButton (index);
     }
 

@@ -59,11 +59,11 @@ public class SquadMembersStats : MonoBehaviour {
     }
 
     /// <summary>
-    /// Ignores the member and returns the single selection stored by PreferenceManager.
+    /// The member's own gun id (1-based), as setSelectedGun or the saved GunForSquad keys left it.
     /// </summary>
     public int getSelectedGun(SquadMember squadMemberID)
     {
-        return PreferenceManager.getSelectedGun();
+        return SquadMembersGun[(int)squadMemberID];
     }
 
     /// <summary>
@@ -81,12 +81,15 @@ public class SquadMembersStats : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        // Each Start writes gun index + 1 for every member (SHARPSHOOTER1 gets 1, SHARPSHOOTER4
-        // gets 4) before reading back.
-        PreferenceManager.setGunForSquad((int)SquadMember.SHARPSHOOTER1, (int)SquadMember.SHARPSHOOTER1 + 1);
-        PreferenceManager.setGunForSquad((int)SquadMember.SHARPSHOOTER2, (int)SquadMember.SHARPSHOOTER2 + 1);
-        PreferenceManager.setGunForSquad((int)SquadMember.SHARPSHOOTER3, (int)SquadMember.SHARPSHOOTER3 + 1);
-        PreferenceManager.setGunForSquad((int)SquadMember.SHARPSHOOTER4, (int)SquadMember.SHARPSHOOTER4 + 1);
+        // With no saved guns yet, gun index + 1 is saved for every member (SHARPSHOOTER1 gets 1,
+        // SHARPSHOOTER4 gets 4) before reading back.
+        if (PreferenceManager.getGunForSquad(0) == 0)
+        {
+            PreferenceManager.setGunForSquad((int)SquadMember.SHARPSHOOTER1, (int)SquadMember.SHARPSHOOTER1 + 1);
+            PreferenceManager.setGunForSquad((int)SquadMember.SHARPSHOOTER2, (int)SquadMember.SHARPSHOOTER2 + 1);
+            PreferenceManager.setGunForSquad((int)SquadMember.SHARPSHOOTER3, (int)SquadMember.SHARPSHOOTER3 + 1);
+            PreferenceManager.setGunForSquad((int)SquadMember.SHARPSHOOTER4, (int)SquadMember.SHARPSHOOTER4 + 1);
+        }
 
         // A nonzero value for member 0 is taken to mean stored guns exist.
         if (PreferenceManager.getGunForSquad(0) != 0)
