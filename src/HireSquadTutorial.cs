@@ -60,6 +60,7 @@ public class HireSquadTutorial : MonoBehaviour {
             DisableAll();
             LeanTween.moveLocal(HandAnimation, new Vector3(188.1f, 56.6f, -15f), 1);
             PlayPanel.gameObject.SetActive(true);
+            Sniper3DTutorialPreferenceManager.SetHasBeenThroughStoreTutorialHireSquad(true);
             // Needs a MainMenuManager in the scene; it closes the squad selection screen.
             FindObjectOfType<MainMenuManager>().OnSquadCharacterCancel();
         }

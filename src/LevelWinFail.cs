@@ -337,6 +337,7 @@ public class LevelWinFail : MonoBehaviour
 		{
 			Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial3(flag: true);
 		}
+		if (Constants.Selected_Level - 1 == 3) Sniper3DTutorialPreferenceManager.SetHasBeenThroughSquadChangeTutorial(flag: true);
 		if (Constants.Selected_Level == 1 && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial())
 		{
 			Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(flag: true);

@@ -701,6 +701,7 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
 
         };
         PushMenuAct(menu);
+        if (!Sniper3DTutorialPreferenceManager.GetHasBeenThroughMenuTutorial () && FindObjectOfType<Sniper3DMenuTutorialManager> ()) FindObjectOfType<Sniper3DMenuTutorialManager> ().ForceLevelStart ();
     }
 	public void OnPlayButtonPressed()
 	{
@@ -733,6 +734,7 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
 		if (Sniper3DTutorialPreferenceManager.GetHasBeenThroughMenuTutorial () == false) {
 			FindObjectOfType<Sniper3DMenuTutorialManager> ().DisableAll ();
 			Constants.AppendAndLog (ref Constants.EventTutorialString, ":TapStart");
+			Sniper3DTutorialPreferenceManager.SetHasBeenThroughMenuTutorial (true);
 		}	
 		// loadingEnergy stays true once a mission start has been confirmed. GA_HasStarted is true
 		// while the start call waits for the server. Either one stops repeated taps from starting

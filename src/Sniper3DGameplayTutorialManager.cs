@@ -472,9 +472,7 @@ public class Sniper3DGameplayTutorialManager : MonoBehaviour
 
             Quaternion targetRotation = Quaternion.LookRotation(targetPostition - fpsMain.transform.position);
 
-            // Time.time * 2 passes 1 two seconds into play, so from then on the rotation snaps
-            // straight to the target.
-            fpsMain.transform.rotation = Quaternion.Lerp(fpsMain.transform.rotation, targetRotation, Time.time * 2f);
+            fpsMain.transform.rotation = Quaternion.Lerp(fpsMain.transform.rotation, targetRotation, Time.deltaTime * 2f);
 
 
             yield return new WaitForEndOfFrame();
@@ -498,7 +496,7 @@ public class Sniper3DGameplayTutorialManager : MonoBehaviour
 
             Quaternion targetRotation = Quaternion.LookRotation(new Vector3(enemyHead.transform.position.x, enemyHead.transform.position.y + 0.2f, enemyHead.transform.position.z) - fpsMain.transform.position);
 
-            fpsMain.transform.rotation = Quaternion.Lerp(fpsMain.transform.rotation, targetRotation, Time.time * 2f);
+            fpsMain.transform.rotation = Quaternion.Lerp(fpsMain.transform.rotation, targetRotation, Time.deltaTime * 2f);
 
             // i is a field, so time keeps adding up across calls; the 3 s freeze can happen only
             // once for each instance because isFirstTime is also a field.
@@ -545,7 +543,7 @@ public class Sniper3DGameplayTutorialManager : MonoBehaviour
             // Aims one unit below the head collider so the body is framed instead of the head.
             Quaternion targetRotation = Quaternion.LookRotation(new Vector3(enemyHead.transform.position.x, enemyHead.transform.position.y - 1, enemyHead.transform.position.z) - fpsMain.transform.position);
 
-            fpsMain.transform.rotation = Quaternion.Lerp(fpsMain.transform.rotation, targetRotation, Time.time * 2f);
+            fpsMain.transform.rotation = Quaternion.Lerp(fpsMain.transform.rotation, targetRotation, Time.deltaTime * 2f);
 
             i += Time.deltaTime;
 

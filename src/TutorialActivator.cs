@@ -6,7 +6,16 @@ using UnityEngine.AI;
 public class TutorialActivator : SingeltonBase<TutorialActivator>
 {
     int zoomTimes =1;
-   [HideInInspector] public Sniper3DGameplayTutorialManager TutorialManager;
+    Sniper3DGameplayTutorialManager _tutorialManager;
+    /// <summary>
+    /// The level's tutorial manager, looked up in each scene when not set (this object is kept
+    /// across loads).
+    /// </summary>
+    public Sniper3DGameplayTutorialManager TutorialManager
+    {
+        get { if (_tutorialManager == null) _tutorialManager = FindObjectOfType<Sniper3DGameplayTutorialManager>(); return _tutorialManager; }
+        set { _tutorialManager = value; }
+    }
     public KillShotManager killShotManager;
     public GameObject Player;
     void Start()
@@ -66,8 +75,9 @@ public class TutorialActivator : SingeltonBase<TutorialActivator>
             }
             if (Constants.Selected_Level == Sniper3DGameplayTutorialManager.SlowMoTutorialNum && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial3())
             {
-                // The first zoom-out on the slow-mo level prompts scope use and every later one
-                // prompts elimination. zoomTimes starts at 1 and only counts up.
+                // HudScript calls this before it toggles isZoomed, so this branch is a zoom-in: the
+                // first one on the slow-mo level prompts scope use and every later one prompts
+                // elimination. zoomTimes starts at 1 and only counts up.
                 if (zoomTimes == 1) {
                     TutorialManager.ForceZoomScope();
                 }
@@ -110,7 +120,7 @@ public class TutorialActivator : SingeltonBase<TutorialActivator>
                 {
                         if (Constants.Selected_Level == Sniper3DGameplayTutorialManager.ZoomShootTutorialNum)
                         {
-                            Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial();
+                            Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(true);
                         }
 
                         if (Player)

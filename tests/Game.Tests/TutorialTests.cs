@@ -1,0 +1,200 @@
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.UI;
+using Xunit;
+using Prefs = Sniper3DTutorialPreferenceManager;
+
+public class TutorialTests : GameTest
+{
+	// Gives every unset public Transform, GameObject and Text field of a script a fresh object; the
+	// Transforms (a tutorial's prompts) start hidden.
+	static T Fill<T>(T c) where T : Component
+	{
+		foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			if (f.GetValue(c) is Object o && o != null) continue;
+			if (f.FieldType == typeof(Transform)) { var go = new GameObject(f.Name); go.SetActive(false); f.SetValue(c, go.transform); }
+			else if (f.FieldType == typeof(GameObject)) f.SetValue(c, new GameObject(f.Name));
+			else if (f.FieldType == typeof(Text)) f.SetValue(c, Make<Text>(f.Name));
+		}
+		return c;
+	}
+
+	// The child at these indices, created as needed (scripts that reach their labels by index).
+	static Transform Path(Transform t, params int[] indices)
+	{
+		foreach (int i in indices)
+		{
+			while (t.childCount <= i) new GameObject("child").transform.SetParent(t, false);
+			t = t.GetChild(i);
+		}
+		return t;
+	}
+
+	static T Disabled<T>(string name) where T : MonoBehaviour
+	{
+		var go = new GameObject(name);
+		go.SetActive(false);
+		T c = go.AddComponent<T>();
+		c.enabled = false;
+		go.SetActive(true);
+		return c;
+	}
+
+	static bool On(Transform t) => t.gameObject.activeSelf;
+
+	MouseLook look;
+	GameObject enemyHead;
+
+	// A level's tutorial objects: the manager with its prompts, the player's view (GameManager,
+	// FPSController, MouseLook held still) and the level's tutorial enemy with its head collider.
+	Sniper3DGameplayTutorialManager BuildLevel()
+	{
+		var tm = new GameObject("Tutorial");
+		tm.SetActive(false);
+		var m = Fill(tm.AddComponent<Sniper3DGameplayTutorialManager>());
+		m.BreatherHighlight.SetParent(new GameObject("Breather").transform);
+		m.szs = Make<ScopeZoomScript>();
+		m._squadIcon = Make<RectTransform>("SquadIcon");
+		m.SlowMoBlockers.SetActive(false);
+		foreach (int[] p in new[] { new[] { 1, 1, 0, 0 }, new[] { 6, 0, 0, 0 }, new[] { 4, 1, 0, 0 }, new[] { 2, 0, 0, 0 }, new[] { 3, 0, 0, 0 } })
+			Path(tm.transform, p).gameObject.AddComponent<Text>();
+		m.SlowMOTutorialEnemy.AddComponent<DamageManager>();
+		m.SlowMOTutorialEnemy.AddComponent<NavMeshAgent>();
+		m.SlowMOTutorialEnemy.transform.position = new Vector3(50, 0, 100);
+		enemyHead = Make<BoxCollider>("Head", m.SlowMOTutorialEnemy.transform).gameObject;
+		enemyHead.transform.localPosition = new Vector3(0, 1.6f, 0);
+
+		Make<GameManager>();
+		Make<FPSController>("Player");
+		look = Disabled<MouseLook>("Camera");
+		Make<TutorialActivator>();
+		tm.SetActive(true);
+		Frames(1);
+		return m;
+	}
+
+	// The results panel of the level: shown when the mission ends, it books the result.
+	void EndLevel()
+	{
+		ServerCallHandler.LoginIMEI(null, (c, msg) => { });
+		Make<LevelInfoManager>();
+		Disabled<Sniper3DEnemyHandler>("Enemies");
+		var go = new GameObject("Results");
+		go.SetActive(false);
+		var r = Fill(go.AddComponent<LevelWinFail>());
+		foreach (int[] p in new[] { new[] { 0, 7 }, new[] { 0, 4 }, new[] { 0, 5, 1, 0 }, new[] { 0, 5, 2, 0 }, new[] { 0, 5, 3, 0 }, new[] { 0, 5, 4, 0, 0 } })
+			if (!Path(go.transform, p).GetComponent<Text>()) Path(go.transform, p).gameObject.AddComponent<Text>();
+		r.WinContextComponents = r.FailContextComponents = new Transform[0];
+		foreach (string panel in new[] { "MainScreen", "BottomArea", "TimeBonusCash", "AccuracyCash", "HeadShotCash" })
+			typeof(LevelWinFail).GetField(panel).SetValue(r, Make<AnimateTweenUsingPositionArray>(panel));
+		foreach (var panel in Object.FindObjectsOfType<AnimateTweenUsingPositionArray>()) panel.positionTarget = new Vector3[0];
+		go.SetActive(true);
+		Frames(1);
+	}
+
+	[Fact]
+	public void FirstLevelTutorialLeadsFromBeginToFireAndIsNotShownAgainOnceTheLevelIsWon()
+	{
+		Constants.Selected_Level = Sniper3DGameplayTutorialManager.ZoomShootTutorialNum;
+		var m = BuildLevel();
+		var dialog = m.Drag.gameObject.AddComponent<Sniper3DTutorialDialog>();
+		dialog.DescriptionText = "Drag to aim";
+		dialog.DescriptionTextMesh = Make<Text>();
+		Assert.True(On(m.BeginButton));
+
+		TutorialActivator.Instance.ActivateTutorialOnBegin();           // Begin
+		Assert.False(On(m.BeginButton));
+		Assert.True(On(m.Drag));
+		RunFor(1.5f);
+		Assert.Equal("Drag to aim", dialog.DescriptionTextMesh.text);
+
+		m.ForceZoomButton();                                             // the aim reached the target
+		Assert.True(On(m.ZoomButton) && !On(m.Drag));
+		Assert.True(look.MovementTutorialOverride);
+		m.ForceZoomButton();                                             // a second time: nothing
+		Assert.True(On(m.ZoomButton));
+
+		TutorialActivator.Instance.ActivateTutorialOnZoom();             // zoom pressed
+		Assert.True(On(m.FireButton) && On(m.FireHighlight) && !On(m.ZoomButton));
+
+		EndLevel();
+		Assert.True(Prefs.GetHasBeenThroughGamePlayTutorial());
+		Assert.False(Prefs.GetHasBeenThroughGamePlayTutorial2());
+		Assert.Empty(EngineHost.Exceptions);
+
+		// The next visit of the level.
+		EngineHost.Reset("Level0", DataDir);
+		m = BuildLevel();
+		Assert.False(On(m.BeginButton));
+		TutorialActivator.Instance.ActivateTutorialOnBegin();
+		TutorialActivator.Instance.ActivateTutorialOnZoom();
+		Assert.False(On(m.Drag) || On(m.FireButton));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void SlowMotionTutorialTurnsTheViewToTheEnemyAndEndsWithTheElimination()
+	{
+		Prefs.SetHasBeenThroughGamePlayTutorial(true);
+		Prefs.SetHasBeenThroughGamePlayTutorial2(true);
+		Constants.Selected_Level = Sniper3DGameplayTutorialManager.SlowMoTutorialNum;
+		LMC.g_enemyUnitsRemaining = 1;
+		var m = BuildLevel();
+		Transform view = GameManager.Instance.fpsController.FPSmain.transform;
+		RunFor(1f);
+
+		TutorialActivator.Instance.ActivateTutorialOnBegin();
+		Assert.True(On(m.ZoomButton));
+		RunFor(1.1f);                                                    // the view follows the enemy
+		Assert.True(m.CameraFollowingEnemy);
+		Vector3 toHead = (enemyHead.transform.position + new Vector3(0, 0.2f, 0) - view.position).normalized;
+		float turned = Vector3.Angle(view.forward, toHead);
+		Assert.InRange(turned, 0.5f, 30f);                               // turning, not snapped
+		RunFor(1f);
+		Assert.True(Vector3.Angle(view.forward, toHead) < turned);
+		RunFor(2.5f);                                                    // no zoom within 3 s: the game waits
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(m.SlowMoBlockers.activeSelf);
+		Time.timeScale = 1f;
+
+		TutorialActivator.Instance.ActivateTutorialOnZoom();             // zoom in: use the scope
+		Assert.True(On(m.ZoomScope));
+		Constants.isZoomed = true;
+		TutorialActivator.Instance.ActivateTutorialOnZoom();             // zoom out: slow motion
+		Assert.True(On(m.SlowMO) && m.TutorialZoomPressed);
+		Constants.isZoomed = false;
+		TutorialActivator.Instance.ActivateTutorialOnZoom();             // zoom in again: eliminate
+		Assert.True(m.DisableAllTutorials);
+		Assert.True(On(m.Elimination) && On(m.FireHighlight));
+
+		TutorialActivator.Instance.stopSlowMoEnemyRunning();             // the kill shot starts
+		Assert.False(m.SlowMOTutorialEnemy.GetComponent<NavMeshAgent>().enabled);
+		TutorialActivator.Instance.TutorialManager.DisableAll();
+		EndLevel();
+		Assert.True(Prefs.GetHasBeenThroughGamePlayTutorial3());
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void SquadChangeTutorialShowsTheSquadButtonUntilItsLevelIsFinished()
+	{
+		Prefs.SetHasBeenThroughGamePlayTutorial(true);
+		Prefs.SetHasBeenThroughGamePlayTutorial2(true);
+		Prefs.SetHasBeenThroughGamePlayTutorial3(true);
+		Constants.Selected_Level = 4;
+		var m = BuildLevel();
+		Assert.False(m._squadIcon.gameObject.activeSelf);
+		Assert.False(On(m.BeginButton));
+
+		m.ForceSquadMemberChangeButton();                                // the player reached the shield
+		Assert.True(m._squadIcon.gameObject.activeSelf && On(m.SquadButton));
+		Assert.True(look.MovementTutorialOverride);
+
+		EndLevel();
+		Assert.True(Prefs.GetHasBeenThroughSquadChangeTutorial());
+		Assert.False(Prefs.GetHasBeenThroughStoreTutorialHireSquad());
+		Assert.Empty(EngineHost.Exceptions);
+	}
+}
