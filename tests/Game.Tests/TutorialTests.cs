@@ -197,4 +197,115 @@ public class TutorialTests : GameTest
 		Assert.False(Prefs.GetHasBeenThroughStoreTutorialHireSquad());
 		Assert.Empty(EngineHost.Exceptions);
 	}
+
+	static AnimateTweenUsingPositionArray Panel(string name)
+	{
+		var p = Make<AnimateTweenUsingPositionArray>(name);
+		p.positionTarget = new Vector3[0];
+		return p;
+	}
+
+	MainMenuManager menu;
+
+	// The menu scene: the manager and its panels, the level list and the menu tutorial.
+	Sniper3DMenuTutorialManager BuildMenu()
+	{
+		menu = Make<MainMenuManager>("Menu");
+		menu.TopBar = Panel("TopBar");
+		menu.MainMenuBottomBar = Panel("BottomBar");
+		menu.BackButton = Panel("Back");
+		menu.LevelModes = Panel("Modes");
+		menu.Energy = Panel("Energy");
+		menu.SwapOutBtn = Make<ScaleAnimation>("Swap").gameObject;
+		menu.MainMenuBottomBar.gameObject.AddComponent<BottomBarScript>();
+		var levels = Make<Sniper3DLevelManager>("Levels");
+		levels._EpisodeInfo = Make<Sniper3dEpisodeInfo>();
+		levels._EpisodeInfo._EpisodeData = new[] { new Sniper3DLevelInfo(), new Sniper3DLevelInfo { _LevelData = new Sniper3DLevelData[0] } };
+		var tutorial = Fill(Make<Sniper3DMenuTutorialManager>("MenuTutorial"));
+		Frames(1);
+		return tutorial;
+	}
+
+	[Fact]
+	public void MenuTutorialAfterTheFirstMissionPointsAtPlayThenTheLevelStartAndIsSavedAtStart()
+	{
+		Prefs.SetHasBeenThroughGamePlayTutorial(true);
+		PreferenceManager.setEnergyValue(0);
+		Make<EnergyManager>();
+		var t = BuildMenu();
+		Assert.True(On(t.PlayButton));
+		RunFor(0.25f);
+		Assert.NotEqual(Vector3.one, t.LevelButton.localScale);          // Play pulses
+
+		menu.MainMenuBottomBar.GetComponent<BottomBarScript>().onPlay();
+		Assert.True(On(t.LevelStart) && !On(t.PlayButton));
+		Assert.Equal(Vector3.one, t.LevelButton.localScale);
+		RunFor(0.25f);
+		Assert.NotEqual(Vector3.one, t.StartButton.localScale);
+
+		menu.OnPlayButtonPressed();                                      // the level's Start
+		Assert.False(On(t.LevelStart));
+		Assert.True(Prefs.GetHasBeenThroughMenuTutorial());
+		Assert.EndsWith(":TapStart", Constants.EventTutorialString);
+
+		t.ForceWeaponSwipe();                                            // the store's weapons, first time
+		RunFor(2.1f);
+		Assert.True(On(t.WeaponSwipe));
+		Assert.True(Prefs.GetHasBeenThroughStoreTutorial());
+		Assert.Empty(EngineHost.Exceptions);
+
+		EngineHost.Reset("Menu", DataDir);                               // the next visit
+		Make<EnergyManager>();
+		t = BuildMenu();
+		menu.MainMenuBottomBar.GetComponent<BottomBarScript>().onPlay();
+		Assert.False(On(t.PlayButton) || On(t.LevelStart));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void GunBuyStoreTutorialLeadsToPlayOnceAndLaterStepsDoNothing()
+	{
+		var t = Fill(Make<GunBuyStoreTutorial>());
+		t.enforceWelcomeDialogue();
+		Assert.True(On(t.Welcome));
+		t.EnforceGunSelection();                                          // NewStoreScript's steps in order
+		t.EnforceGunBuy();
+		Assert.True(On(t.GunBuy) && !On(t.GunSelection) && !On(t.Welcome));
+		t.EnforceGunEquip();
+		t.EnforceGunBuyConfirmation();
+		Assert.True(On(t.GunBuyConfirmation) && !On(t.GunEquip));
+		t.enforcePlay();
+		Assert.True(On(t.PlayPanel) && !On(t.GunBuyConfirmation));
+		Assert.True(Prefs.GetHasBeenThroughStoreTutorialBuyGun());
+		RunFor(0.25f);
+		Assert.NotEqual(Vector3.one, t.StartButtonEp1.localScale);
+
+		t.EnforceGunBuy();                                                // a step out of order, once done
+		Assert.True(On(t.PlayPanel) && !On(t.GunBuy));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void HireSquadTutorialLeadsThroughHiringAndIsSavedAtItsPlayStep()
+	{
+		var t = Fill(Make<HireSquadTutorial>());
+		var m = Make<MainMenuManager>();
+		m.SquadScreen = Panel("Squad");
+		m.TopBar = Panel("TopBar");
+		m.MainMenuBottomBar = Panel("BottomBar");
+		t.enforceWelcomeDialogue();
+		Assert.True(On(t.Welcome));
+		m.ForceHireSquad();                                               // the squad button
+		Assert.True(On(t.TapSquadChar) && t.HandAnimation.activeSelf && !On(t.Welcome));
+		t.EnforceSquadMemberSelection();                                  // a member opened
+		Assert.True(On(t.SelectSquadMember) && !On(t.selectScreenCancelButton));
+		t.enforcePlay();                                                  // the member hired
+		Assert.True(On(t.PlayPanel) && !On(t.SelectSquadMember));
+		Assert.True(Prefs.GetHasBeenThroughStoreTutorialHireSquad());
+
+		m.ForceHireSquad();                                               // the next visit of the squad screen
+		t.EnforceSquadMemberSelection();
+		Assert.False(On(t.TapSquadChar) || On(t.SelectSquadMember));
+		Assert.Empty(EngineHost.Exceptions);
+	}
 }
