@@ -220,7 +220,7 @@ public class TutorialTests : GameTest
 		menu.MainMenuBottomBar.gameObject.AddComponent<BottomBarScript>();
 		var levels = Make<Sniper3DLevelManager>("Levels");
 		levels._EpisodeInfo = Make<Sniper3dEpisodeInfo>();
-		levels._EpisodeInfo._EpisodeData = new[] { new Sniper3DLevelInfo(), new Sniper3DLevelInfo { _LevelData = new Sniper3DLevelData[0] } };
+		levels._EpisodeInfo._EpisodeData = new[] { new Sniper3DLevelInfo { _LevelData = new Sniper3DLevelData[0] } };
 		var tutorial = Fill(Make<Sniper3DMenuTutorialManager>("MenuTutorial"));
 		Frames(1);
 		return tutorial;
