@@ -65,12 +65,12 @@ public class GameManager : SingeltonBase<GameManager>
     }
 
     /// <summary>
-    /// Called by HudScript.Zoom once the HUD has toggled Constants.isZoomed: zooming in opens the
-    /// scope at once. Zooming out already happened in HideGun, which the HUD calls first.
+    /// Called by HudScript.Zoom once the HUD has toggled Constants.isZoomed. The HUD's ToggleZoom
+    /// already reaches MouseLook through HideGun both ways (zoom-in after its 0.4 s delay), so
+    /// nothing is left to do here.
     /// </summary>
     public void Zoom()
     {
-        if (Constants.isZoomed) InputController.ZoomIn();
     }
 
     /// <summary>

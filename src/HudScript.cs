@@ -14,7 +14,7 @@ public class HudScript : MonoBehaviour
     /// <summary>
     /// Starts with an empty delegate so PlayerFire() can be raised with no subscribers.
     /// </summary>
-    public static event System.Action PlayerFire = delegate { };
+    public static System.Action PlayerFire = delegate { };
 
 
 
@@ -686,6 +686,8 @@ public class HudScript : MonoBehaviour
         }
 
         pausePanel.SetActive(false);
+        // sounds is null when the pause came through OnPausePressed, as in onPauseYes.
+        if (sounds != null)
         for (int i = 0; i < sounds.Length; i++)
         {
             if (sounds[i] != null)

@@ -491,15 +491,15 @@ public class LevelWinFail : MonoBehaviour
 		// Each step starts when the previous tween completes: the total counts up to the time
 		// bonus, then to time bonus plus accuracy. The headshot counter plays only when the
 		// headshot text is not "0".
-		TimeBonusCash.MoveToPostion(0, true, 1f, delegate
+		TimeBonusCash.MoveToPostion(0, false, 1f, delegate
 		{
 			Constants.AnimateText(this, TotalReward, 0f, Convert.ToInt32(TimeBonusText.text), 0.2f);
-			AccuracyCash.MoveToPostion(0, true, 1f, delegate
+			AccuracyCash.MoveToPostion(0, false, 1f, delegate
 			{
 				Constants.AnimateText(this, TotalReward, Convert.ToInt32(TimeBonusText.text), Convert.ToInt32(TimeBonusText.text) + Convert.ToInt32(AccuracyText.text), 0.2f);
 				if (HeadShots.text != "0")
 				{
-					HeadShotCash.MoveToPostion(0, true, 0.3f, delegate
+					HeadShotCash.MoveToPostion(0, false, 0.3f, delegate
 					{
 						Constants.AnimateText(this, TotalRewardGems, 0f, Convert.ToInt32(HeadShots.text), 0.2f);
 					});

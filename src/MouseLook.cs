@@ -41,7 +41,8 @@ public class MouseLook : MonoBehaviour
     private float rotationX;
     private float tempX;
     private float tempY;
-    public static event Action PlayerFire = () => { };
+    // Raises the HUD's PlayerFire, which every listener subscribes to.
+    static Action PlayerFire { get { return HudScript.PlayerFire; } }
     bool isDown = false;
     private bool isTouchOver = true;
     public bool canFire = true;
@@ -522,6 +523,7 @@ public class MouseLook : MonoBehaviour
                 yield return true;
             }
             yield return new WaitForSeconds(AirGunReloadtime / 5);
+            Count++;
 
         }
     }
@@ -1104,7 +1106,7 @@ public class MouseLook : MonoBehaviour
         if(!isSticky)
 			if (!isPlayZoomedAnimation)
 			{
-				KillShotCamera.Play(KillShotAnimations[2]);
+				KillShotCamera.Play(KillShotAnimations[0]);
 			}
 			else
 			{
@@ -1273,6 +1275,7 @@ public class MouseLook : MonoBehaviour
         }
         Constants.BeginPressed = false;
         Constants.BeginPressed = true;
+        missionStartTime = Time.time;
 
         isMovementDisabled = false;
         beginScreen.SetActive(false);

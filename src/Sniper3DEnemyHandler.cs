@@ -84,6 +84,9 @@ public class Sniper3DEnemyHandler : MonoBehaviour
 		DamageManager.OnEnemyKilled += enemyKilled;
 		FiringRangeDummy.OnDummyHit += OnDummyHit;
 		DamageManager.OnCivilianKilled += civilianKilled;
+		// The player's shots kill through EnemyScript, which raises its own events.
+		EnemyScript.OnEnemyKilled += enemyKilled;
+		EnemyScript.OnCivilianKilled += civilianKilled;
 	}
 	
 	void OnDisable() 
@@ -91,6 +94,8 @@ public class Sniper3DEnemyHandler : MonoBehaviour
 		DamageManager.OnEnemyKilled -= enemyKilled;
 		FiringRangeDummy.OnDummyHit -= OnDummyHit;
 		DamageManager.OnCivilianKilled -= civilianKilled;
+		EnemyScript.OnEnemyKilled -= enemyKilled;
+		EnemyScript.OnCivilianKilled -= civilianKilled;
 	}
 
 	void enemySuccessed()
@@ -128,28 +133,11 @@ public class Sniper3DEnemyHandler : MonoBehaviour
 
 	void ForceGameOver()
 	{
-        if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Boss)
-        {
-            SingeltonBase<SmartDiscountManager>.Instance.BossFailedTimes++;
-        }
-        else
-        {
-            SingeltonBase<SmartDiscountManager>.Instance.LevelFailedTimes++;
-        }
-        // The normal-failure counter is checked first; two normal failures, or one boss failure,
-        // show the special offer, and that counter is reset to 0.
-        if (SingeltonBase<SmartDiscountManager>.Instance.LevelFailedTimes >= 2)
-        {
-            specialOfferHandler.UpdateSpecialOfferUI();
-            SingeltonBase<SmartDiscountManager>.Instance.LevelFailedTimes = 0;
-        }
-        else if(SingeltonBase<SmartDiscountManager>.Instance.BossFailedTimes>=1)
-        {
-            specialOfferHandler.UpdateSpecialOfferUI();
-            SingeltonBase<SmartDiscountManager>.Instance.BossFailedTimes=0;
-        }
+		// A mission already won or lost stays so (a civilian dying after the win).
+		if (LMC.gameplayOver)
+			return;
 		// The player is killed with a large damage value, and gameplayOver then stops the timer
-		// and further completion.
+		// and further completion. The failure is counted once, by the HUD's game over.
 		player.setDamage(999999);
 		LMC.gameplayOver = true;
 	}

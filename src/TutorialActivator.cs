@@ -11,7 +11,7 @@ public class TutorialActivator : SingeltonBase<TutorialActivator>
     public GameObject Player;
     void Start()
     {
-
+        TutorialManager = FindObjectOfType<Sniper3DGameplayTutorialManager>();
     }
     public void TUtorialAim()
     {

@@ -1,0 +1,202 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class GameplayTests : GameTest
+{
+	HudScript hud;
+	MouseLook look;
+	PlayerScript player;
+	LevelWinFail results;
+	Sniper3DEnemyHandler handler;
+	EnemyScript[] enemies;
+	GameObject killCam;
+
+	// The child at each index of path, with empty children added where the scene has none.
+	static Transform At(Transform t, params int[] path)
+	{
+		foreach (int i in path)
+		{
+			while (t.childCount <= i) new GameObject("c").transform.SetParent(t, false);
+			t = t.GetChild(i);
+		}
+		return t;
+	}
+
+	static T Add<T>(Transform root, params int[] path) where T : Component => At(root, path).gameObject.AddComponent<T>();
+
+	static GameObject Off(string name)
+	{
+		var go = new GameObject(name);
+		go.SetActive(false);
+		return go;
+	}
+
+	static Text Label() => new GameObject("label").AddComponent<Text>();
+
+	static AnimateTweenUsingPositionArray Mover() => Make<AnimateTweenUsingPositionArray>("mover").Also(m => m.positionTarget = new[] { Vector3.zero });
+
+	static EnemyScript Enemy(Transform parent, Vector3 at, float health, bool civilian = false)
+	{
+		var go = new GameObject("enemy") { tag = "enemy" };
+		go.transform.SetParent(parent, false);
+		go.transform.position = at;
+		go.AddComponent<BoxCollider>().size = new Vector3(1, 2, 1);
+		go.AddComponent<Rigidbody>();
+		go.AddComponent<DamageManager>();
+		Add<DummyScript>(go.transform, 0);
+		var head = Add<BoxCollider>(go.transform, 1);
+		head.name = "Head";
+		head.transform.localPosition = new Vector3(0, 1.5f, 0);
+		var e = go.AddComponent<EnemyScript>();
+		e.MAX_HEALTH = health;
+		e.isSoldier = true;
+		e.isCivilian = civilian;
+		return e;
+	}
+
+	// A level scene: the HUD with its panels, the player, the camera with MouseLook, the results
+	// panel and an enemy handler. The first enemy's head and the second's body lie on the line of
+	// fire, one behind the other.
+	void Build(params float[] health)
+	{
+		Constants.Selected_Level = 6;
+		Constants.MissionTitle = "Harbour"; Constants.Objective = "Stop the deal"; Constants.Target = "Two guards"; Constants.Intel = "Armed";
+		Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(true);
+		Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial2(true);
+		Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial3(true);
+		// Kept from the menu: the health pool and the leaderboard.
+		Make<HealthManager>();
+		Make<LeaderBoardManager>();
+		Frames(1);
+		HealthManager.SetHealthValues(100f, 100f, 60f);
+
+		var tutorial = Off("Tutorial").AddComponent<Sniper3DGameplayTutorialManager>();
+		foreach (int i in new[] { 1, 6, 4, 2, 3 }) Add<Text>(tutorial.transform, i, i == 1 || i == 4 ? 1 : 0, 0, 0);
+		tutorial.gameObject.SetActive(true);
+		Make<TutorialActivator>();
+
+		var hudGo = Off("Hud");
+		hudGo.tag = "Hud";
+		Add<Image>(hudGo.transform, 1, 0, 1, 2);
+		foreach (var p in new[] { new[] { 4, 0, 7, 0 }, new[] { 4, 0, 1, 3, 1 }, new[] { 4, 0, 6, 0 }, new[] { 6, 1, 1, 0, 0 }, new[] { 6, 1, 1, 1, 0 }, new[] { 11, 5, 0, 0, 0 } })
+			Add<Text>(hudGo.transform, p);
+		hud = hudGo.AddComponent<HudScript>();
+		player = Make<PlayerScript>("Player");
+		player.tag = "Player";
+		hud.player = player;
+		hud.beginScreen = new GameObject("Begin");
+		hud.missionTitle = Label(); hud.Objective = Label(); hud.Target = Label(); hud.Intel = Label(); hud.WinMsg = Label(); hud.FailMsg = Label();
+		hud.failReasonText = Label();
+		hud.TargetImage = Make<Image>();
+		hud.ZombieSprites = new[] { new Sprite() };
+		hud.hitSprite = Make<Image>();
+		hud.hudItems = Off("HudItems"); hud.gameItems = Off("GameItems");
+		hud.aim = new GameObject("Aim"); hud.zoomScope = Off("Scope"); hud.pausePanel = Off("Pause");
+		hud.CivilianWarning = Off("Warning"); hud.headShot = Off("HeadShot");
+		hud.MissionDetailsDialog = new GameObject("Details").transform;
+		hud._squadButtons = new RectTransform[0];
+		hud.slowMotionManager = Make<SlowMotionManager>();
+		hud.slowMotionManager.BreatherBar = Make<Image>();
+
+		var resultsGo = Off("Results");
+		Add<Text>(resultsGo.transform, 0, 7); Add<Text>(resultsGo.transform, 0, 4);
+		for (int i = 1; i <= 3; i++) Add<Text>(resultsGo.transform, 0, 5, i, 0);
+		Add<Text>(resultsGo.transform, 0, 5, 4, 0, 0);
+		results = resultsGo.AddComponent<LevelWinFail>();
+		results.MainScreen = Mover(); results.BottomArea = Mover();
+		results.TimeBonusCash = Mover(); results.AccuracyCash = Mover(); results.HeadShotCash = Mover(); results.MissionCash = Mover();
+		results.bgscreenWin = Off("BgWin"); results.bgscreenFail = Off("BgFail");
+		results.CashReward = Label(); results.TimeBonusText = Label(); results.AccuracyText = Label(); results.HeadShots = Label();
+		results.TotalReward = Label(); results.TotalRewardGems = Label();
+		results.WinTitle = Off("Win"); results.LoseTitle = Off("Lose"); results.MenuButton = Off("Menu"); results.rewardedADBtn = Off("Ad");
+		results.HudItems = hud.hudItems; results.GameItems = hud.gameItems;
+		results.WinContextComponents = new Transform[0]; results.FailContextComponents = new Transform[0];
+		hud.levelFailComplete = results;
+
+		// The camera: MouseLook with its drag, the sniper rig, the guns and the kill cam.
+		var camGo = Off("Camera");
+		camGo.tag = "MainCamera";
+		camGo.transform.SetParent(player.transform, false);
+		camGo.AddComponent<Camera>();
+		camGo.AddComponent<CameraFade>();
+		camGo.AddComponent<FPSController>();
+		var drag = camGo.AddComponent<DragRecognizer>();
+		camGo.AddComponent<FingerDownDetector>();
+		look = camGo.AddComponent<MouseLook>();
+		look.drag = drag;
+		look._SniperAnimator = Add<Animator>(camGo.transform, 0);
+		Add<SkinnedMeshRenderer>(camGo.transform, 0, 0);
+		Add<DummyScript>(camGo.transform, 1, 0);
+		Add<Sniper3DCannonEmitPoint>(camGo.transform, 2).BulletShell = new GameObject("Shell").transform;
+		look.Guns = new GameObject("Guns");
+		look.GunsSection = Enumerable.Range(0, 12).Select(i => new GameObject("gun" + i)).ToArray();
+		look.gunSounds = Enumerable.Range(0, 29).Select(i => Make<AudioSource>("sound" + i)).ToArray();
+		look.bulletCastPoint = camGo.transform;
+		look.shellTransform = camGo.transform;
+		look.gunCapacity = Label(); look.gunBullets = Label();
+		look.beginScreen = hud.beginScreen;
+		look.CameraParent = new GameObject("CameraParent");
+		look.SloMoSound = Make<AudioSource>(); look.BulletHitSound = Make<AudioSource>();
+		look.stickmanModel = Off("Stickman");
+		look.killshotShell = new GameObject("KillShell");
+		look.killshotShell.AddComponent<MeshRenderer>();
+		killCam = new GameObject("KillCam");
+		look.KillShotCamera = killCam.AddComponent<Animation>();
+		Add<CameraShake>(killCam.transform, 0).enabled = false;
+		look.killShotBullet = Off("KillBullet");
+		At(look.killShotBullet.transform, 0).name = "Fire Burst";
+		var pool = Off("Pool").AddComponent<PoolHandler>();
+		pool.bslpatPrefab = Off("Splat").AddComponent<BloodSplatScript>();
+		pool.bulletPrefab = Off("Bullet").AddComponent<DestroyBullet>();
+		pool.fireEffectPrefab = Off("Fire").AddComponent<FireEffectParticleScript>();
+		pool.gameObject.SetActive(true);
+
+		handler = Off("Enemies").AddComponent<Sniper3DEnemyHandler>();
+		handler.player = player;
+		handler.totalEnemies = health.Length;
+		enemies = health.Select((h, i) => Enemy(handler.transform, new Vector3(0, i == 0 ? -1.5f : 0, 20 + 20 * i), h)).ToArray();
+
+		hudGo.SetActive(true);
+		camGo.SetActive(true);
+		handler.gameObject.SetActive(true);
+		RunFor(1.5f);
+	}
+
+	float Damage => LoadGunData.Instance.GunDataList[PreferenceManager.getSelectedGun()].GunDamage;
+
+	// Fires one shot through the HUD's button and waits out the gun's rate of fire.
+	void Fire()
+	{
+		hud.Shoot();
+		RunFor(1.5f);
+	}
+
+	[Fact]
+	public void BriefingShowsTheMissionAndBeginStartsIt()
+	{
+		Build(100, 100);
+		Assert.Equal("Harbour", hud.missionTitle.text);
+		Assert.Equal(new[] { "Two guards", "Armed" }, new[] { hud.Target.text, hud.Intel.text });
+		Assert.True(RunUntil(() => hud.Objective.text.Length == 4, 5f));
+
+		hud.OnBeginPressed();
+		Frames(2);
+		Assert.True(Constants.BeginPressed);
+		Assert.False(hud.beginScreen.activeSelf);
+		Assert.True(hud.hudItems.activeSelf && hud.gameItems.activeSelf);
+		// Typing stops at Begin, and the mission's clock starts there.
+		RunFor(1f);
+		Assert.Equal(4, hud.Objective.text.Length);
+		GameManager.Instance.setMissionEndTime();
+		Assert.InRange(GameManager.Instance.getMissionCompleteTime(), 0.9f, 1.2f);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+}
+
+static class TestExtensions
+{
+	public static T Also<T>(this T t, System.Action<T> a) { a(t); return t; }
+}
