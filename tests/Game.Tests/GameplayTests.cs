@@ -70,6 +70,9 @@ public class GameplayTests : GameTest
 		// Kept from the menu: the health pool and the leaderboard.
 		Make<HealthManager>();
 		Make<LeaderBoardManager>();
+		var sounds = Make<SoundManager>();
+		foreach (var f in typeof(SoundManager).GetFields().Where(f => f.FieldType == typeof(AudioSource)))
+			f.SetValue(sounds, sounds.gameObject.AddComponent<AudioSource>());
 		Frames(1);
 		HealthManager.SetHealthValues(100f, 100f, 60f);
 
@@ -192,6 +195,171 @@ public class GameplayTests : GameTest
 		Assert.Equal(4, hud.Objective.text.Length);
 		GameManager.Instance.setMissionEndTime();
 		Assert.InRange(GameManager.Instance.getMissionCompleteTime(), 0.9f, 1.2f);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void AHeadshotAndABodyShotWinTheMissionThroughTheKillCam()
+	{
+		Build(Damage, Damage);
+		hud.OnBeginPressed();
+		int cash = ServerPreference.GetCash();
+		Fire();
+		Assert.Equal(1, Constants.HeadShots);
+		Assert.Equal(1, LMC.g_enemyUnitsRemaining);
+		Assert.False(enemies[0].GetComponent<Collider>().enabled);
+		hud.Shoot();
+		Frames(2);
+		// The last kill plays the plain kill cam in slow motion.
+		Assert.Equal(0, LMC.g_enemyUnitsRemaining);
+		Assert.True(Constants.KillShotActive && look.killShotBullet.activeSelf);
+		Assert.True(killCam.GetComponent<Animation>().IsPlaying("KillshotCamera"));
+		Assert.Equal(0.2f, Time.timeScale);
+		Assert.True(RunUntil(() => results.gameObject.activeSelf, 20f));
+		Assert.True(RunUntil(() => results.bgscreenWin.activeSelf, 10f));
+		RunFor(10f);
+		Assert.True(results.WinTitle.activeSelf);
+		Assert.Equal("1", results.HeadShots.text);
+		Assert.Equal("10", results.AccuracyText.text);
+		int total = int.Parse(results.TimeBonusText.text) + 10;
+		Assert.Equal(total.ToString(), results.TotalReward.text);
+		Assert.Equal(cash + total, ServerPreference.GetCash());
+		Assert.True(PreferenceManager.GetHasFinishedLevel(6));
+		Assert.Equal(2, GameManager.Instance.getBulletsFired());
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void ADragTurnsTheCameraAndTheZoomOpensTheScopeAtTheGunsZoom()
+	{
+		Build();
+		hud.OnBeginPressed();
+		Input.HostMousePosition = new Vector3(640, 360, 0);
+		Input.HostSetMouseButton(0, true);
+		for (int i = 1; i <= 60; i++) { Input.HostMousePosition = new Vector3(640 + 10 * i, 360 + 40 * i, 0); Frames(1); }
+		Assert.True(GameManager.Instance.GetDragAxis().x > 0);
+		Assert.True(look.transform.localEulerAngles.y > 1f);
+		// The pitch stays within maximumY (60 degrees up).
+		Assert.InRange(look.transform.localEulerAngles.x, 299.9f, 359f);
+		Input.HostSetMouseButton(0, false);
+		Frames(1);
+
+		hud.Zoom();
+		RunFor(5f);
+		Assert.True(Constants.isZoomed && look.isZoomed && hud.zoomScope.activeSelf);
+		Assert.Equal(-40f, look.Guns.transform.localPosition.y);
+		float zoom = LoadGunData.Instance.GunDataList[PreferenceManager.getSelectedGun()].GunZoom;
+		Assert.Equal(40f / zoom + (40f - 40f / zoom) * look.zoomLevel, look.GetComponent<Camera>().fieldOfView, 1);
+		hud.Zoom();
+		Frames(1);
+		Assert.False(look.isZoomed || hud.zoomScope.activeSelf);
+		Assert.Equal(60f, look.GetComponent<Camera>().fieldOfView);
+		Assert.Equal(0f, look.Guns.transform.localPosition.y);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void FiringAnEmptyClipReloadsInsteadOfFiring()
+	{
+		Build();
+		hud.OnBeginPressed();
+		int clip = LoadGunData.Instance.GunDataList[PreferenceManager.getSelectedGun()].GunClipSize;
+		for (int i = 0; i < clip; i++) Fire();
+		Assert.Equal("0", look.gunBullets.text);
+		Fire();
+		Assert.Equal(clip, GameManager.Instance.getBulletsFired());
+		RunFor(1f);
+		Assert.Equal(0, Constants.Bullet_Fired);
+		Assert.Equal(clip.ToString(), look.gunBullets.text);
+		Fire();
+		Assert.Equal(clip + 1, GameManager.Instance.getBulletsFired());
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void PauseStopsTheGameAndResumeBringsItBack()
+	{
+		Build(1000);
+		var state = Make<GameState>();
+		state.CancelInvoke();
+		hud.OnBeginPressed();
+		RunFor(4f);
+		look.SloMoSound.volume = 0.8f;
+		Input.HostSetKey(KeyCode.P, true); Frames(1); Input.HostSetKey(KeyCode.P, false); Frames(1);
+		Assert.True(Methods.isPaused() && hud.pausePanel.activeSelf);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(0f, look.SloMoSound.volume);
+		hud.Shoot();
+		Frames(2);
+		Assert.Equal(0, GameManager.Instance.getBulletsFired());
+		hud.onPauseNo();
+		Assert.False(Methods.isPaused() || hud.pausePanel.activeSelf);
+		Assert.Equal(0.8f, look.SloMoSound.volume);
+		Assert.Equal(1f, Time.timeScale);
+		Fire();
+		Assert.Equal(1, GameManager.Instance.getBulletsFired());
+		// A pause through OnPausePressed resumes as well; Yes quits to the menu.
+		hud.OnPausePressed();
+		hud.onPauseNo();
+		hud.onPause();
+		hud.onPauseYes();
+		Frames(1);
+		Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
+		Assert.Equal("Menu", SwitchScreenScript.Target);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void SlowMotionRunsOnItsMeterAndTheSwitchTakesTheNextGun()
+	{
+		Build();
+		var hand = look.gameObject.AddComponent<GunHanddle>();
+		hand.Guns = new[] { Make<WeaponLauncher>("rifle"), Make<WeaponLauncher>("pistol") };
+		foreach (var g in hand.Guns) g.gameObject.AddComponent<Animator>();
+		hud.OnBeginPressed();
+		Frames(1);
+		hud.OnSloMoPressed();
+		Assert.Equal(0.1f, Time.timeScale);
+		RunFor(5f);
+		Assert.InRange(hud.slowMotionManager.BreatherBar.fillAmount, 0.3f, 0.7f);
+		hud.OnSloMoPressed();
+		RunFor(6f);
+		Assert.Equal(1f, Time.timeScale);
+		// Blocked until the meter has refilled.
+		hud.OnSloMoPressed();
+		Assert.Equal(1f, Time.timeScale);
+		RunFor(11f);
+		hud.OnSloMoPressed();
+		Assert.Equal(0.1f, Time.timeScale);
+
+		hud.SwitchGun();
+		Assert.Same(hand.Guns[1], hand.CurrentGun);
+		Assert.False(hand.Guns[0].gameObject.activeSelf);
+		hud.SwitchGun();
+		Assert.Same(hand.Guns[0], hand.CurrentGun);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void ThePlayersDeathShowsTheFailPanelAndCountsTheFailureOnce()
+	{
+		Build(1000, 1000);
+		hud.OnBeginPressed();
+		Assert.False(player.isPlayerDead());
+		Assert.Equal(player.MaxHealth, player.getHealth());
+		player.setDamage(60);
+		Assert.False(player.isPlayerDead());
+		player.setDamage(60);
+		Assert.True(player.isPlayerDead() && LMC.gameplayOver);
+		Assert.True(RunUntil(() => results.bgscreenFail.activeSelf, 5f));
+		Assert.True(results.LoseTitle.activeSelf && !results.WinTitle.activeSelf);
+		Assert.Equal("0", results.TotalReward.text);
+		Assert.Equal(1, SmartDiscountManager.Instance.LevelFailedTimes);
+		Assert.False(PreferenceManager.GetHasFinishedLevel(6));
+		results.OnNext();
+		Frames(1);
+		Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
+		Assert.Equal("Menu", SwitchScreenScript.Target);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 }
