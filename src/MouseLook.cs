@@ -792,8 +792,8 @@ public class MouseLook : MonoBehaviour
 										
 						// RaycastHit.transform is the transform of the hit rigidbody if there is
 						// one, so the tag and EnemyScript are read from that object, not from the
-						// collider.
-						if (hit.transform && hit.transform.tag.Equals ("enemy")) {
+						// collider. A Head hit was handled above.
+						else if (hit.transform && hit.transform.tag.Equals ("enemy")) {
 					
 							
 							EnemyScript enemy = hit.transform.GetComponent<EnemyScript> ();

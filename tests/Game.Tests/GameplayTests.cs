@@ -13,6 +13,7 @@ public class GameplayTests : GameTest
 	Sniper3DEnemyHandler handler;
 	EnemyScript[] enemies;
 	GameObject killCam;
+	int civilians;
 
 	// The child at each index of path, with empty children added where the scene has none.
 	static Transform At(Transform t, params int[] path)
@@ -59,7 +60,7 @@ public class GameplayTests : GameTest
 
 	// A level scene: the HUD with its panels, the player, the camera with MouseLook, the results
 	// panel and an enemy handler. The first enemy's head and the second's body lie on the line of
-	// fire, one behind the other.
+	// fire, one behind the other; the last `civilians` of them are civilians.
 	void Build(params float[] health)
 	{
 		Constants.Selected_Level = 6;
@@ -159,8 +160,8 @@ public class GameplayTests : GameTest
 
 		handler = Off("Enemies").AddComponent<Sniper3DEnemyHandler>();
 		handler.player = player;
-		handler.totalEnemies = health.Length;
-		enemies = health.Select((h, i) => Enemy(handler.transform, new Vector3(0, i == 0 ? -1.5f : 0, 20 + 20 * i), h)).ToArray();
+		handler.totalEnemies = health.Length - civilians;
+		enemies = health.Select((h, i) => Enemy(handler.transform, new Vector3(0, i == 0 ? -1.5f : 0, 20 + 20 * i), h, i >= handler.totalEnemies)).ToArray();
 
 		hudGo.SetActive(true);
 		camGo.SetActive(true);
@@ -223,6 +224,7 @@ public class GameplayTests : GameTest
 		Assert.Equal("10", results.AccuracyText.text);
 		int total = int.Parse(results.TimeBonusText.text) + 10;
 		Assert.Equal(total.ToString(), results.TotalReward.text);
+		Assert.True(results.TimeBonusCash.gameObject.activeSelf && results.AccuracyCash.gameObject.activeSelf);
 		Assert.Equal(cash + total, ServerPreference.GetCash());
 		Assert.True(PreferenceManager.GetHasFinishedLevel(6));
 		Assert.Equal(2, GameManager.Instance.getBulletsFired());
@@ -360,6 +362,80 @@ public class GameplayTests : GameTest
 		Frames(1);
 		Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
 		Assert.Equal("Menu", SwitchScreenScript.Target);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void AHeadshotDealsDoubleDamageAndTheSpaceKeyFiresForEveryListener()
+	{
+		Build(1000, 1000);
+		int fired = 0;
+		HudScript.PlayerFire += () => fired++;
+		hud.OnBeginPressed();
+		Input.HostSetKey(KeyCode.Space, true); Frames(1); Input.HostSetKey(KeyCode.Space, false); Frames(1);
+		Assert.Equal(1, fired);
+		Assert.Equal(1000 - 2 * Damage, enemies[0].currentHealth);
+		Assert.Equal(1, Constants.HeadShots);
+		Assert.Equal(1000f, enemies[1].currentHealth);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void TheLastKillWhileScopedPlaysTheZoomedKillCam()
+	{
+		Build(Damage);
+		hud.OnBeginPressed();
+		hud.Zoom();
+		RunFor(1f);
+		hud.Shoot();
+		Frames(2);
+		Assert.True(killCam.GetComponent<Animation>().IsPlaying("ZoomedKillshotCamera"));
+		Assert.True(RunUntil(() => results.gameObject.activeSelf, 20f));
+		Assert.True(results.WinTitle.activeSelf);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void TheTimeLimitFailsTheMissionOnceWithItsReason()
+	{
+		Build(1000);
+		handler.isTimed = true;
+		handler.levelDuration = 5f;
+		handler.FailureMessage = "Out of time";
+		hud.OnBeginPressed();
+		RunFor(6f);
+		Assert.True(player.isPlayerDead());
+		Assert.Equal("Out of time", hud.failReasonText.text);
+		Assert.True(RunUntil(() => results.bgscreenFail.activeSelf, 5f));
+		Assert.Equal(1, SmartDiscountManager.Instance.LevelFailedTimes);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void ACivilianShotByThePlayerFailsTheMission()
+	{
+		civilians = 1;
+		Build(Damage);
+		hud.OnBeginPressed();
+		Fire();
+		Assert.Equal("You killed a Civillian", hud.failReasonText.text);
+		Assert.True(RunUntil(() => results.bgscreenFail.activeSelf, 5f));
+		Assert.Equal(1, SmartDiscountManager.Instance.LevelFailedTimes);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void ACivilianDyingAfterTheWinLeavesThePlayerAlive()
+	{
+		civilians = 1;
+		Build(Damage, 1000);
+		hud.OnBeginPressed();
+		Fire();
+		Assert.True(LMC.gameplayOver);
+		enemies[1].setDamage(1000, Vector3.zero);
+		Assert.True(RunUntil(() => results.gameObject.activeSelf, 20f));
+		Assert.False(player.isPlayerDead());
+		Assert.True(results.WinTitle.activeSelf);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 }
