@@ -252,6 +252,19 @@ public class GameplayTests : GameTest
 		Assert.Equal(-40f, look.Guns.transform.localPosition.y);
 		float zoom = LoadGunData.Instance.GunDataList[PreferenceManager.getSelectedGun()].GunZoom;
 		Assert.Equal(40f / zoom + (40f - 40f / zoom) * look.zoomLevel, look.GetComponent<Camera>().fieldOfView, 1);
+		// Held, the zoom handle takes the drag instead of the camera.
+		look.scopeSlider = Make<ScopeZoomScript>();
+		look.scopeSlider.look = look;
+		Vector3 turned = look.transform.localEulerAngles;
+		hud.OnZoomDown();
+		Input.HostSetMouseButton(0, true);
+		for (int i = 1; i <= 60; i++) { Input.HostMousePosition = new Vector3(640, 360 + 40 * i, 0); Frames(1); }
+		Input.HostSetMouseButton(0, false);
+		hud.OnZoomUp();
+		Assert.Equal(turned, look.transform.localEulerAngles);
+		Assert.InRange(look.zoomLevel, 0.2f, 0.9f);
+		Assert.Equal(1f - look.scopeSlider.transform.localPosition.y / 60f, look.zoomLevel, 3);
+		Assert.True(Constants.ZoomControllerPressed && !look.isZoomSlider);
 		hud.Zoom();
 		Frames(1);
 		Assert.False(look.isZoomed || hud.zoomScope.activeSelf);
