@@ -421,6 +421,16 @@ public class GameplayTests : GameTest
 		Assert.Equal("Out of time", hud.failReasonText.text);
 		Assert.True(RunUntil(() => results.bgscreenFail.activeSelf, 5f));
 		Assert.Equal(1, SmartDiscountManager.Instance.LevelFailedTimes);
+		// Retry spends energy and reloads this scene through the loading scene.
+		Make<EnergyManager>();
+		Frames(1);
+		EnergyManager.SetEnergyValues(100f, 100f, 60f);
+		string scene = SceneManager.GetActiveScene().name;
+		results.OnRetry();
+		Frames(1);
+		Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
+		Assert.Equal(scene, SwitchScreenScript.Target);
+		Assert.Equal(90f, EnergyManager.EnergyValue, 3);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
