@@ -37,7 +37,12 @@ public class GameplayTests : GameTest
 
 	static Text Label() => new GameObject("label").AddComponent<Text>();
 
-	static AnimateTweenUsingPositionArray Mover() => Make<AnimateTweenUsingPositionArray>("mover").Also(m => m.positionTarget = new[] { Vector3.zero });
+	static AnimateTweenUsingPositionArray Mover()
+	{
+		var m = Make<AnimateTweenUsingPositionArray>("mover");
+		m.positionTarget = new[] { Vector3.zero };
+		return m;
+	}
 
 	static EnemyScript Enemy(Transform parent, Vector3 at, float health, bool civilian = false)
 	{
@@ -461,9 +466,4 @@ public class GameplayTests : GameTest
 		Assert.True(results.WinTitle.activeSelf);
 		Assert.Empty(EngineHost.Exceptions);
 	}
-}
-
-static class TestExtensions
-{
-	public static T Also<T>(this T t, System.Action<T> a) { a(t); return t; }
 }
