@@ -41,7 +41,8 @@ public class MouseLook : MonoBehaviour
     private float rotationX;
     private float tempX;
     private float tempY;
-    public static event Action PlayerFire = () => { };
+    // Raises the HUD's PlayerFire, which every listener subscribes to.
+    static Action PlayerFire { get { return HudScript.PlayerFire; } }
     bool isDown = false;
     private bool isTouchOver = true;
     public bool canFire = true;
@@ -523,6 +524,7 @@ public class MouseLook : MonoBehaviour
                 yield return true;
             }
             yield return new WaitForSeconds(AirGunReloadtime / 5);
+            Count++;
 
         }
     }
@@ -791,8 +793,8 @@ public class MouseLook : MonoBehaviour
 										
 						// RaycastHit.transform is the transform of the hit rigidbody if there is
 						// one, so the tag and EnemyScript are read from that object, not from the
-						// collider.
-						if (hit.transform && hit.transform.tag.Equals ("enemy")) {
+						// collider. A Head hit was handled above.
+						else if (hit.transform && hit.transform.tag.Equals ("enemy")) {
 					
 							
 							EnemyScript enemy = hit.transform.GetComponent<EnemyScript> ();
@@ -1105,7 +1107,7 @@ public class MouseLook : MonoBehaviour
         if(!isSticky)
 			if (!isPlayZoomedAnimation)
 			{
-				KillShotCamera.Play(KillShotAnimations[2]);
+				KillShotCamera.Play(KillShotAnimations[0]);
 			}
 			else
 			{
@@ -1274,6 +1276,7 @@ public class MouseLook : MonoBehaviour
         }
         Constants.BeginPressed = false;
         Constants.BeginPressed = true;
+        missionStartTime = Time.time;
 
         isMovementDisabled = false;
         beginScreen.SetActive(false);

@@ -20,7 +20,7 @@ public class TutorialActivator : SingeltonBase<TutorialActivator>
     public GameObject Player;
     void Start()
     {
-
+        TutorialManager = FindObjectOfType<Sniper3DGameplayTutorialManager>();
     }
     public void TUtorialAim()
     {
