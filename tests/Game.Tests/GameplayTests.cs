@@ -174,7 +174,7 @@ public class GameplayTests : GameTest
 		RunFor(1.5f);
 	}
 
-	float Damage => LoadGunData.Instance.GunDataList[PreferenceManager.getSelectedGun()].GunDamage;
+	float Damage => LoadGunData.Instance.GunDataList[PreferenceManager.getSelectedGun() - 1].GunDamage;
 
 	// Fires one shot through the HUD's button and waits out the gun's rate of fire.
 	void Fire()
@@ -255,7 +255,7 @@ public class GameplayTests : GameTest
 		RunFor(5f);
 		Assert.True(Constants.isZoomed && look.isZoomed && hud.zoomScope.activeSelf);
 		Assert.Equal(-40f, look.Guns.transform.localPosition.y);
-		float zoom = LoadGunData.Instance.GunDataList[PreferenceManager.getSelectedGun()].GunZoom;
+		float zoom = LoadGunData.Instance.GunDataList[PreferenceManager.getSelectedGun() - 1].GunZoom;
 		Assert.Equal(40f / zoom + (40f - 40f / zoom) * look.zoomLevel, look.GetComponent<Camera>().fieldOfView, 1);
 		// Held, the zoom handle takes the drag instead of the camera.
 		look.scopeSlider = Make<ScopeZoomScript>();
@@ -283,7 +283,7 @@ public class GameplayTests : GameTest
 	{
 		Build();
 		hud.OnBeginPressed();
-		int clip = LoadGunData.Instance.GunDataList[PreferenceManager.getSelectedGun()].GunClipSize;
+		int clip = LoadGunData.Instance.GunDataList[PreferenceManager.getSelectedGun() - 1].GunClipSize;
 		for (int i = 0; i < clip; i++) Fire();
 		Assert.Equal("0", look.gunBullets.text);
 		Fire();
