@@ -21,9 +21,9 @@ public class FinalScoreMenu : MonoBehaviour {
 			GUI.skin = skin;
 		}
 		
-		skin.label.alignment = TextAnchor.MiddleCenter;		
+		if (skin) skin.label.alignment = TextAnchor.MiddleCenter;		
 		GUI.Box (new Rect (0, Screen.height / 2 - 120, Screen.width, 220), "GAME OVER");
-		skin.label.fontSize = 25;
+		if (skin) skin.label.fontSize = 25;
 		
 		if (GUI.Button (new Rect (Screen.width / 2 - 150, Screen.height / 2 + 120, 300, 40), "TRY AGAIN")) { // retart to first level
 			AudioSource.PlayClipAtPoint (menuSound, Vector3.zero);
@@ -36,7 +36,7 @@ public class FinalScoreMenu : MonoBehaviour {
 			SceneManager.LoadScene("Mainmenu");
 		}		
 		
-		skin.label.fontSize = 14;
+		if (skin) skin.label.fontSize = 14;
 		GUI.Label(new Rect(Screen.width/2 - 250, Screen.height - 55, 500, 50), "Insect The Alien Shooter Starter Kit \n By Prilenia Talrorio. www.solvodex.example");
 	}
 	

@@ -10,7 +10,12 @@ public class GameState : MonoBehaviour
 	private bool doneInit = false;
 	private bool shownOnce = false;
 
+	static GameState instance;
+
 	void Awake () {
+		// A second copy (the scene loaded again) goes, so Escape and P are handled once.
+		if (instance != null) { Destroy(gameObject); return; }
+		instance = this;
 		
 		
 		Input.multiTouchEnabled = true;

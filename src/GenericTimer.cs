@@ -50,6 +50,9 @@ public class GenericTimer : MonoBehaviour
 
     void Start()
     {
+        // One timer per id is kept across scenes: a second copy goes.
+        foreach (GenericTimer t in FindObjectsOfType<GenericTimer>())
+            if (t != this && t.id == id) { Destroy(gameObject); return; }
         DontDestroyOnLoad(gameObject);
     }
 

@@ -12,7 +12,7 @@ public class GunShooter : MonoBehaviour
 	private bool Shooting;
 
 	private int loopGun;
-    private int lastindex;
+    private int lastindex = -1; // no gun fired yet, so the first call fires gun 0
 
 	public virtual void  Start ()
 	{

@@ -607,6 +607,7 @@ public class HudScript : MonoBehaviour
         // Flips the stored setting, then shows the new state.
         PreferenceManager.setSoundStatus(!Sound);
         Sound = !Sound;
+        Methods.isSoundEnabled = Sound;
         if (SoundText)
         {
             if (Sound)

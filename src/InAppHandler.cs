@@ -79,6 +79,15 @@ public class InAppHandler : MonoBehaviour {
 
     bool shownOnce = false;
 
+    static InAppHandler instance;
+
+    // A second copy (the scene loaded again) goes.
+    void Awake()
+    {
+        if (instance != null) { Destroy(gameObject); return; }
+        instance = this;
+    }
+
     //===============================
     public void Start()
     {       

@@ -37,8 +37,8 @@ public class LabelText : MonoBehaviour {
         }
         GUI.color = new Color(1,1,1,textalpha);
 				
-        skin.label.alignment = TextAnchor.MiddleCenter;
-        skin.label.fontSize=25;
+        if (skin) skin.label.alignment = TextAnchor.MiddleCenter;
+        if (skin) skin.label.fontSize=25;
        
         if (!string.IsNullOrEmpty(this.textcenter))
         {

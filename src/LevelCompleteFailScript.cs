@@ -69,8 +69,8 @@ public class LevelCompleteFailScript : MonoBehaviour
         // animDone indexes DestroyText with counter, so it must start at 0 on every enable.
         counter = 0;
         animateStats();
-        // calculateMedals reads totalEnemies, so any medal calculation must happen before this
-        // reset.
+        // calculateMedals reads totalEnemies, so it runs before this reset.
+        MEDAL = calculateMedals(Time.timeSinceLevelLoad);
         Constants.totalEnemies = 0;
         Constants.totalSpawn = 0;
         AdManager.ShowPHContent("level_complete");

@@ -8,10 +8,11 @@ public class LevelDataLoader : MonoBehaviour {
 	public static LevelDataLoader Instance {get; private set;}
 
 	/// <summary>
-	/// The last Awake sets Instance. DontDestroyOnLoad keeps this loader alive across scene loads.
+	/// The first Awake sets Instance; a later copy goes. DontDestroyOnLoad keeps this loader alive across scene loads.
 	/// </summary>
 	void Awake()
 	{
+		if (Instance != null) { Destroy(gameObject); return; }
 		Instance = this;
 		DontDestroyOnLoad(this);
 	}

@@ -172,7 +172,14 @@ public class PreferenceManager : object
 
     private const string Promo_Timer_Tag = "promotimertag";
 
-    public static int NumberOfTimesGameIsPlayed = 0;
+    private const string TIMES_PLAYED = "timesplayed";
+
+    // Saved, so the first-run intro stays played after a restart.
+    public static int NumberOfTimesGameIsPlayed
+    {
+        get { return PlayerPrefs.GetInt(TIMES_PLAYED, 0); }
+        set { PlayerPrefs.SetInt(TIMES_PLAYED, value); }
+    }
 
     public static void setGunForSquad(int Id, int GunId)
     {

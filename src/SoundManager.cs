@@ -37,10 +37,15 @@ public class SoundManager : MonoBehaviour {
     }
     #endregion
 
+    // A second copy (the menu scene loaded again) goes, so the music and Escape are not doubled.
+    void Awake () {
+        if (INSTANCE != null && INSTANCE != this) { Destroy(gameObject); return; }
+        INSTANCE = this;
+    }
+
     // Use this for initialization
     void Start () {
-        // Keeps the object alive across scene loads. Calls made before a lookup still depend on
-        // GetInstance finding it.
+        // Keeps the object alive across scene loads.
         DontDestroyOnLoad(gameObject);
     }
 	
@@ -55,6 +60,8 @@ public class SoundManager : MonoBehaviour {
 
     public void Play(Sound sound)
     {
+        // Music follows the music setting, every other sound the sound setting.
+        if (!(sound == Sound.MENU_BG || sound == Sound.BG_MUSIC2 ? Methods.isMusicEnabled : Methods.isSoundEnabled)) return;
         // This is a separate if. RAIN never reaches the else-if chain that starts at THUNDER.
         if (sound == Sound.RAIN)
         {
@@ -244,19 +251,10 @@ public class SoundManager : MonoBehaviour {
         }
         else if (sound == Sound.THUNDER)
         {
-            int t = Random.Range(1, 10);
-            if (t % 3 == 0)
-            {
-                Thunder1.Stop();
-            }
-            else if (t % 3 == 1)
-            {
-                Thunder2.Stop();
-            }
-            else if (t % 3 == 2)
-            {
-                Thunder3.Stop();
-            }
+            // Play picked one of the three at random: stop whichever it was.
+            Thunder1.Stop();
+            Thunder2.Stop();
+            Thunder3.Stop();
         }
         else if (sound == Sound.MENU_BG)
         {

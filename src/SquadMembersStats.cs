@@ -81,6 +81,8 @@ public class SquadMembersStats : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
+        // A second copy (the menu scene loaded again) goes; the first keeps its table.
+        if (instance != null) { Destroy(gameObject); return; }
         // Each Start writes gun index + 1 for every member (SHARPSHOOTER1 gets 1, SHARPSHOOTER4
         // gets 4) before reading back.
         PreferenceManager.setGunForSquad((int)SquadMember.SHARPSHOOTER1, (int)SquadMember.SHARPSHOOTER1 + 1);

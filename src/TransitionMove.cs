@@ -70,7 +70,7 @@ public class TransitionMove : BaseTween
 					completeAction.Invoke();
 					break;
 				case TweenType.PingPong:
-					t_ = (dir_ == 1) ? duration : 0;
+					t_ = (dir_ == 1) ? currentParam_.duration : 0;
 					dir_ = dir_ * (-1);
 
 					completeAction.Invoke();
@@ -99,7 +99,7 @@ public class TransitionMove : BaseTween
 			isRunning_ = true;
 		}
 		else {
-			Invoke("delayStart", delay);
+			Invoke("delayStart", currentParam_.delay);
 		}
 	}
 

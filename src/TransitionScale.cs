@@ -69,7 +69,7 @@ public class TransitionScale : BaseTween
 					completeAction.Invoke();
 					break;
 				case TweenType.PingPong:
-					t_ = (dir_ == 1) ? duration : 0;
+					t_ = (dir_ == 1) ? currentParam_.duration : 0;
 					dir_ = dir_ * (-1);
 
 					completeAction.Invoke();
@@ -96,7 +96,7 @@ public class TransitionScale : BaseTween
 			isRunning_ = true;
 		}
 		else {
-			Invoke("delayStart", delay);
+			Invoke("delayStart", currentParam_.delay);
 		}
 	}
 

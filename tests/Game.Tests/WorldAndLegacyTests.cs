@@ -1,0 +1,278 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class WorldAndLegacyTests : GameTest
+{
+	// A new launch on the same saved PlayerPrefs: fresh engine and statics; Methods starts from the saved settings.
+	void Restart(string scene = "Menu")
+	{
+		EngineHost.Reset(scene, DataDir);
+		typeof(GameTest).GetMethod("ResetStatics", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+		Methods.isSoundEnabled = PreferenceManager.getSoundStatus();
+		Methods.isMusicEnabled = PreferenceManager.getMusicStatus();
+	}
+
+	static SoundManager MakeSoundManager()
+	{
+		var sm = Make<SoundManager>();
+		foreach (FieldInfo f in typeof(SoundManager).GetFields().Where(f => f.FieldType == typeof(AudioSource)))
+			f.SetValue(sm, sm.gameObject.AddComponent<AudioSource>());
+		return sm;
+	}
+
+	// Components on an object that is not active: nothing runs but the calls a test makes.
+	static T Inactive<T>() where T : Component
+	{
+		var go = new GameObject(typeof(T).Name);
+		go.SetActive(false);
+		return go.AddComponent<T>();
+	}
+
+	static MainMenuManager MakeMenu()
+	{
+		var menu = Inactive<MainMenuManager>();
+		menu.soundLabel = menu.gameObject.AddComponent<TextMesh>();
+		menu.musicLabel = new GameObject().AddComponent<TextMesh>();
+		menu.notificationLabel = new GameObject().AddComponent<TextMesh>();
+		menu.BG = menu.gameObject.AddComponent<AnimateTweenUsingPositionArray>();
+		menu.gameObject.AddComponent<AudioSource>();
+		return menu;
+	}
+
+	static AudioSource MakeGameplayMusic()
+	{
+		var music = Make<Sniper3DGameplayMusic>();
+		return music.gameObject.AddComponent<AudioSource>();
+	}
+
+	static GameObject Child(string name, Component parent, bool active = true)
+	{
+		var go = new GameObject(name);
+		go.transform.SetParent(parent.transform, false);
+		go.SetActive(active);
+		return go;
+	}
+
+	[Fact]
+	public void SoundOffThenOnAcrossARestart()
+	{
+		var menu = MakeMenu();
+		menu.OnSoundsPressed();
+		menu.OnMusicPressed();
+		menu.OnNotificationPressed();
+		Assert.Equal("Sounds / Off", menu.soundLabel.text);
+		Assert.Equal("Music / Off", menu.musicLabel.text);
+		Assert.False(menu.BG.GetComponent<AudioSource>().isPlaying);
+
+		Restart();
+		var sm = MakeSoundManager();
+		var music = MakeGameplayMusic();
+		Frames(1);
+		sm.Play(SoundManager.Sound.COIN);
+		sm.Play(SoundManager.Sound.MENU_BG);
+		Assert.False(sm.coin.isPlaying);
+		Assert.False(sm.MenusBG.isPlaying);
+		Assert.False(music.isPlaying);
+		Assert.False(PreferenceManager.getNotificationStatus());
+
+		// In a game the HUD switches sound back on at once; the menu switches music on.
+		Inactive<HudScript>().OnSound();
+		sm.Play(SoundManager.Sound.COIN);
+		Assert.True(sm.coin.isPlaying);
+		menu = MakeMenu();
+		menu.OnMusicPressed();
+		Assert.Equal("Music / On", menu.musicLabel.text);
+		Assert.True(menu.BG.GetComponent<AudioSource>().isPlaying);
+
+		Restart();
+		sm = MakeSoundManager();
+		music = MakeGameplayMusic();
+		Frames(1);
+		sm.Play(SoundManager.Sound.MENU_BG);
+		sm.Play(SoundManager.Sound.ZOOMON);
+		Assert.True(sm.MenusBG.isPlaying);
+		Assert.True(sm.ZoomOn.isPlaying);
+		Assert.True(music.isPlaying);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void SoundManagerStopsWhatItPlayedAndSoundMuteSilencesTheRest()
+	{
+		var sm = MakeSoundManager();
+		Frames(1);
+		for (int i = 0; i < 12; i++)
+		{
+			sm.Play(SoundManager.Sound.THUNDER);
+			Assert.True(sm.Thunder1.isPlaying || sm.Thunder2.isPlaying || sm.Thunder3.isPlaying);
+			sm.StopSound(SoundManager.Sound.THUNDER);
+			Assert.False(sm.Thunder1.isPlaying || sm.Thunder2.isPlaying || sm.Thunder3.isPlaying);
+		}
+		sm.Play(SoundManager.Sound.ALIEN_IDLE);
+		sm.Play(SoundManager.Sound.COIN);
+		sm.StopAllAlienAnimationSounds();
+		Assert.False(sm.alien_idle.isPlaying);
+		Assert.True(sm.coin.isPlaying);
+		sm.StopAllSounds();
+		Assert.False(sm.coin.isPlaying);
+
+		var mute = Make<SoundMute>();
+		Assert.True(sm.coin.mute && sm.MenusBG.mute);
+		mute.enabled = false;
+		Assert.False(sm.coin.mute || sm.MenusBG.mute);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void KeptObjectsAreNotDoubledWhenTheMenuLoadsAgain()
+	{
+		Type[] kept = { typeof(SoundManager), typeof(SquadMembersStats), typeof(LevelDataLoader), typeof(GenericTimer),
+			typeof(InAppHandler), typeof(GameState), typeof(LeaderBoardManager) };
+		Component[] first = kept.Select(t => new GameObject(t.Name).AddComponent(t)).ToArray();
+		Frames(1);
+		SceneManager.sceneLoaded += (s, m) => { foreach (Type t in kept) new GameObject(t.Name).AddComponent(t); };
+		SceneManager.LoadScene("Menu");
+		Frames(3);
+		for (int i = 0; i < kept.Length; i++)
+			Assert.Equal(new UnityEngine.Object[] { first[i] }, UnityEngine.Object.FindObjectsOfType(kept[i]));
+		Assert.Same(first[0], SoundManager.GetInstance());
+		Assert.Same(first[1], SquadMembersStats.getInstance());
+		Assert.Same(first[2], LevelDataLoader.Instance);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void NightLevelThenDayLevelPickTheirEnvironmentSet()
+	{
+		var manager = Make<EnvironmentManager>();
+		manager.Env1 = Child("Day", manager);
+		manager.Env2 = Child("Night", manager);
+		Frames(1);
+		RenderSettings.skybox = new Material(new Shader());
+		EnvironmentPropsHandler props = null;
+		Sniper3DDayNightCycle cycle;
+		bool night = true;
+		SceneManager.sceneLoaded += (s, m) =>
+		{
+			Make<EnvSwitcher>().isNightEnv = night;
+			props = Make<EnvironmentPropsHandler>();
+			cycle = Make<Sniper3DDayNightCycle>();
+			cycle.skyColor = night ? Color.blue : Color.white;
+			cycle.lightColor = night ? Color.black : Color.yellow;
+		};
+
+		Constants.Selected_Level = 4;
+		SceneManager.LoadScene("Level4");
+		Frames(2);
+		props.disableProps();
+		Assert.True(manager.Env2.activeSelf);
+		Assert.False(manager.Env1.activeSelf);
+		Assert.False(props.gameObject.activeSelf);
+		Assert.Equal(Color.blue, RenderSettings.skybox.GetColor("_Tint"));
+		Assert.Equal(Color.black, RenderSettings.ambientLight);
+
+		night = false;
+		Constants.Selected_Level = 5;
+		SceneManager.LoadScene("Level5");
+		Frames(2);
+		props.disableProps();
+		Assert.True(manager != null && manager.Env1.activeSelf);
+		Assert.False(manager.Env2.activeSelf);
+		Assert.True(props.gameObject.activeSelf);
+		Assert.Equal(Color.yellow, RenderSettings.ambientLight);
+
+		var cam = Make<Camera>();
+		var sun = Make<Sun>();
+		sun.relativeCamera = cam.transform;
+		sun.transform.position = new Vector3(0, 100, 50);
+		Frames(1);
+		cam.transform.position = new Vector3(10, 0, 0);
+		cam.transform.rotation = Quaternion.Euler(0, 90, 0);
+		Frames(1);
+		Assert.Equal(new Vector3(10, 100, 50), sun.transform.position);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void WeatherFlashesLightningWithThunderAndPutsTheRainAtThePlayer()
+	{
+		var sm = MakeSoundManager();
+		var player = new GameObject("Player") { tag = "Player" };
+		player.transform.position = new Vector3(30, 2, -40);
+		Child("Camera", player.transform).AddComponent<Camera>();
+		var effects = Make<EffectsManager>();
+		effects.Rain = Child("Rain", effects, false).transform;
+		effects.Rain.position = new Vector3(0, 25, 0);
+		effects.Lightnings = new[] { Child("Bolt", effects).transform };
+		effects.SheetReference = Inactive<tk2dSprite>().gameObject;
+		effects.SheetReference.SetActive(true);
+		effects.LightReference = Make<Light>().gameObject;
+		Frames(1);
+
+		effects.AnimateEffects();
+		Frames(3);
+		Light flash = player.GetComponentsInChildren<Light>().Single();
+		Assert.True(flash.intensity > 0);
+		Assert.True(player.GetComponentInChildren<tk2dSprite>().color.a > 0);
+		Assert.True(sm.Thunder1.isPlaying || sm.Thunder2.isPlaying || sm.Thunder3.isPlaying);
+		Assert.True(effects.Rain.gameObject.activeSelf);
+		Assert.Equal(new Vector3(30, 25, -40), effects.Rain.position);
+
+		RunFor(3f);
+		Assert.Equal(0f, flash.intensity);
+		Assert.Equal(0f, player.GetComponentInChildren<tk2dSprite>().color.a);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	IntroCinematics MakeIntro()
+	{
+		var pool = Inactive<PoolHandler>();
+		pool.bslpatPrefab = Inactive<BloodSplatScript>();
+		pool.bulletPrefab = Inactive<DestroyBullet>();
+		pool.fireEffectPrefab = Inactive<FireEffectParticleScript>();
+		pool.gameObject.SetActive(true);
+		var intro = Make<IntroCinematics>();
+		intro.zombieCam = Child("ZombieCam", intro, false);
+		intro.CivilianCam = Child("CivilianCam", intro, false);
+		intro.CivilianCam.AddComponent<Animator>().enabled = false;
+		intro.PlayerCam = Child("PlayerCam", Child("PlayerRig", intro).transform);
+		intro.zombieAnimator = Child("Zombie", intro).AddComponent<Animator>();
+		intro.playerAnimator = Child("Player", intro).AddComponent<Animator>();
+		intro.env = Child("Env", intro);
+		intro.loadingscene = new[] { Child("Loading", intro, false) };
+		foreach (FieldInfo f in typeof(IntroCinematics).GetFields().Where(f => f.FieldType == typeof(AudioSource)))
+			f.SetValue(intro, intro.gameObject.AddComponent<AudioSource>());
+		return intro;
+	}
+
+	[Fact]
+	public void IntroPlaysOnTheFirstLaunchAndNotAfterARestart()
+	{
+		var intro = MakeIntro();
+		Frames(2);
+		Assert.True(intro.zombieCam.activeSelf);
+		Assert.True(intro.ZombieSound.isPlaying);
+		Assert.False(intro.loadingscene[0].activeSelf);
+		RunFor(12f);
+		Assert.True(intro.playerAnimator.GetBool("Reload"));
+		Assert.True(intro.CivilianCam.GetComponent<Animator>().enabled);
+		Assert.False(intro.env.activeSelf);
+		Assert.True(intro.loadingscene[0].activeSelf);
+		// A game is played: the HUD counts it as it starts.
+		PreferenceManager.NumberOfTimesGameIsPlayed++;
+
+		Restart("LoadingScene");
+		intro = MakeIntro();
+		Frames(2);
+		Assert.False(intro.zombieCam.activeSelf);
+		Assert.False(intro.ZombieSound.isPlaying);
+		Assert.False(intro.env.activeSelf);
+		Assert.True(intro.loadingscene[0].activeSelf);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+}
