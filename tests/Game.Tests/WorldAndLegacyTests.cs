@@ -275,4 +275,236 @@ public class WorldAndLegacyTests : GameTest
 		Assert.True(intro.loadingscene[0].activeSelf);
 		Assert.Empty(EngineHost.Exceptions);
 	}
+
+	static LevelSelection MakeLevelGrid()
+	{
+		var grid = Inactive<LevelSelection>();
+		grid.levels = Enumerable.Range(1, 12).Select(i =>
+		{
+			GameObject b = Child("Level" + i, grid);
+			b.AddComponent<BoxCollider>();
+			b.AddComponent<tk2dSprite>();
+			Child("Text", b.transform).AddComponent<TextMesh>();
+			return b;
+		}).ToArray();
+		return grid;
+	}
+
+	static LevelCompleteFailScript MakeResults()
+	{
+		var results = Inactive<LevelCompleteFailScript>();
+		foreach (FieldInfo f in typeof(LevelCompleteFailScript).GetFields())
+			if (f.FieldType == typeof(TextMesh)) f.SetValue(results, Child(f.Name, results).AddComponent<TextMesh>());
+			else if (f.FieldType == typeof(GameObject)) f.SetValue(results, Child(f.Name, results, false));
+		results.DestroySections = new[] { Child("S1", results), Child("S2", results) };
+		results.DestroyText = new[] { Child("T1", results, false), Child("T2", results, false) };
+		results.player = Make<PlayerScript>();
+		new GameObject("Spawner") { tag = "SpawnManager" };
+		return results;
+	}
+
+	[Fact]
+	public void MissionPickedAndFinishedOnTheOlderScreens()
+	{
+		PreferenceManager.setLevelNumber(3);
+		Constants.LevelSwitchFromMenu = true;
+		var grid = MakeLevelGrid();
+		grid.gameObject.SetActive(true);
+		Assert.Equal(new[] { 2, 2, 0, 5 }, grid.levels.Take(4).Select(l => l.GetComponent<tk2dSprite>().spriteId));
+		Assert.Equal(new[] { false, false, true, false }, grid.levels.Take(4).Select(l => l.GetComponent<Collider>().enabled));
+		Assert.Equal("3", grid.levels[2].GetComponentInChildren<TextMesh>().text);
+		grid.onLevelButton();
+		Frames(1);
+		Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
+
+		// The level is played: 3 enemies (30 s for them all), done in about 20 s.
+		SceneManager.LoadScene("Level3");
+		Frames(1);
+		var results = MakeResults();
+		grid = MakeLevelGrid();
+		grid.LevelScript = results;
+		results.LevelSelectionPanel = grid.gameObject;
+		RunFor(20f);
+		Constants.totalEnemies = 3;
+		Constants.kill_count_classic1 = 3;
+		results.gameObject.SetActive(true);
+		RunFor(1.5f);
+		Assert.True(results.SilverMedal.activeSelf);
+		Assert.False(results.GoldMedal.activeSelf || results.BrawnsMedal.activeSelf);
+		Assert.True(results.WinText.activeSelf && results.btnContinue.activeSelf);
+		Assert.False(results.FailText.activeSelf || results.btnRetry.activeSelf);
+		Assert.Equal("3", results.Plane1KillCount.text);
+		Assert.True(results.DestroyText.All(t => t.activeSelf));
+
+		// Level selection from the results, then the next mission through it.
+		int continued = 0;
+		LevelCompleteFailScript.OnContinuePressed += () => continued++;
+		results.onLevelSelection();
+		Assert.True(grid.gameObject.activeSelf);
+		Assert.False(results.OtherRoot.activeSelf);
+		grid.onLevelButton();
+		Assert.Equal(1, continued);
+		Assert.Equal(Constants.Android_Scene.GAMEPLAY, Constants.Current_Scene);
+		Assert.True(results.OtherRoot.activeSelf);
+		Assert.False(grid.gameObject.activeSelf || results.gameObject.activeSelf);
+
+		results.OnRetry();
+		Frames(1);
+		Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
+		Assert.Equal(0, Constants.kill_count_classic1);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void AFailedMissionOffersRetryAndAQuickWinEarnsGold()
+	{
+		var results = MakeResults();
+		Constants.isGameOver = true;
+		results.gameObject.SetActive(true);
+		Assert.True(results.FailText.activeSelf && results.btnRetry.activeSelf);
+		Assert.False(results.WinText.activeSelf || results.btnContinue.activeSelf || results.MedalsRoot.activeSelf);
+		results.OnHome();
+		Frames(1);
+		Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+
+		results = MakeResults();
+		Constants.isGameOver = false;
+		Constants.totalEnemies = 3;
+		RunFor(10f);
+		results.gameObject.SetActive(true);
+		Assert.True(results.GoldMedal.activeSelf);
+		Assert.False(results.SilverMedal.activeSelf || results.BrawnsMedal.activeSelf);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void OlderMenuButtonsAndStoreScreenUpdateTheirValues()
+	{
+		var top = Make<TopBarScript>();
+		top._PlayerCoins = top.gameObject.AddComponent<Text>();
+		var buttons = Make<TestButtonScript>();
+		int gold = Constants.getPlayerCoins(), cash = Constants.getPlayerCash();
+		buttons.OnAddGold();
+		buttons.OnSubtractCash();
+		buttons.OnAddXP();
+		Assert.Equal((gold + 100).ToString(), top._PlayerCoins.text);
+		Assert.Equal(cash - 100, Constants.getPlayerCash());
+		Assert.Equal(2, PreferenceManager.getLatestLevel());
+		top.gameObject.SetActive(false);
+
+		var store = Inactive<InAppScreenHandler>();
+		store.coinCurrency = store.gameObject.AddComponent<TextMesh>();
+		store.cashCurrency = Child("Cash", store).AddComponent<TextMesh>();
+		store.CoinsPanel = Child("Coins", store);
+		store.CashPanel = Child("CashPanel", store, false);
+		Constants.CashSelected = true;
+		store.gameObject.SetActive(true);
+		Frames(1);
+		Assert.True(store.CashPanel.activeSelf);
+		Assert.False(store.CoinsPanel.activeSelf);
+		Assert.Equal((gold + 100).ToString(), store.coinCurrency.text);
+		store.OnClosePressed();
+		Assert.False(store.gameObject.activeSelf);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	static WeaponLauncher MakeLauncher(GameObject missile)
+	{
+		var go = new GameObject("Gun");
+		go.AddComponent<Animation>();
+		var gun = go.AddComponent<WeaponLauncher>();
+		gun.SoundGun = new AudioClip[0];
+		gun.missile = missile;
+		gun.NumBullet = 1;
+		gun.ForceShoot = 100;
+		return gun;
+	}
+
+	[Fact]
+	public void FpsKitGunsFireInTurnAndTheEnemyClosesInAndHits()
+	{
+		var player = new GameObject("Player") { tag = "Player" };
+		player.transform.position = new Vector3(0, 0, 40);
+		player.AddComponent<BoxCollider>();
+		var status = player.AddComponent<Status>();
+		player.AddComponent<MouseLooking>();
+		var view = player.AddComponent<SelfDamageView>();
+		Child("Camera", player.transform).AddComponent<Camera>().gameObject.tag = "MainCamera";
+		var missile = new GameObject("Missile");
+		missile.AddComponent<Rigidbody>();
+		missile.AddComponent<Damage>();
+		var shooter = Make<GunShooter>();
+		WeaponLauncher[] guns = { MakeLauncher(missile), MakeLauncher(missile) };
+		shooter.Guns = guns.Select(g => g.gameObject).ToArray();
+		Frames(1);
+
+		shooter.Shoot();
+		shooter.Shoot();
+		Assert.Equal(new[] { 0, 1 }, guns.Select(g => g.AmmoIn));
+		Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<Damage>().Length);
+		RunFor(0.3f);
+		shooter.Shoot();
+		shooter.Shoot();
+		Assert.Equal(new[] { 1, 0 }, guns.Select(g => g.AmmoIn));
+		Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<Damage>().Length);
+
+		var enemy = Make<Enemys>();
+		enemy.gameObject.AddComponent<CharacterMotor>();
+		enemy.Model = Child("Model", enemy);
+		enemy.Model.AddComponent<Animation>();
+		enemy.AItypes = AItype.Attacker;
+		RunFor(5f);
+		Assert.True(Vector3.Distance(enemy.transform.position, player.transform.position) <= enemy.AttackDistance);
+		Assert.True(status.Hp < 100);
+
+		view.Damage();
+		view.OnGUI();
+		Assert.Equal(0.99f, GUI.color.a, 3);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void SlipsInTheOlderHelpers()
+	{
+		// A transition with its own parameters (index 0) uses their delay and duration both ways.
+		var go = new GameObject("Panel");
+		go.AddComponent<RectTransform>();
+		var move = go.AddComponent<TransitionMove>();
+		move.runOnStart = false;
+		move.oneTime = false;
+		move.type = TweenType.PingPong;
+		move.delay = 5f;
+		move.to = new Vector2(100, 0);
+		move.transitionParams = new[] { new TransitionParams { duration = 0.5f, delay = 0.2f } };
+		move.completeAction = new UnityEngine.Events.UnityEvent();
+		int ends = 0;
+		move.completeAction.AddListener(() => ends++);
+		Frames(1);
+		move.start(true, 0);
+		RunFor(0.6f);
+		Assert.InRange(((RectTransform)go.transform).anchoredPosition.x, 70f, 85f);
+		RunFor(0.65f);
+		Assert.Equal(2, ends);
+
+		// The glow's alpha stays from 0 to 1.
+		var glow = Make<UGUISpriteGlowAnimation>();
+		var image = glow.gameObject.AddComponent<Image>();
+		float least = 1f;
+		for (int i = 0; i < 200; i++)
+		{
+			Frames(1);
+			least = Math.Min(least, image.color.a);
+		}
+		Assert.True(least >= 0f);
+
+		// The OnGUI screens draw without a skin.
+		Make<FinalScoreMenu>().OnGUI();
+		Make<GunUI>().OnGUI();
+		var label = Make<LabelText>();
+		label.DrawTextCenterScreen("Wave 2", 3f);
+		label.OnGUI();
+		Assert.Equal(0.01f, GUI.color.a, 3);
+		Assert.Empty(EngineHost.Exceptions);
+	}
 }
+
