@@ -156,10 +156,14 @@ public class WorldAndLegacyTests : GameTest
 		RenderSettings.skybox = new Material(new Shader());
 		EnvironmentPropsHandler props = null;
 		Sniper3DDayNightCycle cycle;
+		SkinnedMeshRenderer skin = null;
+		var nightMats = new[] { new Material(new Shader()) };
 		bool night = true;
 		SceneManager.sceneLoaded += (s, m) =>
 		{
 			Make<EnvSwitcher>().isNightEnv = night;
+			skin = Make<SkinnedMeshRenderer>();
+			skin.gameObject.AddComponent<SetNightTimeMaterial>().NightMats = nightMats;
 			props = Make<EnvironmentPropsHandler>();
 			cycle = Make<Sniper3DDayNightCycle>();
 			cycle.skyColor = night ? Color.blue : Color.white;
@@ -175,6 +179,7 @@ public class WorldAndLegacyTests : GameTest
 		Assert.False(props.gameObject.activeSelf);
 		Assert.Equal(Color.blue, RenderSettings.skybox.GetColor("_Tint"));
 		Assert.Equal(Color.black, RenderSettings.ambientLight);
+		Assert.Same(nightMats[0], skin.materials[0]);
 
 		night = false;
 		Constants.Selected_Level = 5;
@@ -185,6 +190,7 @@ public class WorldAndLegacyTests : GameTest
 		Assert.False(manager.Env2.activeSelf);
 		Assert.True(props.gameObject.activeSelf);
 		Assert.Equal(Color.yellow, RenderSettings.ambientLight);
+		Assert.Empty(skin.materials);
 
 		var cam = Make<Camera>();
 		var sun = Make<Sun>();
@@ -500,10 +506,91 @@ public class WorldAndLegacyTests : GameTest
 		// The OnGUI screens draw without a skin.
 		Make<FinalScoreMenu>().OnGUI();
 		Make<GunUI>().OnGUI();
-		var label = Make<LabelText>();
-		label.DrawTextCenterScreen("Wave 2", 3f);
+		var ui = Make<GameUI>();
+		var label = ui.gameObject.AddComponent<LabelText>();
+		Frames(1);
+		ui.ShowMessage("Wave 2", 3f);
 		label.OnGUI();
 		Assert.Equal(0.01f, GUI.color.a, 3);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	// Each script on its own object (with the renderer or mesh it expects), its empty fields filled as a scene's
+	// would be (objects, components, empty arrays, serialized classes), before it wakes.
+	static void AddFilled(string spec)
+	{
+		string[] names = spec.Split('+');
+		var go = new GameObject(names[0]);
+		go.SetActive(false);
+		foreach (string sibling in names.Skip(1))
+			go.AddComponent(typeof(Camera).Assembly.GetType(sibling) ?? typeof(Camera).Assembly.GetType("UnityEngine." + sibling, true));
+		Fill(go.AddComponent(typeof(Constants).Assembly.GetType(names[0], true)), true);
+		go.SetActive(true);
+	}
+
+	static void Fill(Component c, bool deep)
+	{
+		foreach (FieldInfo f in c.GetType().GetFields())
+			if (f.GetValue(c) is UnityEngine.Object o ? o == null : f.GetValue(c) == null)
+				if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+				else if (f.FieldType.IsSerializable && !f.FieldType.IsSubclassOf(typeof(UnityEngine.Object))) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+				else if (f.FieldType == typeof(GameObject)) f.SetValue(c, Child(f.Name, c));
+				else if (deep && typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract && f.FieldType != typeof(RectTransform))
+				{
+					GameObject child = Child(f.Name, c);
+					Component part = child.GetComponent(f.FieldType) ?? child.AddComponent(f.FieldType);
+					Fill(part, false);
+					f.SetValue(c, part);
+				}
+	}
+
+	[Fact]
+	public void TheRemainingSimpleScriptsRunWithoutAnException()
+	{
+		Child("Camera", Make<Transform>()).AddComponent<Camera>().gameObject.tag = "MainCamera";
+		foreach (string name in new[] { "rotator", "Rotate", "RotateSprite", "Rotation", "RotorRotation", "RotationAnimScript", "RotateBehaviour",
+			"UIRotate", "FixedRotation", "Sniper3DRotationScript", "ScaleUpDown", "ScaleUpDown2", "ScaleAnimation", "CameraShake", "SmoothFollow2D",
+			"CameraSelfDisable", "ObliqueNear", "BlinkingLight+Light", "ChangeLight+VolumetricLines.VolumetricLineBehavior", "PoliceLights", "WaterWave+MeshFilter", "WaterFlipNormals",
+			"Floater", "CFX_AutoDestructShuriken", "DisableParticleDistance+ParticleSystem", "rampDownParticle", "TrailRendererHelper", "ScrollUV+MeshRenderer",
+			"FlickerSprite", "FadeInSprite+tk2dSprite", "Fadein", "FireFade", "GlowScript", "RandonColor", "BillboardLaub", "destroyAfter",
+			"destroyThisTimed", "SetRenderQueue+MeshRenderer", "DontDestroy", "HideCursor", "Flash", "EnvironmentEnabler" })
+			AddFilled(name);
+		RunFor(3f);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void TutorialDialogsLeadFromTheAirstrikeToTheEnd()
+	{
+		var tutorial = Inactive<TutorialScript>();
+		Fill(tutorial, true);
+		UnityEngine.Object.DestroyImmediate(tutorial.hud.gameObject);
+		tutorial.hud = Inactive<HudScript>();
+		foreach (GameObject button in new[] { tutorial.btnInVul, tutorial.btnPowerUp, tutorial.btnHealthUp })
+			button.AddComponent<BoxCollider>().enabled = false;
+		new GameObject("Spawner") { tag = "SpawnManager" };
+		tutorial.gameObject.SetActive(true);
+		tutorial.gameObject.SetActive(true);
+
+		tutorial.useAirStrike();
+		Assert.True(Methods.isPaused() && tutorial.airstrikeDialog.activeSelf);
+		tutorial.OnAirstrikeContinuePressed();
+		Assert.True(tutorial.btnInVul.GetComponent<Collider>().enabled && tutorial.airstrikeArrow.activeSelf);
+		tutorial.OnAirStrikePressed();
+		Assert.False(Methods.isPaused() || tutorial.btnInVul.GetComponent<Collider>().enabled);
+		RunFor(8.1f);
+		Assert.True(Methods.isPaused() && tutorial.refillDialog.activeSelf);
+		tutorial.OnRefillContinuePressed();
+		tutorial.OnRefillPressed();
+		RunFor(10.1f);
+		Assert.True(Methods.isPaused() && tutorial.instructionArrow.activeSelf);
+		tutorial.OnRojerThat();
+		RunFor(3.1f);
+		Assert.True(tutorial.tutorialCompleteDialog.activeSelf);
+		Assert.True(PreferenceManager.getGameTutorialShowin());
+		tutorial.onTutorialContinuePressed();
+		Assert.False(Methods.isPaused() || tutorial.gameObject.activeSelf);
+		Assert.True(tutorial.btnHealthUp.GetComponent<Collider>().enabled);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 }
