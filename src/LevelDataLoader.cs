@@ -8,7 +8,8 @@ public class LevelDataLoader : MonoBehaviour {
 	public static LevelDataLoader Instance {get; private set;}
 
 	/// <summary>
-	/// The first Awake sets Instance; a later copy goes. DontDestroyOnLoad keeps this loader alive across scene loads.
+	/// The first Awake sets Instance; a later copy goes. DontDestroyOnLoad keeps this loader alive
+	/// across scene loads.
 	/// </summary>
 	void Awake()
 	{

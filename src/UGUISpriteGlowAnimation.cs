@@ -21,8 +21,8 @@ public class UGUISpriteGlowAnimation : MonoBehaviour
 	{		
 		if (!is_initialized) { return; }
 
-		// Alpha follows |sin(summation)|, so it stays from 0 to 1. deltaTime already carries timeScale, so at timeScale 0.5
-		// the glow runs at quarter speed.
+		// Alpha follows |sin(summation)|, so it stays from 0 to 1. deltaTime already carries
+		// timeScale, so at timeScale 0.5 the glow runs at quarter speed.
 		float alpha_val = Mathf.Abs(Mathf.Sin(summation));
 		summation += (Time.deltaTime * Animationtime * Time.timeScale);
 		_image.color = new Color(1,1,1,alpha_val);

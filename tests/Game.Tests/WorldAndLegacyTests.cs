@@ -593,5 +593,31 @@ public class WorldAndLegacyTests : GameTest
 		Assert.True(tutorial.btnHealthUp.GetComponent<Collider>().enabled);
 		Assert.Empty(EngineHost.Exceptions);
 	}
+
+	[Fact]
+	public void MissionButtonsShowWhichMissionsAreOpen()
+	{
+		var list = Make<LevelButtonsInitializer>();
+		LevelButtonController[] buttons = new[] { 0, 1000 }.Select((xp, i) =>
+		{
+			var b = Child((i + 1).ToString(), list).AddComponent<LevelButtonController>();
+			b.unlockXP = xp;
+			b.currentState = Child("Current", b);
+			b.currentState.AddComponent<tk2dSprite>();
+			Child("MasteryPercecntage", b.currentState.transform).AddComponent<TextMesh>();
+			b.lockedState = Child("Locked", b);
+			Child("UnlockConditionText", b.lockedState.transform).AddComponent<TextMesh>();
+			b.missionNoTxt = new[] { Child("No", b).AddComponent<TextMesh>() };
+			b.KPCount = new[] { Child("KP", b).AddComponent<TextMesh>() };
+			return b;
+		}).ToArray();
+		Frames(1);
+		Assert.True(buttons[0].currentState.activeSelf && buttons[1].lockedState.activeSelf);
+		Assert.False(buttons[0].lockedState.activeSelf || buttons[1].currentState.activeSelf);
+		Assert.Equal("level-type_01", buttons[0].currentState.GetComponent<tk2dSprite>().spriteName);
+		Assert.Equal("Master Mission 1\n     To Unlock", buttons[1].lockedState.GetComponentInChildren<TextMesh>().text);
+		Assert.Equal("Mission 2", buttons[1].missionNoTxt[0].text);
+		Assert.Empty(EngineHost.Exceptions);
+	}
 }
 
