@@ -346,6 +346,7 @@ public class EnemyScript : MonoBehaviour
                     break;
 
                 case LevelData.MissionType.PointAtoB:
+                    target = (this.exitTransform = exitTransform).gameObject;
                     if (self != null)
                     {
                         self.enabled = true;
@@ -476,7 +477,6 @@ public class EnemyScript : MonoBehaviour
             yield return new WaitForEndOfFrame();
             self.destination = target.transform.position;
             // Distance from the previous frame is used, so an arrival registers one frame late.
-            // PABRecycle runs every frame while within 5 units, and the loop keeps going after it.
             if (distance <= 5f)
             {
                 PABRecycle();
@@ -508,6 +508,8 @@ public class EnemyScript : MonoBehaviour
 
     private void stopFiring()
     {
+        isFiring = false;
+        StopCoroutine("startFire");
     }
 
     private void startFiring()
@@ -544,6 +546,7 @@ public class EnemyScript : MonoBehaviour
 			OnEnemyExit();
 		}
         LMC.totalEnemyUnitsInScene--;
+        this.Recycle();
     }
    
     private void updateHealthBar ()
@@ -670,10 +673,7 @@ public class EnemyScript : MonoBehaviour
             // reaches this block because of the return above.
             if (isAlive) 
             {
-                if (isVehical || GetComponent<PrisonerBehaviour>())
-                {
-                    LMC.g_enemyUnitsRemaining--;
-                }
+                LMC.g_enemyUnitsRemaining--;
 
                 if (LMC.currentLevelData && LMC.currentLevelData.missionType == LevelData.MissionType.PointAtoB)
                 {
@@ -960,7 +960,7 @@ public class EnemyScript : MonoBehaviour
 
 	private IEnumerator startFire()
 	{
-		// The loop stops only when the player dies; its own alive state is not checked here.
+		// The loop stops when the player dies or stopFiring stops it.
 		while(!playerScript.isPlayerDead())
 		{            
             var firePos = firePosition == null ? this.gameObject.transform.position : firePosition.position;

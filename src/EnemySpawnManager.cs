@@ -126,6 +126,7 @@ public class EnemySpawnManager : MonoBehaviour
             LMC.currentLevelData = this.lvlData;
         }
         sadLvlManager = new SADLevelManager(LMC.currentLevelData);
+        levelManagerScript = new LevelManager();
 
         // Must be set before any spawn routine runs, since they loop while units remain.
         LMC.g_enemyUnitsRemaining = sadLvlManager.getTotalEnemies();
@@ -211,8 +212,8 @@ public class EnemySpawnManager : MonoBehaviour
     }
 
     /// <summary>
-    /// While paused, no enemy spawns but the wait still passes. OnLevelCompleted fires after units
-    /// run out and levelCompleteOrBossShowDelay elapses.
+    /// While paused, no enemy spawns but the wait still passes. Spawning ends when units run out;
+    /// the last kill raises OnLevelCompleted (enemyKilled).
     /// </summary>
     IEnumerator SADSpawnRoutine()
     {
@@ -229,14 +230,6 @@ public class EnemySpawnManager : MonoBehaviour
             yield return new WaitForSeconds(spawnTimer);
 
         }
-
-        yield return new WaitForSeconds(levelCompleteOrBossShowDelay);
-
-        if ((OnLevelCompleted != null))
-        {
-            OnLevelCompleted();
-        }
-
     }
 
     /// <summary>
@@ -284,7 +277,7 @@ public class EnemySpawnManager : MonoBehaviour
         {
             return;
         }
-        // Mapping: -1 spawns a squad, 0 soldier, 1 commando, 2 HUMV, 3 helicopter, 4 tank.
+        // Mapping (EnemyDO.Type order): -1 spawns a squad, 0 soldier, 1 commando, 2 HUMV, 3 tank, 4 helicopter.
         switch (pEnemyType + 1)
         {
             case 0:
@@ -317,12 +310,12 @@ public class EnemySpawnManager : MonoBehaviour
 
                 break;
 
-            case 4:
+            case 5:
                 EnemyCopterScript t4 = helicopterPrefab.Spawn(getCopterStartFixedSpawnPoint());
                 t4.onCopterSpawnSAD(sadLvlManager.getEnemyData(pEnemyType));
                 break;
 
-            case 5:
+            case 4:
                 EnemyTankScript t5 = tankPrefab.Spawn(getTankStartFixedSpawnPoint());
                 t5.onTankSpawnSAD(sadLvlManager.getEnemyData(pEnemyType));
                 break;
@@ -356,12 +349,12 @@ public class EnemySpawnManager : MonoBehaviour
                 t3.onHUMVSpawnPAB(sadLvlManager.getEnemyData(pEnemyType), getTankExitFixedSpawnPoint());
                 break;
 
-            case 4:
+            case 5:
                 EnemyCopterScript t4 = helicopterPrefab.Spawn(getCopterStartFixedSpawnPoint());
                 t4.onCopterSpawnPAB(sadLvlManager.getEnemyData(pEnemyType), getCopterExitFixedSpawnPoint());
                 break;
 
-            case 5:
+            case 4:
                 EnemyTankScript t5 = tankPrefab.Spawn(getTankStartFixedSpawnPoint());
                 t5.onTankSpawnPAB(sadLvlManager.getEnemyData(pEnemyType), getTankExitFixedSpawnPoint());
                 break;

@@ -37,7 +37,7 @@ public class LevelButtonsInitializer : MonoBehaviour {
 		Constants.Level_XP = info.xp;
 		Constants.Selected_Level = selectedLevel;
 		Constants.CurrentLevelRequiresSniper = info.isSniperLevel;
-		LevelDataLoader.Instance.getLevelData(Constants.CURRENT_EPISODE, selectedLevel - 1);
+		LMC.currentLevelData = LevelDataLoader.Instance.getLevelData(Constants.CURRENT_EPISODE, selectedLevel - 1);
 
 		Constants.EventFlowString2 += ":Mission" + selectedLevel;
 		FindObjectOfType<MainMenuManager>().SendMessage("OnPlayButtonPressed");

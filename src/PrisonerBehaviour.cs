@@ -113,6 +113,7 @@ public class PrisonerBehaviour : MonoBehaviour
     public bool isOnlyYrotation;
 
     private bool ExecutedOnce = false; //To turn on ShootMode only once
+    private bool lookAtStarted;
 
 
     public bool panic;
@@ -319,8 +320,9 @@ public class PrisonerBehaviour : MonoBehaviour
 
         if (!Constants.BeginPressed || IsVehicleEnemy)
         {
-            if (ShootMode && canShoot)
+            if (ShootMode && canShoot && !lookAtStarted)
             {
+                lookAtStarted = true;
                 StartCoroutine("StartLookAtTargetForShootMode");
             }
 
@@ -446,11 +448,11 @@ public class PrisonerBehaviour : MonoBehaviour
             {
                 if (Vector3.Distance(transform.position, currentTarget.position) > distThreshold)
                 {
-                    StartCoroutine("FaceAttacker");
-                    // The victim is frozen only on the first approach, because scared is never
-                    // cleared.
+                    // The victim is frozen and turned only on the first approach, because scared
+                    // is never cleared.
                     if (!scared)
                     {
+                        StartCoroutine("FaceAttacker");
                         stopTargetMovement();
                         scared = true;
                     }
@@ -1259,7 +1261,7 @@ public class PrisonerBehaviour : MonoBehaviour
             // it.
             Quaternion targetRotation = Quaternion.LookRotation(transform.position - enemyTarget.transform.position);
             float rotThreshold = 1f;
-            while (Constants.AngleDiff(transform.rotation.eulerAngles.y, targetRotation.eulerAngles.y) > rotThreshold)
+            while (Constants.AngleDiff(enemyTarget.transform.rotation.eulerAngles.y, targetRotation.eulerAngles.y) > rotThreshold)
             {
                 targetRotation = Quaternion.LookRotation(transform.position - enemyTarget.transform.position);
                 counter = 0;

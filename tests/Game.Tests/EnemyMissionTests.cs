@@ -1,0 +1,303 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.UI;
+using Xunit;
+
+public class EnemyMissionTests : GameTest
+{
+	PlayerScript player;
+	HudScript hud;
+
+	// The player (tag "Player", full health), a HUD tagged "Hud" whose screens are not built (its
+	// own Update is off) and the camera's MouseLook, idle.
+	void Level()
+	{
+		Constants.Selected_Level = 3;
+		Constants.IsFirstBulletFired = true;
+		player = Make<PlayerScript>("Player");
+		player.tag = "Player";
+		player.gameObject.AddComponent<HealthManager>();
+		player.controlScript = Idle<MouseLook>("Camera");
+		hud = Idle<HudScript>("Hud");
+		hud.tag = "Hud";
+		hud.hitSprite = Make<Image>("Hit");
+		hud.failReasonText = Make<Text>("FailReason");
+		hud.gameObject.SetActive(true);
+		Frames(1);
+		HealthManager.SetHealthValues(100, 100, 60);
+	}
+
+	static T Idle<T>(string name) where T : MonoBehaviour
+	{
+		var go = new GameObject(name);
+		go.SetActive(false);
+		T c = go.AddComponent<T>();
+		c.enabled = false;
+		go.SetActive(true);
+		return c;
+	}
+
+	static Transform At(string name, Vector3 pos, Transform parent = null)
+	{
+		Transform t = new GameObject(name).transform;
+		t.SetParent(parent, false);
+		t.position = pos;
+		return t;
+	}
+
+	static void RaisePlayerFire() =>
+		((Action)typeof(HudScript).GetField("PlayerFire", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))();
+
+	// ---- Target missions ----
+
+	// A character walking Point children of a route, with its health in DamageManager. The engine
+	// plays no root motion, so the host leaves its Animator off and the agent keeps its own speed.
+	PrisonerBehaviour Character(Sniper3DEnemyHandler handler, string name, Vector3 pos, bool civilian, params Vector3[] route)
+	{
+		var go = new GameObject(name);
+		go.transform.SetParent(handler.transform, false);
+		go.transform.position = pos;
+		go.AddComponent<DamageManager>().isCivilian = civilian;
+		go.AddComponent<NavMeshAgent>().speed = 4;
+		go.AddComponent<CapsuleCollider>();
+		Make<Animator>("Model", go.transform).enabled = false;
+		var pb = go.AddComponent<PrisonerBehaviour>();
+		pb.TargetGO = new GameObject(name + "Route");
+		for (int i = 0; i < route.Length; i++)
+			At("P" + i, route[i], pb.TargetGO.transform).gameObject.AddComponent<Point>().stayTime = 1;
+		pb.PanicPoint = At(name + "Panic", pos + new Vector3(0, 0, -30)).gameObject.AddComponent<Point>();
+		return pb;
+	}
+
+	Sniper3DEnemyHandler TargetMission(out PrisonerBehaviour a, out PrisonerBehaviour b, out PrisonerBehaviour civilian)
+	{
+		Level();
+		var handler = Make<Sniper3DEnemyHandler>("Enemies");
+		handler.player = player;
+		handler.totalEnemies = 2;
+		handler.FailureMessage = "Time is up";
+		a = Character(handler, "Target1", new Vector3(0, 0, 50), false, new Vector3(10, 0, 50), new Vector3(0, 0, 50));
+		b = Character(handler, "Target2", new Vector3(20, 0, 50), false, new Vector3(20, 0, 40));
+		b.canShoot = true;
+		b.ShootPoint = At("ShootPoint", new Vector3(20, 0, 45)).gameObject.AddComponent<Point>();
+		civilian = Character(handler, "Civilian", new Vector3(-20, 0, 50), true, new Vector3(-20, 0, 60));
+		Frames(2);
+		Constants.BeginPressed = true;
+		return handler;
+	}
+
+	[Fact]
+	public void TargetMissionIsWonWhenBothTargetsAreDown()
+	{
+		TargetMission(out var a, out var b, out var civilian);
+		RunFor(1f);
+		Assert.Equal(2, a.animator.GetInteger("State"));  // walking its route
+		Assert.True(a.transform.position.x > 2f);
+
+		RaisePlayerFire();
+		Assert.True(RunUntil(() => civilian.panic && Vector3.Distance(civilian.transform.position, civilian.PanicPoint.transform.position) < 5f, 15f));
+		Assert.True(RunUntil(() => player.playerCurrentHealth < 100f, 20f));  // the shooter hits back
+		Assert.True(b.isShooting);
+
+		a.GetComponent<DamageManager>().ApplyDamage(100, Vector3.zero, 0);
+		RunFor(1f);
+		Assert.False(LMC.gameplayOver);
+		b.GetComponent<DamageManager>().ApplyDamage(100, Vector3.zero, 0);
+		Assert.True(LMC.gameplayOver);
+		Assert.True(RunUntil(() => hud.IsInvoking("lvlCompleteFunctionality"), 4f));
+		Assert.Equal(3, PreferenceManager.getLevelNumber());
+		Assert.False(player.isPlayerDead());
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void TargetMissionIsLostByShootingTheCivilian()
+	{
+		TargetMission(out _, out _, out var civilian);
+		Constants.IsKilledByPlayer = true;
+		civilian.GetComponent<DamageManager>().ApplyDamage(100, Vector3.zero, 0);
+		Assert.Equal("You killed a Civillian", hud.failReasonText.text);
+		RunFor(1.1f);
+		Assert.True(player.isPlayerDead());
+		Assert.True(LMC.gameplayOver);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void TimedTargetMissionIsLostWhenItsTimeRunsOut()
+	{
+		var handler = TargetMission(out _, out _, out _);
+		handler.isTimed = true;
+		handler.levelDuration = 2f;
+		RunFor(1.5f);
+		Assert.False(player.isPlayerDead());
+		RunFor(1f);
+		Assert.True(player.isPlayerDead());
+		Assert.Equal("Time is up", hud.failReasonText.text);
+	}
+
+	// ---- Wave missions ----
+
+	EnemySpawnManager spawner;
+	LevelSwitchHandler levelSwitch;
+	int completions;
+
+	static T Prefab<T>(string name, bool agent = true) where T : EnemyScript
+	{
+		var go = new GameObject(name);
+		go.SetActive(false);
+		go.AddComponent<BoxCollider>();
+		if (agent) go.AddComponent<NavMeshAgent>();
+		return go.AddComponent<T>();
+	}
+
+	static EnemyDO Data(EnemyDO.Type type, float health) =>
+		new EnemyDO { type = type, health = health, fireDamage = 10, fireRate = 1, moveSpeed = 8, stopDistance = 10 };
+
+	// Spawn points under each parent: "Start"/"Exit" with s0/e0 for point-A-to-B, plain children
+	// otherwise.
+	static LevelPositionData Positions(bool pab, Vector3 start, Vector3 exit)
+	{
+		var data = Make<LevelPositionData>("Positions");
+		GameObject Parent()
+		{
+			Transform p = At("Spawns", Vector3.zero);
+			if (!pab) At("p0", start, p);
+			else { At("s0", start, At("Start", Vector3.zero, p)); At("e0", exit, At("Exit", Vector3.zero, p)); }
+			return p.gameObject;
+		}
+		data.SoldierSpawnPointParent = Parent();
+		data.TankSpawnPointParent = Parent();
+		data.CopterSpawnPointParent = Parent();
+		return data;
+	}
+
+	void WaveMission(LevelData.MissionType type, int[] counts, int escapes = 3, float exitDistance = 80)
+	{
+		Level();
+		var data = new LevelData { missionType = type, startDelay = 1, levelTime = 2, enemyCount = counts, PABEscapeCount = escapes };
+		data.enemyData = new[] { Data(EnemyDO.Type.SoldierMg, 100), Data(EnemyDO.Type.SoldierRocket, 100), Data(EnemyDO.Type.Car, 300),
+			Data(EnemyDO.Type.Tank, 500), Data(EnemyDO.Type.Helicopter, 400) };
+		LMC.currentLevelData = data;
+
+		var go = new GameObject("SpawnManager");
+		go.SetActive(false);
+		spawner = go.AddComponent<EnemySpawnManager>();
+		var positions = new[] { Positions(type == LevelData.MissionType.PointAtoB, new Vector3(0, 0, 60), new Vector3(exitDistance, 0, 60)) };
+		spawner.SADlevelPositionData = spawner.PABlevelPositionData = positions;
+		spawner.levelCompleteOrBossShowDelay = 1;
+		spawner.hud = hud;
+		spawner.player = player;
+		var soldier = Prefab<EnemySoldierScript>("Soldier");
+		soldier.fireSound = soldier.stepsSound = soldier.gameObject.AddComponent<AudioSource>();
+		soldier.HeadArea = soldier.gunObject = soldier.OriginalModel = new GameObject("Model");
+		soldier.OriginalModel.transform.SetParent(soldier.transform, false);
+		spawner.simpleSoldierPrefab = soldier;
+		var tank = Prefab<EnemyTankScript>("Tank");
+		tank.isVehical = true;
+		tank.tankBarrel = tank.tankTop = new GameObject("Turret");
+		spawner.tankPrefab = tank;
+		spawner.helicopterPrefab = Prefab<EnemyCopterScript>("Copter", false);
+		spawner.helicopterPrefab.isVehical = true;
+		go.SetActive(true);
+
+		levelSwitch = Make<LevelSwitchHandler>("LevelSwitch");
+		levelSwitch.player = player;
+		levelSwitch.hud = hud;
+		levelSwitch.levelSpawnManager = spawner;
+		levelSwitch.SADstartingPos = levelSwitch.PABstartingPos = new[] { At("PlayerStart", new Vector3(0, 5, -5)) };
+		EnemySpawnManager.OnLevelCompleted += () => completions++;
+
+		levelSwitch.setStartingPosition();
+		levelSwitch.startMovement();
+	}
+
+	[Fact]
+	public void StandAndDeliverWaveIsWonWhenEveryUnitIsDown()
+	{
+		WaveMission(LevelData.MissionType.StandAndDeliver, new[] { 1, 0, 0, 2, 1 });
+		Assert.Equal(new Vector3(0, 5, -5), player.transform.position);
+		Assert.True(RunUntil(() => UnityEngine.Object.FindObjectsOfType<EnemyScript>().Length == 4, 10f));  // prefabs are inactive
+		EnemySoldierScript soldier = UnityEngine.Object.FindObjectOfType<EnemySoldierScript>();
+		EnemyTankScript[] tanks = UnityEngine.Object.FindObjectsOfType<EnemyTankScript>();
+		EnemyCopterScript copter = UnityEngine.Object.FindObjectOfType<EnemyCopterScript>();
+		Assert.NotNull(soldier);
+		Assert.Equal(2, tanks.Length);  // the level data's types, in EnemyDO.Type order
+		Assert.NotNull(copter);
+
+		// They close in and fire at the player.
+		Assert.True(RunUntil(() => HealthManager.HealthValue < 100f, 15f));
+		Assert.True(Vector3.Distance(soldier.transform.position, player.transform.position) < 25f);
+
+		Assert.True(soldier.setDamage(100, player.transform.position));
+		Assert.Equal(3, LMC.g_enemyUnitsRemaining);
+		Assert.False(soldier.setDamage(100, player.transform.position));  // a second shot at the body
+		Assert.Equal(3, LMC.g_enemyUnitsRemaining);
+		foreach (var tank in tanks)
+			tank.setDamage(500, player.transform.position);
+		copter.setDamage(400, player.transform.position);
+		Assert.Equal(0, LMC.g_enemyUnitsRemaining);
+		float health = HealthManager.HealthValue;
+
+		RunFor(1.5f);  // the results show after the HUD's own delay
+		Assert.Equal(1, completions);
+		Assert.True(hud.IsInvoking("lvlCompleteFunctionality"));
+		Assert.False(player.controlScript.enabled);
+		Assert.True(HealthManager.HealthValue >= health);  // the dead hold their fire (health only refills)
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void PointAtoBWaveIsWonWhenTheUnitsAreShotBeforeTheyEscape()
+	{
+		WaveMission(LevelData.MissionType.PointAtoB, new[] { 2, 0, 0, 0, 0 });
+		Assert.True(RunUntil(() => UnityEngine.Object.FindObjectsOfType<EnemySoldierScript>().Length == 2, 10f));
+		EnemySoldierScript[] soldiers = UnityEngine.Object.FindObjectsOfType<EnemySoldierScript>();
+		RunFor(1f);
+		// They run for their exit, not at the player.
+		Assert.True(soldiers[0].transform.position.x > 5f);
+		Assert.Equal(60f, soldiers[0].transform.position.z, 1);
+
+		foreach (var s in soldiers)
+			s.setDamage(100, player.transform.position);
+		Assert.True(LMC.gameplayOver);
+		Assert.True(RunUntil(() => completions > 0, 3f));
+		Assert.Equal(0, LMC.g_enemiesEscaped);
+		Assert.False(player.isPlayerDead());
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void PointAtoBWaveIsLostWhenTooManyUnitsEscape()
+	{
+		WaveMission(LevelData.MissionType.PointAtoB, new[] { 3, 0, 0, 0, 0 }, escapes: 2, exitDistance: 20);
+		Assert.True(RunUntil(() => LMC.g_enemiesEscaped == 1, 10f));
+		RunFor(0.3f);
+		Assert.Equal(1, LMC.g_enemiesEscaped);  // one escape counts once
+		Assert.False(player.isPlayerDead());
+		Assert.True(RunUntil(() => player.isPlayerDead(), 10f));
+		Assert.Equal(2, LMC.g_enemiesEscaped);
+		Assert.True(LMC.gameplayOver);
+		Assert.Equal(0, completions);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	// ---- Enemy fire ----
+
+	[Fact]
+	public void EnemyFireWoundsThePlayerAndZeroHealthLosesTheMission()
+	{
+		WaveMission(LevelData.MissionType.StandAndDeliver, new[] { 1, 0, 0, 0, 0 });
+		LMC.currentLevelData.enemyData[0].fireDamage = 40;
+		bool over = false;
+		PlayerScript.OnGameOver += () => over = true;
+		Assert.True(RunUntil(() => HealthManager.HealthValue < 100f, 15f));
+		Assert.False(player.isPlayerDead());
+		Assert.True(RunUntil(() => player.isPlayerDead(), 5f));
+		Assert.True(over);
+		Assert.True(LMC.gameplayOver);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+}
