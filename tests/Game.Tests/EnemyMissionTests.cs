@@ -23,6 +23,7 @@ public class EnemyMissionTests : GameTest
 		hud = Idle<HudScript>("Hud");
 		hud.tag = "Hud";
 		hud.hitSprite = Make<Image>("Hit");
+		hud.hitSprite.gameObject.SetActive(false);
 		hud.failReasonText = Make<Text>("FailReason");
 		hud.gameObject.SetActive(true);
 		Frames(1);
@@ -97,8 +98,10 @@ public class EnemyMissionTests : GameTest
 		Assert.True(a.transform.position.x > 2f);
 
 		RaisePlayerFire();
-		Assert.True(RunUntil(() => civilian.panic && Vector3.Distance(civilian.transform.position, civilian.PanicPoint.transform.position) < 5f, 15f));
-		Assert.True(RunUntil(() => player.playerCurrentHealth < 100f, 20f));  // the shooter hits back
+		Assert.True(RunUntil(() => hud.hitSprite.gameObject.activeSelf, 20f));  // the shooter hits back
+		Assert.True(player.playerCurrentHealth < 100f);
+		Assert.True(civilian.panic);
+		Assert.True(RunUntil(() => Vector3.Distance(civilian.transform.position, civilian.PanicPoint.transform.position) < 5f, 15f));
 		Assert.True(b.isShooting);
 
 		a.GetComponent<DamageManager>().ApplyDamage(100, Vector3.zero, 0);
@@ -136,6 +139,59 @@ public class EnemyMissionTests : GameTest
 		RunFor(1f);
 		Assert.True(player.isPlayerDead());
 		Assert.Equal("Time is up", hud.failReasonText.text);
+	}
+
+	[Fact]
+	public void TargetMissionIsLostWhenARunnerReachesItsExit()
+	{
+		Level();
+		var handler = Make<Sniper3DEnemyHandler>("Enemies");
+		handler.player = player;
+		handler.FailureMessage = "The target escaped";
+		handler.gameObject.AddComponent<Sniper3DTargetApproachedScript>();
+		var runner = Make<NavMeshAgent>("Runner", handler.transform).gameObject.AddComponent<EnemyScript>();
+		runner.target = At("Exit", new Vector3(0, 0, 20)).gameObject;
+		runner.targetIsMoving = true;
+		Frames(2);
+		Constants.BeginPressed = true;
+		RunFor(2f);
+		Assert.InRange(runner.transform.position.z, 5f, 15f);  // started by the handler
+		Assert.False(player.isPlayerDead());
+		Assert.True(RunUntil(() => player.isPlayerDead(), 10f));
+		Assert.Equal("The target escaped", hud.failReasonText.text);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	static float Yaw(Component c, float target) => Mathf.Abs(Mathf.DeltaAngle(c.transform.eulerAngles.y, target));
+
+	[Fact]
+	public void PrisonerTurningCoroutinesStartOnce()
+	{
+		Level();
+		var handler = Make<Sniper3DEnemyHandler>("Enemies");
+		handler.player = player;
+		// A shooter waiting for Begin turns toward the player from its own single coroutine: a
+		// tenth of a turn per half second, not a frame.
+		var shooter = Character(handler, "Shooter", new Vector3(0, 0, 50), false, new Vector3(0, 0, 50));
+		shooter.ShootMode = shooter.canShoot = true;
+		shooter.transform.eulerAngles = new Vector3(0, 90, 0);
+		var victim = Character(handler, "Victim", new Vector3(30, 0, -30), false, new Vector3(30, 0, -30));
+		victim.gameObject.AddComponent<Point>();
+		victim.TargetGO.GetComponentInChildren<Point>().stayTime = 100;
+		var attacker = Character(handler, "Attacker", new Vector3(0, 0, -30), false, new Vector3(0, 0, -30));
+		attacker.TargetGO.GetComponentInChildren<Point>().stayTime = 100;
+		attacker.enemyTarget = victim.transform;
+		RunFor(1.9f);
+		Assert.InRange(Yaw(shooter, 180), 30f, 85f);
+
+		// The attacker walks at its victim, who turns to face it once.
+		Constants.BeginPressed = true;
+		RunFor(1.25f);
+		Assert.InRange(Yaw(victim, 270), 30f, 85f);
+		RunFor(2f);
+		Assert.True(Yaw(victim, 270) < 10f);
+		Assert.True(attacker.transform.position.x > 3f);
+		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	// ---- Wave missions ----
