@@ -84,8 +84,9 @@ public class Sniper3DEnemyHandler : MonoBehaviour
 		DamageManager.OnEnemyKilled += enemyKilled;
 		FiringRangeDummy.OnDummyHit += OnDummyHit;
 		DamageManager.OnCivilianKilled += civilianKilled;
-		// The player's shots kill through EnemyScript, which raises its own events.
-		EnemyScript.OnEnemyKilled += enemyKilled;
+		// The player's shots kill through EnemyScript, which lowers the count itself and raises its
+		// own events.
+		EnemyScript.OnEnemyKilled += checkLevelComplete;
 		EnemyScript.OnCivilianKilled += civilianKilled;
 	}
 	
@@ -94,7 +95,7 @@ public class Sniper3DEnemyHandler : MonoBehaviour
 		DamageManager.OnEnemyKilled -= enemyKilled;
 		FiringRangeDummy.OnDummyHit -= OnDummyHit;
 		DamageManager.OnCivilianKilled -= civilianKilled;
-		EnemyScript.OnEnemyKilled -= enemyKilled;
+		EnemyScript.OnEnemyKilled -= checkLevelComplete;
 		EnemyScript.OnCivilianKilled -= civilianKilled;
 	}
 
@@ -145,7 +146,11 @@ public class Sniper3DEnemyHandler : MonoBehaviour
 	void enemyKilled()
 	{
 		LMC.g_enemyUnitsRemaining--;
-		
+		checkLevelComplete();
+	}
+
+	void checkLevelComplete()
+	{
 		// Once the level is over, later kills only lower the counter.
 		if( !LMC.gameplayOver && LMC.g_enemyUnitsRemaining <= 0)
 		{

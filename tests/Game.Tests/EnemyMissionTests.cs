@@ -48,8 +48,7 @@ public class EnemyMissionTests : GameTest
 		return t;
 	}
 
-	static void RaisePlayerFire() =>
-		((Action)typeof(HudScript).GetField("PlayerFire", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))();
+	static void RaisePlayerFire() => HudScript.PlayerFire();
 
 	// ---- Target missions ----
 
