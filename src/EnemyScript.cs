@@ -685,6 +685,7 @@ public class EnemyScript : MonoBehaviour
 				Head.SetActive (false);
 			}
 			isAlive = false;
+			Invoke("DeclareDead", 1f);
 
 			transform.GetComponent<Collider> ().enabled = false;
 			stopFiring ();
@@ -858,6 +859,12 @@ public class EnemyScript : MonoBehaviour
                 animator.SetInteger("State", (int)ANIMSTATES14.Infantry.Dead);
                 break;
         }
+    }
+
+    protected void DeclareDead()
+    {
+        IsDead = true;
+        IsAlive = false;
     }
 
     public void SetIsHeadShot(bool flag)

@@ -132,11 +132,6 @@ public class EnemySoldierScript : EnemyScript
         // IsDead and IsAlive flip one second after the death starts, not immediately.
         Invoke("DeclareDead", 1f);
     }
-    void DeclareDead()
-    {
-        IsDead = true;
-        IsAlive = false;
-    }
 
     /// <summary>
     /// Builds a ragdoll in the same pose as the live model by copying each bone's position and

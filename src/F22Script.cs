@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class F22Script : MonoBehaviour {
 
@@ -8,10 +9,11 @@ public class F22Script : MonoBehaviour {
     /// </summary>
     public Transform[] WayPoints;
     // Use this for initialization
-    void Start () {
+    IEnumerator Start () {
         while (true)
         {
             iTween.PutOnPath(this.gameObject, WayPoints, 1f);
+            yield return null;
         }
     }
 	// Update is called once per frame

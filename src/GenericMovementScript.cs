@@ -59,6 +59,11 @@ private void Awake()
     center = player.transform;
 }
 
+private void Start()
+{
+    startMovement();
+}
+
 /// <summary>
 /// Sets fireDistance to 80 for every non-copter plane except PlaneRotate, overriding the inspector
 /// value, then starts exactly one path coroutine.

@@ -52,7 +52,7 @@ public class HeliMovement : MonoBehaviour {
         Vector3 TargetPoint = new Vector3(EndPoint.position.x, StartPoint.y, EndPoint.position.z);
         while (Vector3.Distance(TargetPoint, transform.position) > Threshold)
         {
-            transform.Translate(transform.forward * Speed * Time.deltaTime);
+            transform.Translate(transform.forward * Speed * Time.deltaTime, Space.World);
             yield return null;
         }
         TargetPoint = new Vector3(EndPoint.position.x, EndPoint.position.y, EndPoint.position.z);
@@ -66,7 +66,7 @@ public class HeliMovement : MonoBehaviour {
 			} 
             else
             {
-                transform.Translate(-1f * transform.up * Speed / 2f * Time.deltaTime);
+                transform.Translate(-1f * transform.up * Speed / 2f * Time.deltaTime, Space.World);
 
             }
             
@@ -102,14 +102,14 @@ public class HeliMovement : MonoBehaviour {
 
             transform.rotation = Quaternion.Lerp(transform.rotation,targetRotation, Time.deltaTime*2);
             Debug.Log(Vector3.Distance(TargetPoint,transform.position));
-            transform.Translate(transform.up * Speed / 2f * Time.deltaTime);
+            transform.Translate(transform.up * Speed / 2f * Time.deltaTime, Space.World);
             yield return null;
         }
         TargetPoint = new Vector3(StartPoint.x, StartPoint.y, StartPoint.z);
         while (Vector3.Distance(TargetPoint, transform.position) > Threshold)
         {
             Debug.Log(Vector3.Distance(TargetPoint, transform.position));
-            transform.Translate(-1f * transform.forward * Speed / 2f * Time.deltaTime);
+            transform.Translate(-1f * transform.forward * Speed / 2f * Time.deltaTime, Space.World);
             yield return null;
         }
 
@@ -130,7 +130,7 @@ public class HeliMovement : MonoBehaviour {
         // disabled or destroyed.
         while (true)
         {
-            transform.Translate(transform.forward * Speed / 2f * Time.deltaTime);
+            transform.Translate(transform.forward * Speed / 2f * Time.deltaTime, Space.World);
             yield return null;
         }
 

@@ -116,7 +116,7 @@ public class PlayerScript : MonoBehaviour {
     }
 
     public bool isPlayerDead () {
-        return true;
+        return isDead;
     }
 
     public void moveplayer (Transform moveTransForm, EnemySpawnManager spawn) {

@@ -10,8 +10,8 @@ public class PoolHandler : MonoBehaviour
         private set;
     }
 
-    private RocketScript rocketPrefab;
-	private ShipRocketScript shipRocketPrefab;
+    public RocketScript rocketPrefab;
+	public ShipRocketScript shipRocketPrefab;
 	public FireEffectParticleScript fireEffectPrefab;
     public BloodSplatScript bslpatPrefab;
     public GameObject electricEffectPrefab;

@@ -46,12 +46,12 @@ public class VehicleEffectManager : MonoBehaviour {
 	private void BikeFall()
 	{
 		if (isBiker) {
+			CarController bikeController = GetComponentInParent<CarController>();
 			// Detaching lets the rider stay behind instead of moving with the bike.
 			this.gameObject.transform.SetParent(null);
 			if(bike!=null)
 			{
 				bike.GetComponent<CarController>().MaxSpeed = 0;
-				CarController bikeController = GetComponentInParent<CarController>();
 				bikeSteeringWheel.BikeSteering = null;
 				if(bike)
                    LeanTween.rotateZ(bike, 70, 0.1f/Time.timeScale).setOnComplete(()=>{

@@ -1,0 +1,461 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.AI;
+using UnityStandardAssets.Vehicles.Aeroplane;
+using UnityStandardAssets.Vehicles.Car;
+using Xunit;
+
+public class SpecialMissionTests : GameTest
+{
+	static GameObject Obj(string name, Vector3 pos, string tag = null, Transform parent = null)
+	{
+		var go = new GameObject(name);
+		if (parent != null) go.transform.SetParent(parent, false);
+		go.transform.position = pos;
+		if (tag != null) go.tag = tag;
+		return go;
+	}
+
+	// A trigger box at pos; the one that enters carries a rigidbody.
+	static T Trigger<T>(Vector3 pos, float size = 4f) where T : MonoBehaviour
+	{
+		var go = Obj(typeof(T).Name, pos);
+		var box = go.AddComponent<BoxCollider>();
+		box.isTrigger = true;
+		box.size = Vector3.one * size;
+		return go.AddComponent<T>();
+	}
+
+	static GameObject Mover(string name, Vector3 pos, string tag)
+	{
+		var go = Obj(name, pos, tag);
+		go.AddComponent<BoxCollider>();
+		go.AddComponent<Rigidbody>();
+		return go;
+	}
+
+	// The HUD the enemies look up by tag once they start (its own Start is not part of these jobs).
+	static HudScript Hud()
+	{
+		var hud = Obj("Hud", Vector3.zero, "Hud").AddComponent<HudScript>();
+		hud.enabled = false;
+		hud.hudItems = Obj("HudItems", Vector3.zero, null, hud.transform);
+		hud.hitSprite = Obj("Hit", Vector3.zero, null, hud.transform).AddComponent<UnityEngine.UI.Image>();
+		return hud;
+	}
+
+	// An enemy with health, a collider and a model with an Animator.
+	static T Enemy<T>(string name, Vector3 pos, float health = 100f) where T : EnemyScript
+	{
+		var go = Obj(name, pos, "enemy");
+		go.AddComponent<CapsuleCollider>();
+		Obj("Model", pos, null, go.transform).AddComponent<Animator>();
+		var e = go.AddComponent<T>();
+		e.MAX_HEALTH = health;
+		return e;
+	}
+
+	static void NoErrors() => Assert.True(EngineHost.Exceptions.Count == 0, string.Join("\n", EngineHost.Exceptions));
+
+	static int State(Component c) => c.GetComponentInChildren<Animator>().GetInteger("State");
+
+	static void RaiseStatic(System.Type type, string evt, params object[] args) =>
+		((System.Delegate)type.GetField(evt, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).DynamicInvoke(args);
+
+	[Fact]
+	public void BossComesInSitsPanicsToTheNearestHidePointAndIsMarkedEliminated()
+	{
+		Hud();
+		var boss = Enemy<EnemyScript>("Boss", new Vector3(0, 0, 0));
+		boss.gameObject.AddComponent<NavMeshAgent>().speed = 5f;
+		var points = Obj("Points", Vector3.zero);
+		var sit = Obj("Bench", new Vector3(0, 0, 10), null, points.transform).AddComponent<AnimationType>();
+		sit.animType = AnimationType.Type.SIT;
+		sit.stayTime = 20f;
+		Obj("Far", new Vector3(0, 0, 60), null, points.transform).AddComponent<AnimationType>();
+		Obj("HideFar", new Vector3(30, 0, 10), null, points.transform).AddComponent<HidePoint>();
+		var near = Obj("HideNear", new Vector3(-6, 0, 10), null, points.transform).AddComponent<HidePoint>();
+		near.animType = HidePoint.Type.DUCK;
+		var bb = boss.gameObject.AddComponent<BossBehaviour>();
+		bb.TargetGO = points;
+		var targetGo = Obj("BossTarget", Vector3.zero, null, Obj("Marker", Vector3.zero).transform);
+		targetGo.AddComponent<tk2dSprite>();
+		var target = targetGo.AddComponent<BossTarget>();
+		target.Enemy = boss;
+		var eliminated = Obj("Eliminated", Vector3.zero, null, target.transform);
+		eliminated.SetActive(false);
+		boss.gameObject.SetActive(false);
+		var enable = Make<EnableBoss>();
+		enable.Boss = boss.gameObject;
+		enable.SpawnAfterTime = 2f;
+
+		Constants.BeginPressed = true;
+		RunFor(1.5f);
+		Assert.False(boss.gameObject.activeSelf);
+		RunFor(1f);
+		Assert.True(RunUntil(() => State(boss) == 3, 5f));           // walked to the bench and sat
+		Assert.InRange(Vector3.Distance(boss.transform.position, sit.transform.position), 0f, 1f);
+
+		RaiseStatic(typeof(HudScript), "PlayerFire");
+		Frames(2);
+		Assert.Equal(7, State(boss));                                 // runs
+		Assert.True(RunUntil(() => State(boss) == 6, 5f));           // ducks at the nearest cover
+		Assert.InRange(Vector3.Distance(boss.transform.position, near.transform.position), 0f, 1f);
+
+		Assert.True(boss.setDamage(1000, Vector3.zero));
+		RunFor(1.5f);
+		Assert.True(boss.IsDead);
+		Assert.True(eliminated.activeSelf);
+		NoErrors();
+	}
+
+	[Fact]
+	public void SurvivalSpawnerSendsGrowingWavesUntilTheGameIsOver()
+	{
+		Hud();
+		var prefab = Enemy<EnemySoldierScript>("Soldier", new Vector3(0, -100, 0));
+		prefab.gameObject.AddComponent<NavMeshAgent>();
+		var spawner = Make<SurvivalSpawner>();
+		spawner.EnemyPrefabs = new[] { prefab.gameObject };
+		spawner.SpawnPoints = Enumerable.Range(0, 4).Select(i => Obj("Spawn" + i, new Vector3(100 * i, 0, 100)).transform).ToArray();
+		spawner.Targets = Enumerable.Range(0, 4).Select(i => Obj("Target" + i, new Vector3(0, 0, 0)).transform).ToArray();
+		int Count() => Object.FindObjectsOfType<EnemySoldierScript>().Count(e => e != prefab);
+
+		Constants.BeginPressed = true;
+		RunFor(1.5f);
+		Assert.Equal(1, Count());
+		RunFor(15f);
+		Assert.Equal(2, Count());
+		RunFor(25f);
+		Assert.Equal(4, Count());                                      // the third wave brings two
+		var soldier = Object.FindObjectsOfType<EnemySoldierScript>().First(e => e != prefab);
+		Assert.Equal(4f, soldier.GetComponent<NavMeshAgent>().speed);
+		Assert.True(soldier.GetComponent<NavMeshAgent>().hasPath);     // heading for its target
+
+		Constants.isGameOver = true;
+		RunFor(30f);
+		Assert.Equal(4, Count());
+		NoErrors();
+	}
+
+	[Fact]
+	public void WaveManagerSpawnsTheWaveThroughItsSpawnersUpToItsCap()
+	{
+		var point = Obj("Point", new Vector3(50, 0, 50));
+		var templates = Enumerable.Range(0, 2).Select(i =>
+		{
+			var s = Obj("Spawner" + i, Vector3.zero, "Enemy").AddComponent<Spawner>();
+			s.spawnPoint = point.transform;
+			return s.gameObject;
+		}).ToArray();
+		var waves = Make<WaveManager>();
+		waves.SpawnerList = templates;
+		waves.NumEenemyWave = new[] { 0, 3 };
+		waves.TimeSpawn = 1f;
+
+		RunFor(10f);
+		var spawned = GameObject.FindGameObjectsWithTag("Enemy").Where(g => !templates.Contains(g)).ToArray();
+		Assert.Equal(3, spawned.Length);
+		Assert.All(spawned, g => Assert.InRange(Vector3.Distance(g.transform.position, point.transform.position), 0f, 5f));
+		NoErrors();
+	}
+
+	static CarAIControl Car(string name, Vector3 pos, float maxSpeed = 40f)
+	{
+		var go = Mover(name, pos, "Vehicle");
+		go.AddComponent<CarController>().MaxSpeed = maxSpeed;
+		return go.AddComponent<CarAIControl>();
+	}
+
+	[Fact]
+	public void CarTheftStartsTheChaseAndKillingTheDriverStopsTheCar()
+	{
+		Hud();
+		var module = Trigger<CarTheftModule>(Vector3.zero);
+		var thiefCar = Car("ThiefCar", new Vector3(0, 0, 20));
+		thiefCar.SetTarget(Obj("Road", new Vector3(0, 0, 500)).transform);
+		var police = Car("Police", new Vector3(0, 0, -20));
+		police.SetTarget(thiefCar.transform);
+		var heli = Obj("Heli", new Vector3(0, 50, 0)).AddComponent<AeroplaneAiControl>();
+		heli.StopHeli = true;
+		heli.gameObject.AddComponent<MainMenuAIController>().targets = new[] { Obj("Loop", new Vector3(200, 50, 0)).transform };
+		var heliPoint = Obj("HeliPoint", new Vector3(0, 50, 400));
+		var driver = Enemy<EnemyScript>("Driver", new Vector3(0, 0, 20));
+		driver.isDriver = true;
+		var backup = Obj("Backup", Vector3.zero);
+		backup.SetActive(false);
+		module.TheifCar = thiefCar; module.PoliceCar = police; module.PoliceHelicopter = heli; module.NewHeliWayPoint = heliPoint.transform;
+		module.EnemiesToActivate = new[] { backup }; module.EnemiesToDeactivate = new GameObject[0];
+		Frames(2);
+
+		var thief = Mover("Thief", new Vector3(0, 0, 1), "enemy");
+		Frames(3);
+		Assert.False(thief.activeSelf);
+		Assert.True(backup.activeSelf);
+		Assert.True(thiefCar.isCarOn && police.isCarOn);
+		RunFor(1f);
+		Assert.True(thiefCar.transform.position.z > 25f);
+		Assert.True(heli.transform.position.z > 10f);                 // off its loop, after the car
+
+		driver.setDamage(1000, Vector3.zero);
+		RunFor(2.5f);
+		Assert.False(thiefCar.isCarOn);
+		float z = thiefCar.transform.position.z;
+		RunFor(1f);
+		Assert.Equal(z, thiefCar.transform.position.z);
+		NoErrors();
+	}
+
+	[Fact]
+	public void DroneVersionLaunchesTheHoverboardOnItsWaypoint()
+	{
+		var module = Trigger<CarTheftModuleForDrone>(Vector3.zero);
+		module.TheifCar = Car("ThiefCar", new Vector3(0, 0, 20));
+		module.PoliceCar = Car("Police", new Vector3(0, 0, -20));
+		var drone = Obj("Drone", new Vector3(0, 10, 0));
+		drone.AddComponent<Rigidbody>().isKinematic = true;
+		drone.AddComponent<DroneMovementScript>().enabled = false;
+		drone.AddComponent<MainMenuAIController>().enabled = false;
+		module.HoverBoard = drone.AddComponent<DroneAIControl>();
+		module.HoverBoard.enabled = false;
+		module.NewDroneWayPoint = Obj("Waypoint", new Vector3(0, 10, 60)).transform;
+		module.EnemiesToActivate = module.EnemiesToDeactivate = new GameObject[0];
+		Frames(2);
+
+		Mover("Thief", Vector3.zero, "enemy");
+		RunFor(1f);
+		Assert.True(module.TheifCar.isCarOn);
+		Assert.True(module.HoverBoard.enabled && drone.GetComponent<DroneMovementScript>().is_autoPilot);
+		Assert.True(RunUntil(() => drone.transform.position.z > 55f, 10f));
+		NoErrors();
+	}
+
+	[Fact]
+	public void HeliTheftPlaysTheSceneThenReleasesTheHelicopters()
+	{
+		var module = Trigger<HeliFlyModule>(Vector3.zero);
+		var owner = Obj("Owner", Vector3.zero);
+		Obj("Model", Vector3.zero, null, owner.transform).AddComponent<Animator>();
+		owner.AddComponent<ModelAnimatorScript>();
+		var heli = Obj("Heli", new Vector3(0, 0, 10)).AddComponent<AeroplaneAiControl>();
+		heli.StopHeli = true;
+		module.TheifCar = heli;
+		module.HeliOwner = owner;
+		module.ThiefAnimStartTime = 1f; module.HeliOwnerAnimStartTime = 2f;
+		module.EnemiesToActivate = module.EnemiesToDeactivate = new GameObject[0];
+		Frames(2);
+
+		var thief = Mover("Thief", Vector3.zero, "enemy");
+		Obj("Model", Vector3.zero, null, thief.transform).AddComponent<Animator>();
+		thief.AddComponent<ModelAnimatorScript>();
+		RunFor(2.5f);
+		Assert.Equal((int)ANIMATIONSTATES.Infantry.HITPUNCHKICK, State(thief.transform));
+		Assert.Equal((int)ANIMATIONSTATES.Infantry.HITREACTION, State(owner.transform));
+		Assert.True(heli.StopHeli);
+		RunFor(3f);
+		Assert.False(thief.activeSelf);
+		Assert.False(heli.StopHeli);
+		NoErrors();
+	}
+
+	[Fact]
+	public void KissOfDeathKillsTheCivilian()
+	{
+		Hud();
+		var module = Trigger<KissModule>(Vector3.zero);
+		var killer = Mover("Killer", new Vector3(0, 0, 10), "enemy");
+		Obj("Model", Vector3.zero, null, killer.transform).AddComponent<Animator>();
+		killer.AddComponent<ModelAnimatorScript>();
+		var civilian = Enemy<EnemyScript>("Civilian", new Vector3(0, 0, 10));
+		civilian.isCivilian = true;
+		module.Killer = killer; module.Civilian = civilian.gameObject;
+		module.KillerAnimStartTime = 1f; module.CivilianAnimStartTime = 1f;
+		int civiliansKilled = 0;
+		EnemyScript.OnCivilianKilled += () => civiliansKilled++;
+		Frames(2);
+
+		killer.transform.position = Vector3.zero;
+		RunFor(2f);
+		Assert.Equal((int)ANIMATIONSTATES.Infantry.KISS, State(killer.transform));
+		Assert.Equal(0, civiliansKilled);
+		RunFor(4f);
+		Assert.Equal(1, civiliansKilled);
+		Assert.True(civilian.currentHealth <= 0);
+		NoErrors();
+	}
+
+	[Fact]
+	public void LaserTurretFiresAtThePlayerWhileItsDriverLives()
+	{
+		Hud();
+		var player = Make<PlayerScript>();
+		player.transform.position = new Vector3(0, 0, 50);
+		var car = Obj("Car", Vector3.zero);
+		car.AddComponent<CarController>().MaxSpeed = 30;
+		var turret = Obj("Turret", Vector3.zero, null, car.transform).AddComponent<LaserTurret>();
+		var laser = Obj("Laser", Vector3.zero, null, turret.transform).AddComponent<WSP_HighRezLaser>();
+		turret._enemyDriver = Enemy<EnemyScript>("Driver", Vector3.zero);
+		turret._burnEffect = Obj("Burn", Vector3.zero);
+		turret._burnEffect.SetActive(false);
+		turret.startDelay = 0.5f;
+		Random.InitState(1);
+		Constants.BeginPressed = true;
+
+		RunFor(20f);
+		Assert.True(player.playerCurrentHealth < 100f);                 // some shots landed
+		Assert.Equal(player.transform, laser.CurrentTarget);
+		turret._enemyDriver.setDamage(1000, Vector3.zero);
+		RunFor(9f);
+		NoErrors();
+		Assert.False(laser.IsFiring);
+		Assert.Equal(0f, car.GetComponent<CarController>().MaxSpeed);
+		Assert.True(turret._burnEffect.activeSelf);
+		float health = player.playerCurrentHealth;
+		RunFor(10f);
+		Assert.Equal(health, player.playerCurrentHealth);
+		NoErrors();
+	}
+
+	[Fact]
+	public void RescueHelicopterTurnedAwayStillFliesToItsLandingPoint()
+	{
+		Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(true);
+		var heli = Obj("Heli", new Vector3(0, 40, 0)).AddComponent<HeliMovement>();
+		heli.transform.rotation = Quaternion.Euler(0, 90, 0);           // faces +x
+		heli.EndPoint = Obj("Pad", new Vector3(200, 0, 0)).transform;
+		heli.initialPoint = Obj("Start", new Vector3(0, 40, 0)).transform;
+		heli.shouldComeFlying = true;
+		heli.PrisonerScript = new PrisonerBehaviour[0];
+		Constants.BeginPressed = true;
+
+		Assert.True(RunUntil(() => Vector3.Distance(heli.transform.position, heli.EndPoint.position) <= 5f, 15f));
+		NoErrors();
+	}
+
+	[Fact]
+	public void VehicleStarterStartsTheCarAndABikerKilledDropsHisBike()
+	{
+		var starter = Trigger<VehicleStarter>(Vector3.zero);
+		starter._VehicleToStart = Car("Car", new Vector3(0, 0, 100));
+		starter._VehicleToStart.SetTarget(Obj("Road", new Vector3(0, 0, 300)).transform);
+		starter.EnemyToActivate = Obj("Gunman", Vector3.zero);
+		starter.EnemyToActivate.SetActive(false);
+		starter._timeToStart = 1f;
+		var chaser = Mover("Chaser", new Vector3(0, 0, -20), "Vehicle");
+		Frames(2);
+		chaser.transform.position = Vector3.zero;
+		RunFor(0.5f);
+		Assert.False(starter._VehicleToStart.isCarOn);
+		RunFor(1f);
+		Assert.True(starter._VehicleToStart.isCarOn && starter.EnemyToActivate.activeSelf);
+
+		var bike = Car("Bike", new Vector3(50, 0, 0));
+		bike.gameObject.AddComponent<MainMenuAIController>();
+		var rider = Obj("Rider", new Vector3(50, 1, 0), null, bike.transform);
+		rider.AddComponent<DamageManager>().hp = 10;
+		var effects = rider.AddComponent<VehicleEffectManager>();
+		effects.isBiker = true; effects.bike = bike.gameObject;
+		effects.bikeSteeringWheel = bike.gameObject.AddComponent<WheelEffects>();
+		rider.GetComponent<DamageManager>().ApplyDamage(20, Vector3.zero, 0);
+		Assert.Null(rider.transform.parent);
+		Assert.Equal(0f, bike.GetComponent<CarController>().MaxSpeed);
+		RunFor(0.5f);
+		Assert.False(bike.GetComponent<CarController>().enabled);      // released once the bike tips over
+		Assert.False(bike.enabled);
+		NoErrors();
+	}
+
+	[Fact]
+	public void AttackHelicopterClosesInAndFiresItsGunsAndRockets()
+	{
+		Hud();
+		var player = Obj("Player", Vector3.zero, "Player").AddComponent<PlayerScript>();
+		Make<HealthManager>();
+		var poolGo = Obj("Pools", Vector3.zero);
+		poolGo.SetActive(false);
+		var pool = poolGo.AddComponent<PoolHandler>();
+		pool.bslpatPrefab = Obj("Splat", Vector3.zero).AddComponent<BloodSplatScript>();
+		pool.bulletPrefab = Obj("Shell", Vector3.zero).AddComponent<DestroyBullet>();
+		pool.fireEffectPrefab = Obj("Fire", Vector3.zero).AddComponent<FireEffectParticleScript>();
+		var rocket = Obj("Rocket", new Vector3(0, -100, 0)).AddComponent<RocketScript>();
+		rocket.movementSpeed = 30f;
+		pool.rocketPrefab = rocket;
+		poolGo.SetActive(true);
+		Frames(1);
+		HealthManager.SetHealthValues(100, 100, 60);
+		float health = HealthManager.HealthValue;
+
+		GenericMovementScript Copter(GenericCannonScript.GunType gun, Vector3 pos)
+		{
+			var go = Obj("Copter", pos);
+			go.SetActive(false);
+			var cannon = go.AddComponent<GenericCannonScript>();
+			cannon.Muzzle = Obj("Muzzle", pos, null, go.transform);
+			cannon.Gun = gun; cannon.damage = 5; cannon.fireRate = 1f;
+			var move = go.AddComponent<GenericMovementScript>();
+			move.cannon = cannon; move.isCopter = true; move.Movement = GenericMovementScript.MovementType.Helicopter_Circle;
+			move.movementSpeed = 20f; move.copterStopDistance = 40f; move.circleSpeed = 10f;
+			go.SetActive(true);
+			return move;
+		}
+		var gunship = Copter(GenericCannonScript.GunType.MachineGun, new Vector3(0, 20, 200));
+		var rocketeer = Copter(GenericCannonScript.GunType.Rocket, new Vector3(200, 20, 0));
+
+		RunFor(12f);
+		NoErrors();
+		Assert.InRange(Vector3.Distance(gunship.transform.position, player.transform.position), 35f, 41f);
+		Assert.True(HealthManager.HealthValue < health);
+		var rockets = Object.FindObjectsOfType<RocketScript>().Where(r => r != rocket).ToArray();
+		Assert.NotEmpty(rockets);
+		NoErrors();
+	}
+
+	[Fact]
+	public void PowerUpsLayMinesSendTheJetAndHomeTheRocket()
+	{
+		var player = Obj("Player", new Vector3(0, 0, 0), "Player");
+		var mine = Obj("Mine", new Vector3(0, -100, 0)).AddComponent<MineItemScript>();
+		var mines = Make<PowerMineScript>();
+		mines.player = player; mines.minePrefab = mine;
+		Frames(1);
+		mines.deployMines();
+		var laid = Object.FindObjectsOfType<MineItemScript>().Where(m => m != mine).ToArray();
+		Assert.Equal(15, laid.Length);
+		Assert.All(laid, m => Assert.InRange(Vector3.Distance(m.transform.position, Vector3.zero), 9.99f, 10.01f));
+
+		PreferenceManager.setMinesLevel(Constants.LV_AIRSTRIKE_2);
+		var mines3 = Make<PowerMineScript>();
+		mines3.player = player; mines3.minePrefab = mine;
+		Frames(1);
+		mines3.deployMines();
+		Assert.Equal(15 + 45, Object.FindObjectsOfType<MineItemScript>().Count(m => m != mine));
+
+		var jet = Obj("Jet", new Vector3(0, 50, -300));
+		var bomb = Obj("Bomb", new Vector3(0, -100, 0));
+		bomb.AddComponent<Renderer>();
+		var strike = Make<AirStrikeScript>();
+		strike.player = player; strike.jet = jet; strike.bombPrefab = bomb.AddComponent<AirStrikeBomb>();
+		Frames(1);
+		strike.launchStrike();
+		RunFor(4f);
+		Assert.Equal(10, Object.FindObjectsOfType<AirStrikeBomb>().Count(b => b.gameObject != bomb));
+		Assert.True(jet.transform.position.z > 0f);
+
+		var enemy = Obj("Enemy", new Vector3(30, 0, 40), "enemy");
+		var rocket = Obj("Rocket", Vector3.zero).AddComponent<PlayerRocketScript>();
+		rocket.movementSpeed = 30f; rocket.rotationSpeed = 5f;
+		rocket.fire(10, -30f);
+		Assert.True(RunUntil(() => Vector3.Distance(rocket.transform.position, enemy.transform.position) < 2f, 5f));
+		NoErrors();
+	}
+
+	[Fact]
+	public void F22HoldsItsPathWithoutStoppingTheGame()
+	{
+		var f22 = Make<F22Script>();
+		f22.WayPoints = new[] { Obj("A", Vector3.zero).transform, Obj("B", new Vector3(0, 0, 100)).transform };
+		Frames(3);
+		Assert.Equal(new Vector3(0, 0, 100), f22.transform.position);
+	}
+}
