@@ -84,6 +84,9 @@ public class Sniper3DEnemyHandler : MonoBehaviour
 		DamageManager.OnEnemyKilled += enemyKilled;
 		FiringRangeDummy.OnDummyHit += OnDummyHit;
 		DamageManager.OnCivilianKilled += civilianKilled;
+		// The player's shots kill through EnemyScript, which raises its own events.
+		EnemyScript.OnEnemyKilled += enemyKilled;
+		EnemyScript.OnCivilianKilled += civilianKilled;
 	}
 	
 	void OnDisable() 
@@ -91,6 +94,8 @@ public class Sniper3DEnemyHandler : MonoBehaviour
 		DamageManager.OnEnemyKilled -= enemyKilled;
 		FiringRangeDummy.OnDummyHit -= OnDummyHit;
 		DamageManager.OnCivilianKilled -= civilianKilled;
+		EnemyScript.OnEnemyKilled -= enemyKilled;
+		EnemyScript.OnCivilianKilled -= civilianKilled;
 	}
 
 	void enemySuccessed()

@@ -58,10 +58,38 @@ public class SpecialMissionTests : GameTest
 
 	static void NoErrors() => Assert.True(EngineHost.Exceptions.Count == 0, string.Join("\n", EngineHost.Exceptions));
 
+	// The level's enemy handler with its player (the prisoners look the player up through it).
+	static Sniper3DEnemyHandler Level(int enemies)
+	{
+		var handler = Make<Sniper3DEnemyHandler>();
+		handler.totalEnemies = enemies;
+		handler.player = Obj("Player", new Vector3(0, 0, -50), "Player").AddComponent<PlayerScript>();
+		var camera = Obj("Camera", Vector3.zero);
+		camera.SetActive(false);
+		GameManager.Instance.InputController = camera.AddComponent<MouseLook>();
+		Frames(1);
+		return handler;
+	}
+
+	// A scripted enemy: its PrisonerBehaviour waits switched off until its scene wakes it.
+	static PrisonerBehaviour Prisoner(string name, Vector3 pos)
+	{
+		var e = Enemy<EnemyScript>(name, pos);
+		e.gameObject.AddComponent<NavMeshAgent>();
+		e.gameObject.AddComponent<DamageManager>();
+		e.gameObject.AddComponent<ModelAnimatorScript>();
+		e.gameObject.AddComponent<EnemyIndicator>().enabled = false;
+		var p = e.gameObject.AddComponent<PrisonerBehaviour>();
+		p.enabled = false;
+		p.TargetGO = Obj("Route", pos);
+		p.TargetGO.AddComponent<Point>();
+		return p;
+	}
+
 	static int State(Component c) => c.GetComponentInChildren<Animator>().GetInteger("State");
 
 	static void RaiseStatic(System.Type type, string evt, params object[] args) =>
-		((System.Delegate)type.GetField(evt, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).DynamicInvoke(args);
+		((System.Delegate)type.GetField(evt, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(null)).DynamicInvoke(args);
 
 	[Fact]
 	public void BossComesInSitsPanicsToTheNearestHidePointAndIsMarkedEliminated()
@@ -89,6 +117,7 @@ public class SpecialMissionTests : GameTest
 		var enable = Make<EnableBoss>();
 		enable.Boss = boss.gameObject;
 		enable.SpawnAfterTime = 2f;
+		Level(1);
 
 		Constants.BeginPressed = true;
 		RunFor(1.5f);
@@ -107,6 +136,38 @@ public class SpecialMissionTests : GameTest
 		RunFor(1.5f);
 		Assert.True(boss.IsDead);
 		Assert.True(eliminated.activeSelf);
+		Assert.True(LMC.gameplayOver);                                 // the level is won
+		Assert.Equal(0, LMC.g_enemyUnitsRemaining);
+		NoErrors();
+	}
+
+	[Fact]
+	public void BossStaysAtEachPointInItsPoseAndAShotWithoutCoverChangesNothing()
+	{
+		Hud();
+		var boss = Enemy<EnemyScript>("Boss", Vector3.zero);
+		boss.gameObject.AddComponent<NavMeshAgent>().speed = 10f;
+		var points = Obj("Points", Vector3.zero);
+		var types = new[] { AnimationType.Type.DRINK, AnimationType.Type.PHONE, AnimationType.Type.TALK, AnimationType.Type.LOOKAROUND };
+		for (int i = 0; i < types.Length; i++)
+		{
+			var p = Obj("P" + i, new Vector3(0, 0, 10 * (i + 1)), null, points.transform).AddComponent<AnimationType>();
+			p.animType = types[i];
+			p.stayTime = 3f;
+		}
+		var bb = boss.gameObject.AddComponent<BossBehaviour>();
+		bb.TargetGO = points;
+		Constants.BeginPressed = true;
+		var seen = new System.Collections.Generic.List<int>();
+		for (float t = 0; t < 20f; t += 0.1f)
+		{
+			Frames(6);
+			if (seen.Count == 0 || seen[^1] != State(boss)) seen.Add(State(boss));
+			if (t > 2f && t < 2.2f) RaiseStatic(typeof(HudScript), "PlayerFire");
+		}
+		// Walk, then drink; walk, phone, call ended a second early; walk, talk; walk, look around.
+		Assert.Equal(new[] { 1, 5, 1, 4, 11, 1, 12, 1, 15 }, seen.Take(9));
+		Assert.False(bb.panic);
 		NoErrors();
 	}
 
@@ -386,28 +447,36 @@ public class SpecialMissionTests : GameTest
 		HealthManager.SetHealthValues(100, 100, 60);
 		float health = HealthManager.HealthValue;
 
-		GenericMovementScript Copter(GenericCannonScript.GunType gun, Vector3 pos)
+		GenericMovementScript Craft(GenericCannonScript.GunType gun, Vector3 pos, GenericMovementScript.MovementType path)
 		{
-			var go = Obj("Copter", pos);
+			var go = Obj("Craft", pos);
 			go.SetActive(false);
 			var cannon = go.AddComponent<GenericCannonScript>();
 			cannon.Muzzle = Obj("Muzzle", pos, null, go.transform);
-			cannon.Gun = gun; cannon.damage = 5; cannon.fireRate = 1f;
+			cannon.fireTransform = go.transform;
+			cannon.Gun = gun; cannon.damage = 5; cannon.fireRate = 1f; cannon.planeMgShots = 3;
 			var move = go.AddComponent<GenericMovementScript>();
-			move.cannon = cannon; move.isCopter = true; move.Movement = GenericMovementScript.MovementType.Helicopter_Circle;
+			move.cannon = cannon; move.Movement = path; move.isCopter = path == GenericMovementScript.MovementType.Helicopter_Circle;
 			move.movementSpeed = 20f; move.copterStopDistance = 40f; move.circleSpeed = 10f;
 			go.SetActive(true);
 			return move;
 		}
-		var gunship = Copter(GenericCannonScript.GunType.MachineGun, new Vector3(0, 20, 200));
-		var rocketeer = Copter(GenericCannonScript.GunType.Rocket, new Vector3(200, 20, 0));
+		var gunship = Craft(GenericCannonScript.GunType.MachineGun, new Vector3(0, 20, 200), GenericMovementScript.MovementType.Helicopter_Circle);
+		Craft(GenericCannonScript.GunType.Rocket, new Vector3(200, 20, 0), GenericMovementScript.MovementType.Helicopter_Circle);
+		var jet = Craft(GenericCannonScript.GunType.MachineGun, new Vector3(30, 50, -200), GenericMovementScript.MovementType.Straight);
 
 		RunFor(12f);
 		NoErrors();
 		Assert.InRange(Vector3.Distance(gunship.transform.position, player.transform.position), 35f, 41f);
 		Assert.True(HealthManager.HealthValue < health);
-		var rockets = Object.FindObjectsOfType<RocketScript>().Where(r => r != rocket).ToArray();
-		Assert.NotEmpty(rockets);
+		Assert.NotEmpty(Object.FindObjectsOfType<RocketScript>().Where(r => r != rocket));
+		Assert.True(jet.transform.position.z > 0f);                    // the jet passed over the player
+		Assert.Equal(0, jet.cannon.planeMgShots);                      // after its three shots
+
+		player.setDamage(1000);                                        // a dead player is no longer shot at
+		var shots = Object.FindObjectsOfType<RocketScript>().Length;
+		RunFor(5f);
+		Assert.Equal(shots, Object.FindObjectsOfType<RocketScript>().Length);
 		NoErrors();
 	}
 
@@ -457,5 +526,141 @@ public class SpecialMissionTests : GameTest
 		f22.WayPoints = new[] { Obj("A", Vector3.zero).transform, Obj("B", new Vector3(0, 0, 100)).transform };
 		Frames(3);
 		Assert.Equal(new Vector3(0, 0, 100), f22.transform.position);
+	}
+
+	[Fact]
+	public void EncounterSlowsTheVehicleWhileItsEnemiesAttackAndHelicopterWaitsForItsOwn()
+	{
+		Hud();
+		Level(4);
+		var car = Car("Car", new Vector3(0, 0, -10));
+		car.SetTarget(Obj("Road", new Vector3(0, 0, 500)).transform);
+		car.isCarOn = true;
+		var encounter = Trigger<EnemyEncounterScript>(Vector3.zero);
+		encounter.EnemiesToBeActivated = new[] { Prisoner("A", new Vector3(10, 0, 0)), Prisoner("B", new Vector3(-10, 0, 0)) };
+		encounter.speedOfEncounter = 5f;
+		var heli = Obj("Heli", new Vector3(100, 30, -20)).AddComponent<AeroplaneAiControl>();
+		heli.SetTarget(Obj("Sky", new Vector3(100, 30, 500)).transform);
+		Mover("Body", Vector3.zero, "Vehicle").transform.SetParent(heli.transform, false);
+		var heliStop = Trigger<HeliToEnemyEncounter>(new Vector3(100, 30, 0));
+		heliStop.EnemiesToBeActivated = new[] { Prisoner("C", new Vector3(90, 0, 0)), Prisoner("D", new Vector3(110, 0, 0)) };
+		Constants.BeginPressed = true;
+
+		RunFor(2.5f);
+		Assert.Equal(5f, car.GetComponent<CarController>().MaxSpeed);
+		Assert.All(encounter.EnemiesToBeActivated, p => Assert.True(p.enabled));
+		Assert.True(heli.StopHeli);
+		float z = heli.transform.position.z;
+		RunFor(1f);
+		Assert.Equal(z, heli.transform.position.z);
+
+		foreach (var p in encounter.EnemiesToBeActivated.Concat(heliStop.EnemiesToBeActivated))
+			p.GetComponent<EnemyScript>().setDamage(1000, Vector3.zero);
+		Assert.Equal(40f, car.GetComponent<CarController>().MaxSpeed);
+		Assert.False(heli.StopHeli);
+		RunFor(1f);
+		Assert.True(heli.transform.position.z > z + 10f);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ParatroopersDropOneByOneAndLandReadyToFight()
+	{
+		Hud();
+		Level(2);
+		var heli = Obj("Transport", new Vector3(0, 80, 0));
+		heli.SetActive(false);
+		heli.AddComponent<Animator>();
+		var troopers = new[] { Prisoner("P1", new Vector3(0, 80, 0)), Prisoner("P2", new Vector3(0, 80, 0)) };
+		foreach (var t in troopers)
+		{
+			t.gameObject.AddComponent<Rigidbody>();
+			t.GetComponent<NavMeshAgent>().enabled = false;
+			Obj("Chute", Vector3.zero, null, t.transform).AddComponent<ParachutModel>();
+			t.gameObject.SetActive(false);
+		}
+		var jump = heli.AddComponent<EnemyParachutJump>();
+		jump.ParatroopersEnemyList = troopers.Select(t => t.gameObject).ToArray();
+		heli.SetActive(true);
+		Trigger<ParachutLanding>(Vector3.zero, 10f);
+		Constants.BeginPressed = true;
+		Frames(2);
+		Assert.True(heli.GetComponent<Animator>().GetBool("HeliFly"));
+
+		jump.DropEnemy();
+		Assert.True(troopers[0].gameObject.activeSelf && !troopers[1].gameObject.activeSelf);
+		jump.DropEnemy();
+		jump.DropEnemy();                                               // no one is left: nothing happens
+		foreach (var t in troopers) t.transform.position = Vector3.zero;   // touched down
+		RunFor(1.5f);
+		foreach (var t in troopers)
+		{
+			Assert.True(t.enabled && t.GetComponent<NavMeshAgent>().enabled);
+			Assert.True(t.GetComponent<Rigidbody>().isKinematic);
+			Assert.False(t.GetComponentInChildren<ParachutModel>(true).gameObject.activeSelf);
+		}
+		NoErrors();
+	}
+
+	[Fact]
+	public void BullyHarassesThenKillsHisVictimAndGoesBackToHisRoute()
+	{
+		Hud();
+		Level(2);
+		var victim = Prisoner("Victim", new Vector3(2, 0, 0));
+		var bully = Prisoner("Bully", Vector3.zero);
+		bully.enemyTarget = victim.transform;
+		bully.AttackAfterTime = 60f;
+		var script = bully.gameObject.AddComponent<BullyBehavior>();
+		script.BullyTime = 6f;
+		Constants.BeginPressed = true;
+		RunFor(1f);
+		Assert.Equal(17, State(bully));
+		RunFor(5.5f);
+		Assert.Equal(14, State(bully));
+		RunFor(2f);
+		Assert.Equal(41, State(victim));
+		Assert.False(victim.enabled);
+		RunFor(1f);
+		Assert.True(bully.enabled);
+		Assert.False(script.enabled);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ExitsLoseTheMissionOrCompleteItWhenTheLastCivilianIsOut()
+	{
+		var hud = Hud();
+		int lost = 0;
+		ExitBehavior.OnGameOver += () => lost++;
+		var exit = Trigger<ExitBehavior>(Vector3.zero);
+		exit._ExitType = ExitBehavior.ExitType.Disable;
+		var heli = Obj("Rescue", new Vector3(100, 0, 0)).AddComponent<HeliMovement>();
+		heli.EndPoint = heli.transform;
+		var escape = Trigger<ExitBehavior>(new Vector3(100, 0, 0));
+		escape.transform.SetParent(heli.transform, true);
+		escape._ExitType = ExitBehavior.ExitType.CiviliansEscape;
+		escape.numOfCivilians = 2;
+		Frames(2);
+
+		var runner = Prisoner("Runner", new Vector3(0, 0, 30));
+		runner.gameObject.AddComponent<Rigidbody>();
+		runner.transform.position = Vector3.zero;
+		Frames(2);
+		Assert.False(runner.gameObject.activeSelf);
+		Assert.Equal(1, lost);
+
+		var civilians = new[] { Prisoner("C1", new Vector3(0, 0, 30)), Prisoner("C2", new Vector3(0, 0, 30)) };
+		foreach (var c in civilians) { c.GetComponent<EnemyScript>().isCivilian = true; c.gameObject.AddComponent<Rigidbody>(); }
+		civilians[0].transform.position = new Vector3(100, 0, 0);
+		Frames(2);
+		Assert.False(civilians[0].gameObject.activeSelf);
+		Assert.False(hud.IsInvoking("lvlCompleteFunctionality"));
+		civilians[1].transform.position = new Vector3(100, 0, 0);
+		Frames(2);
+		Assert.False(civilians[1].gameObject.activeSelf);
+		Assert.True(hud.IsInvoking("lvlCompleteFunctionality"));        // the mission is complete
+		Assert.Equal(1, lost);
+		NoErrors();
 	}
 }

@@ -70,7 +70,14 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 
-        public static Object[] FindObjectsOfType(Type type) => new List<Object>(Each(type)).ToArray();
+        // As in Unity, the array is of the asked type, so callers may cast it to T[].
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            List<Object> found = new List<Object>(Each(type));
+            Object[] array = (Object[])Array.CreateInstance(type, found.Count);
+            found.CopyTo(array);
+            return array;
+        }
 
         public static T[] FindObjectsOfType<T>() where T : Object => new List<Object>(Each(typeof(T))).ConvertAll(o => (T)o).ToArray();
 
