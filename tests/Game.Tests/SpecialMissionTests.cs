@@ -94,7 +94,7 @@ public class SpecialMissionTests : GameTest
 	[Fact]
 	public void BossComesInSitsPanicsToTheNearestHidePointAndIsMarkedEliminated()
 	{
-		Hud();
+		var hud = Hud();
 		var boss = Enemy<EnemyScript>("Boss", new Vector3(0, 0, 0));
 		boss.gameObject.AddComponent<NavMeshAgent>().speed = 5f;
 		var points = Obj("Points", Vector3.zero);
@@ -122,6 +122,7 @@ public class SpecialMissionTests : GameTest
 		Constants.BeginPressed = true;
 		RunFor(1.5f);
 		Assert.False(boss.gameObject.activeSelf);
+		Assert.Equal(hud.hudItems.transform, targetGo.transform.parent.parent);   // the marker sits on the HUD
 		RunFor(1f);
 		Assert.True(RunUntil(() => State(boss) == 3, 5f));           // walked to the bench and sat
 		Assert.InRange(Vector3.Distance(boss.transform.position, sit.transform.position), 0f, 1f);
@@ -485,6 +486,7 @@ public class SpecialMissionTests : GameTest
 	{
 		var player = Obj("Player", new Vector3(0, 0, 0), "Player");
 		var mine = Obj("Mine", new Vector3(0, -100, 0)).AddComponent<MineItemScript>();
+		mine.gameObject.AddComponent<SphereCollider>().isTrigger = true;
 		var mines = Make<PowerMineScript>();
 		mines.player = player; mines.minePrefab = mine;
 		Frames(1);
@@ -492,6 +494,17 @@ public class SpecialMissionTests : GameTest
 		var laid = Object.FindObjectsOfType<MineItemScript>().Where(m => m != mine).ToArray();
 		Assert.Equal(15, laid.Length);
 		Assert.All(laid, m => Assert.InRange(Vector3.Distance(m.transform.position, Vector3.zero), 9.99f, 10.01f));
+		Hud();
+		var walker = Enemy<EnemyScript>("Walker", new Vector3(0, 0, 50));
+		walker.gameObject.AddComponent<Rigidbody>();
+		Frames(1);
+		walker.transform.position = laid[3].transform.position;        // steps on a mine
+		Frames(2);
+		Assert.Equal(100f - 13f, walker.currentHealth);                 // 12 on the first row, plus mine level 1
+		Assert.False(laid[3].gameObject.activeSelf);
+		walker.transform.position = new Vector3(0, 0, 50);
+		mines.deployMines();                                            // only the blown slot is laid again
+		Assert.Equal(15, Object.FindObjectsOfType<MineItemScript>().Count(m => m != mine));
 
 		PreferenceManager.setMinesLevel(Constants.LV_AIRSTRIKE_2);
 		var mines3 = Make<PowerMineScript>();
@@ -511,11 +524,10 @@ public class SpecialMissionTests : GameTest
 		Assert.Equal(10, Object.FindObjectsOfType<AirStrikeBomb>().Count(b => b.gameObject != bomb));
 		Assert.True(jet.transform.position.z > 0f);
 
-		var enemy = Obj("Enemy", new Vector3(30, 0, 40), "enemy");
 		var rocket = Obj("Rocket", Vector3.zero).AddComponent<PlayerRocketScript>();
 		rocket.movementSpeed = 30f; rocket.rotationSpeed = 5f;
 		rocket.fire(10, -30f);
-		Assert.True(RunUntil(() => Vector3.Distance(rocket.transform.position, enemy.transform.position) < 2f, 5f));
+		Assert.True(RunUntil(() => Vector3.Distance(rocket.transform.position, walker.transform.position) < 2f, 5f));
 		NoErrors();
 	}
 
