@@ -56,6 +56,13 @@ public class SpecialMissionTests : GameTest
 		return e;
 	}
 
+	// A character model driven through ModelAnimatorScript.
+	static void Actor(GameObject go)
+	{
+		Obj("Model", go.transform.position, null, go.transform).AddComponent<Animator>();
+		go.AddComponent<ModelAnimatorScript>();
+	}
+
 	static void NoErrors() => Assert.True(EngineHost.Exceptions.Count == 0, string.Join("\n", EngineHost.Exceptions));
 
 	// The level's enemy handler with its player (the prisoners look the player up through it).
@@ -242,12 +249,11 @@ public class SpecialMissionTests : GameTest
 		var heli = Obj("Heli", new Vector3(0, 50, 0)).AddComponent<AeroplaneAiControl>();
 		heli.StopHeli = true;
 		heli.gameObject.AddComponent<MainMenuAIController>().targets = new[] { Obj("Loop", new Vector3(200, 50, 0)).transform };
-		var heliPoint = Obj("HeliPoint", new Vector3(0, 50, 400));
 		var driver = Enemy<EnemyScript>("Driver", new Vector3(0, 0, 20));
 		driver.isDriver = true;
 		var backup = Obj("Backup", Vector3.zero);
 		backup.SetActive(false);
-		module.TheifCar = thiefCar; module.PoliceCar = police; module.PoliceHelicopter = heli; module.NewHeliWayPoint = heliPoint.transform;
+		module.TheifCar = thiefCar; module.PoliceCar = police; module.PoliceHelicopter = heli; module.NewHeliWayPoint = Obj("HeliPoint", new Vector3(0, 50, 400)).transform;
 		module.EnemiesToActivate = new[] { backup }; module.EnemiesToDeactivate = new GameObject[0];
 		Frames(2);
 
@@ -298,8 +304,7 @@ public class SpecialMissionTests : GameTest
 	{
 		var module = Trigger<HeliFlyModule>(Vector3.zero);
 		var owner = Obj("Owner", Vector3.zero);
-		Obj("Model", Vector3.zero, null, owner.transform).AddComponent<Animator>();
-		owner.AddComponent<ModelAnimatorScript>();
+		Actor(owner);
 		var heli = Obj("Heli", new Vector3(0, 0, 10)).AddComponent<AeroplaneAiControl>();
 		heli.StopHeli = true;
 		module.TheifCar = heli;
@@ -309,8 +314,7 @@ public class SpecialMissionTests : GameTest
 		Frames(2);
 
 		var thief = Mover("Thief", Vector3.zero, "enemy");
-		Obj("Model", Vector3.zero, null, thief.transform).AddComponent<Animator>();
-		thief.AddComponent<ModelAnimatorScript>();
+		Actor(thief);
 		RunFor(2.5f);
 		Assert.Equal((int)ANIMATIONSTATES.Infantry.HITPUNCHKICK, State(thief.transform));
 		Assert.Equal((int)ANIMATIONSTATES.Infantry.HITREACTION, State(owner.transform));
@@ -327,8 +331,7 @@ public class SpecialMissionTests : GameTest
 		Hud();
 		var module = Trigger<KissModule>(Vector3.zero);
 		var killer = Mover("Killer", new Vector3(0, 0, 10), "enemy");
-		Obj("Model", Vector3.zero, null, killer.transform).AddComponent<Animator>();
-		killer.AddComponent<ModelAnimatorScript>();
+		Actor(killer);
 		var civilian = Enemy<EnemyScript>("Civilian", new Vector3(0, 0, 10));
 		civilian.isCivilian = true;
 		module.Killer = killer; module.Civilian = civilian.gameObject;
