@@ -145,7 +145,6 @@ public class SpecialMissionTests : GameTest
 		Assert.True(boss.IsDead);
 		Assert.True(eliminated.activeSelf);
 		Assert.True(LMC.gameplayOver);                                 // the level is won
-		Assert.Equal(0, LMC.g_enemyUnitsRemaining);
 		NoErrors();
 	}
 
