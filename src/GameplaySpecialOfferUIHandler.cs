@@ -203,13 +203,6 @@ public class GameplaySpecialOfferUIHandler : MonoBehaviour
 
                     Constants.setIsGunUnLocked(SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject.GunId + 1 , true);
 
-                    if (GunIsGoldPurchase)
-                    {
-                        // Coins are taken away only after the server reports success, so a failed
-                        // call leaves the balance as it was.
-                        Constants.decrementPlayerCoins(SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject.DiscountedPrice);
-                    }
-
 					Constants.EventFlowString += ":Success";
 					Constants.ReportEventFlowString (   );
 					Constants.AppendIfContainsAndLog (ref Constants.EventFlowString2, ":Success", ":Play");

@@ -304,6 +304,7 @@ public class LevelWindowManager : MonoBehaviour {
             storeScript.gunMoveCounter = discountedGunData.GunId;
             storeScript.DiscountedPrice = discountedGunData.DiscountedPrice;
             storeScript.OnBuyGun();
+            storeScript.DiscountedPrice = -1;
             if (FindObjectOfType<CongratsPanel>())
             {
                 FindObjectOfType<CongratsPanel>().InAnimation();

@@ -52,6 +52,7 @@ public class LoadGunData : SingeltonBase<LoadGunData>
 			gun.maxGunClipSize = STATCONSTANTS.GunMaxCapacity[i];
 			gun.GunRateOfFire = STATCONSTANTS.GunRateOfFire[i];
 			list.Add(gun);
+			if (info.discount > 0) Constants.discountedWeaponInfo = info;
 		}
 		list.Sort((a, b) => a.id.CompareTo(b.id));
 		return list;

@@ -173,7 +173,7 @@ public class NewStoreScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// show the gunshop based on gun id
+    /// show the gunshop based on gun index (gun id - 1)
     /// </summary>
     /// <param name="id"></param>
     public void OnMachineGun(int id)
@@ -186,7 +186,7 @@ public class NewStoreScript : MonoBehaviour {
         gunMoveCounter = 0;
         ButtonsCategorySection.MoveToPostion(0, false, .65f);
         CategoryScreenUpgrdaesection.MoveToPostion(0, false, .7f);
-        onSniperButton(id - 1);
+        onSniperButton(id + 1);
     }
     /// <summary>
     /// The step is one tenth of the selected gun's min-to-max span, using integer division. For
@@ -525,13 +525,14 @@ public class NewStoreScript : MonoBehaviour {
         int _diffSeconds = (int)_remainingtime.TotalSeconds;
 
         // When the promoted gun is shown and the player can afford its discounted amount, the
-        // method returns here without calling BuyWeapon.
+        // promo's own purchase buys it at that amount instead of BuyWeapon.
         if (Constants.discountedWeaponInfo != null && Constants.discountedWeaponInfo.id == gunMoveCounter + 1 && PreferenceManager.getPromoTimer() != DateTime.MinValue && _diffSeconds > 0)
         {
             playerHaveCoins = (Constants.getPlayerCoins() >= Constants.discountedWeaponInfo.discountedbuyingAmount);
 
             if (playerHaveCoins)
             {
+                FindObjectOfType<PromoScreenScript>().OnBuyPressed_Old();
                 return;
             }
         }

@@ -618,6 +618,9 @@ public class PreferenceManager : object
         // searches the scene on every call.
         if ((Constants.Selected_Level <= 3) && (GameObject.FindObjectOfType<HudScript>() != null))
             return 3;
+        // While the in-game offer's trial runs, gameplay takes the offered gun (its id is GunId + 1).
+        if (GameObject.FindObjectOfType<HudScript>() != null && SingeltonBase<SmartDiscountManager>.Instance.TryGunOfferActive == 1)
+            return SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject.GunId + 1;
         PlayerPrefs.GetInt(K_SelectedGun, 1);
         return PlayerPrefs.GetInt(K_SelectedGun, 1);
     }

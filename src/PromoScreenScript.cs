@@ -35,6 +35,7 @@ public class PromoScreenScript : MonoBehaviour
     private IEnumerator Start()
     {
         yield return new WaitForFixedUpdate();
+        StartInit();
     }
 
     /// <summary>
@@ -282,9 +283,8 @@ public class PromoScreenScript : MonoBehaviour
                         break;
                     case ServerConstants.ResponceStatusCodes.Success:
                         //Buying Success
-                        LoadGunData.Instance.GunDataList[gunMoveCounter + 1].isUnlocked = true;
+                        LoadGunData.Instance.GunDataList[gunMoveCounter].isUnlocked = true;
                         Constants.setIsGunUnLocked(gunMoveCounter + 1, true);
-                        Constants.decrementPlayerCoins((int)Constants.discountedWeaponInfo.discountedbuyingAmount);
                         mainmenu.reloadCash();
                         store.PlayGunBuySound();
                         ConfirmHide(true);
@@ -329,9 +329,9 @@ public class PromoScreenScript : MonoBehaviour
     #endregion
 
     /// <summary>
-    /// Currency 2 is paid in gold, any other value in cash. Every offer whose quantity plus the
-    /// current balance covers the price is sent to the IAP screen, in index order. With a balance
-    /// of 300, a price of 1000 and quantities 500 and 1200, only index 1 qualifies.
+    /// Currency 2 is paid in gold, any other value in cash. The first offer whose quantity plus the
+    /// current balance covers the price is sent to the IAP screen. With a balance of 300, a price
+    /// of 1000 and quantities 500 and 1200, only index 1 qualifies.
     /// </summary>
     private void ShowInapp(Action openInapp)
     {
@@ -348,6 +348,7 @@ public class PromoScreenScript : MonoBehaviour
                 if (Constants.getPlayerCoins() + InAppHandler.GoldQuantities[i] >= selectedGunPrice)
                 {
                     store.IAPScreen.SendMessage("GoldOfferSelected", i);
+                    break;
                 }
             }
         }
@@ -360,6 +361,7 @@ public class PromoScreenScript : MonoBehaviour
                 if (Constants.getPlayerCash() + InAppHandler.CashQuantities[i] >= selectedGunPrice)
                 {
                     store.IAPScreen.SendMessage("CashOfferSelected", i);
+                    break;
                 }
             }
         }

@@ -157,7 +157,7 @@ public class ServerCallHandler :  MonoBehaviour
 				weaponsPurchaseStatusCallback(ResponceStatusCodes.Success,   "Success", itemID);	
 			}else
 			{
-				weaponsPurchaseStatusCallback(ResponceStatusCodes.StoreNotEnoughGold,"Not Enough Gold", itemID);	
+				weaponsPurchaseStatusCallback(ResponceStatusCodes.StoreNotEnoughCash,"Not Enough Cash", itemID);	
 			}
 		}
 	}
@@ -168,7 +168,7 @@ public class ServerCallHandler :  MonoBehaviour
 
 		if(STATCONSTANTS.gunPurchasePriceType[itemID - 1] == PurchaseCurrency.CashCurrency)
 		{
-			double weaponCost=SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject.DiscountedPrice;
+			double weaponCost=itemID == SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject.GunId + 1 ? SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject.DiscountedPrice : STATCONSTANTS.gunCashGoldPrice[itemID - 1];
 			
 			if (ServerPreference.GetGold()>= weaponCost)
 			{
@@ -200,7 +200,7 @@ public class ServerCallHandler :  MonoBehaviour
 				weaponsPurchaseStatusCallback(ResponceStatusCodes.Success,  "Success", itemID);	
 			}else
 			{
-				weaponsPurchaseStatusCallback(ResponceStatusCodes.StoreNotEnoughGold, "Not Enough Gold", itemID);		
+				weaponsPurchaseStatusCallback(ResponceStatusCodes.StoreNotEnoughCash, "Not Enough Cash", itemID);		
 			}
 		}
 	}

@@ -114,7 +114,7 @@ public class SmartDiscountManager : SingeltonBase<SmartDiscountManager> {
 		}
 		set
 		{
-			lastIAPClaimed = value;
+			lastIAPClaimed = Mathf.Min(value, InAppHandler.GoldQuantities.Length - 1);
 			PlayerPrefs.SetInt("last_IAP_Claimed",lastIAPClaimed);
 		}
 	}
@@ -284,8 +284,8 @@ public class SmartDiscountManager : SingeltonBase<SmartDiscountManager> {
 	{
 		try
 		{
-			// LastIAPClaimed must be between 0 and 7; anything else throws and is caught below,
-			// and no offer is saved.
+			// LastIAPClaimed stays between 0 and 7 (its setter stops at the last gold pack).
+			if(GoldIAPsValue==null) GetGoldIAPsData();
 			discountedGunData.inappValueOffered = GoldIAPsValue[LastIAPClaimed];
 			discountedGunData.inappString = GoldIAPsStrings[LastIAPClaimed];
 			

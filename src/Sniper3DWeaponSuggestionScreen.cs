@@ -26,6 +26,8 @@ public class Sniper3DWeaponSuggestionScreen : MonoBehaviour
     void Start()
     {
         menu = FindObjectOfType<MainMenuManager>();
+        if (Constants.shoulShowSuggestionScreen)
+            Show();
     }
 
     public void Show()
