@@ -68,6 +68,7 @@ public class GameplayTests : GameTest
 	// fire, one behind the other; the last `civilians` of them are civilians.
 	void Build(params float[] health)
 	{
+		ServerCallHandler.LoginIMEI(null, delegate { });   // the profile the boot loads
 		Constants.Selected_Level = 6;
 		Constants.MissionTitle = "Harbour"; Constants.Objective = "Stop the deal"; Constants.Target = "Two guards"; Constants.Intel = "Armed";
 		Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(true);
