@@ -11,17 +11,6 @@ public class EnergyHealthXpTests : GameTest
 	TopBarScript topBar;
 
 	// A menu panel: shown at anchored y 0 (entry 0), hidden at y 1000 (entry 1), starting hidden.
-	static AnimateTweenUsingPositionArray Panel(string name)
-	{
-		var go = new GameObject(name, typeof(RectTransform));
-		((RectTransform)go.transform).anchoredPosition = new Vector2(0, 1000);
-		var p = go.AddComponent<AnimateTweenUsingPositionArray>();
-		p.positionTarget = new[] { Vector3.zero, new Vector3(0, 1000, 0) };
-		return p;
-	}
-
-	static bool Shown(AnimateTweenUsingPositionArray p) => ((RectTransform)p.transform).anchoredPosition.y < 1f;
-
 	static void Near(double expected, double actual, double tolerance = 0.6) =>
 		Assert.InRange(actual, expected - tolerance, expected + tolerance);
 

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -53,6 +54,39 @@ public abstract class GameTest : IDisposable
 		if (t != null && t.IsGenericType && (t.GetGenericTypeDefinition() == typeof(List<>) || t.GetGenericTypeDefinition() == typeof(Dictionary<,>)))
 			return Activator.CreateInstance(t, value);
 		return value;
+	}
+
+	// A menu panel: hidden at positionTarget[1], shown at positionTarget[0].
+	protected static AnimateTweenUsingPositionArray Panel(string name)
+	{
+		var panel = new GameObject(name, typeof(RectTransform)).AddComponent<AnimateTweenUsingPositionArray>();
+		panel.positionTarget = new[] { Vector3.zero, new Vector3(0, 10, 0) };
+		panel.transform.localPosition = panel.positionTarget[1];
+		return panel;
+	}
+
+	protected static bool Shown(AnimateTweenUsingPositionArray panel) => Vector3.Distance(panel.transform.localPosition, panel.positionTarget[0]) < 0.01f;
+
+	// Gives every unset public inspector field of the plain scene types its own object, as a scene would.
+	protected static void Fill(Component owner)
+	{
+		foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			if (f.GetValue(owner) != null && !(f.GetValue(owner) is UnityEngine.Object o && o == null)) continue;
+			Type t = f.FieldType;
+			object made = null;
+			if (t == typeof(AnimateTweenUsingPositionArray)) made = Panel(f.Name);
+			else if (t == typeof(GameObject)) made = new GameObject(f.Name);
+			else if (t == typeof(Transform)) made = new GameObject(f.Name).transform;
+			else if (t == typeof(GameObject[])) made = Enumerable.Range(0, 29).Select(i => Make<Button>(f.Name + i, owner.transform).gameObject).ToArray();
+			else if (t == typeof(Sprite[])) made = new Sprite[3];
+			else if (t == typeof(Text[])) made = new Text[0];
+			else if (t == typeof(Text) || t == typeof(TextMesh) || t == typeof(Image) || t == typeof(AudioSource)) made = new GameObject(f.Name).AddComponent(t);
+			else continue;
+			f.SetValue(owner, made);
+			(made as GameObject)?.transform.SetParent(owner.transform, false);
+			(made as Component)?.transform.SetParent(owner.transform, false);
+		}
 	}
 
 	protected static T Make<T>(string name = null, Transform parent = null) where T : Component

@@ -7,38 +7,6 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-	// A menu panel: hidden at positionTarget[1], shown at positionTarget[0].
-	static AnimateTweenUsingPositionArray Panel(string name)
-	{
-		var panel = new GameObject(name, typeof(RectTransform)).AddComponent<AnimateTweenUsingPositionArray>();
-		panel.positionTarget = new[] { Vector3.zero, new Vector3(0, 10, 0) };
-		panel.transform.localPosition = panel.positionTarget[1];
-		return panel;
-	}
-
-	static bool Shown(AnimateTweenUsingPositionArray panel) => Vector3.Distance(panel.transform.localPosition, panel.positionTarget[0]) < 0.01f;
-
-	// Gives every unset public inspector field of the plain scene types its own object, as a scene would.
-	static void Fill(Component owner)
-	{
-		foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-		{
-			if (f.GetValue(owner) != null && !(f.GetValue(owner) is Object o && o == null)) continue;
-			System.Type t = f.FieldType;
-			if (t == typeof(AnimateTweenUsingPositionArray)) f.SetValue(owner, Panel(f.Name));
-			else if (t == typeof(GameObject)) f.SetValue(owner, new GameObject(f.Name));
-			else if (t == typeof(Transform)) f.SetValue(owner, new GameObject(f.Name).transform);
-			else if (t == typeof(GameObject[])) f.SetValue(owner, Enumerable.Range(0, 5).Select(i => Make<Button>(f.Name + i, owner.transform).gameObject).ToArray());
-			else if (t == typeof(Sprite[])) f.SetValue(owner, new Sprite[3]);
-			else if (t == typeof(Text) || t == typeof(TextMesh) || t == typeof(Image) || t == typeof(AudioSource))
-				f.SetValue(owner, new GameObject(f.Name).AddComponent(t));
-			else continue;
-			object made = f.GetValue(owner);
-			(made as GameObject)?.transform.SetParent(owner.transform, false);
-			(made as Component)?.transform.SetParent(owner.transform, false);
-		}
-	}
-
 	// Level data of count episodes of size levels each; level n is "Mission n" and pays 100 * n.
 	static Sniper3dEpisodeInfo Episodes(int count, int size)
 	{

@@ -8,38 +8,6 @@ using Xunit;
 
 public class OfferTests : GameTest
 {
-	static AnimateTweenUsingPositionArray Panel(string name)
-	{
-		var panel = new GameObject(name, typeof(RectTransform)).AddComponent<AnimateTweenUsingPositionArray>();
-		panel.positionTarget = new[] { Vector3.zero, new Vector3(0, 10, 0) };
-		panel.transform.localPosition = panel.positionTarget[1];
-		return panel;
-	}
-
-	static bool Shown(AnimateTweenUsingPositionArray panel) => Vector3.Distance(panel.transform.localPosition, panel.positionTarget[0]) < 0.01f;
-
-	// Gives every unset public inspector field of the plain scene types its own object, as a scene would.
-	static void Fill(Component owner)
-	{
-		foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-		{
-			if (f.GetValue(owner) != null && !(f.GetValue(owner) is UnityEngine.Object o && o == null)) continue;
-			Type t = f.FieldType;
-			object made = null;
-			if (t == typeof(AnimateTweenUsingPositionArray)) made = Panel(f.Name);
-			else if (t == typeof(GameObject)) made = new GameObject(f.Name);
-			else if (t == typeof(Transform)) made = new GameObject(f.Name).transform;
-			else if (t == typeof(GameObject[])) made = Enumerable.Range(0, 29).Select(i => Make<Button>(f.Name + i, owner.transform).gameObject).ToArray();
-			else if (t == typeof(Sprite[])) made = new Sprite[3];
-			else if (t == typeof(Text[])) made = new Text[0];
-			else if (t == typeof(Text) || t == typeof(TextMesh) || t == typeof(Image) || t == typeof(AudioSource)) made = new GameObject(f.Name).AddComponent(t);
-			else continue;
-			f.SetValue(owner, made);
-			(made as GameObject)?.transform.SetParent(owner.transform, false);
-			(made as Component)?.transform.SetParent(owner.transform, false);
-		}
-	}
-
 	// A component whose Awake sees its inspector fields filled.
 	static T Filled<T>(Action<T> before = null) where T : Component
 	{

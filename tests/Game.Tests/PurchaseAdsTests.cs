@@ -23,13 +23,6 @@ public class PurchaseAdsTests : GameTest
 		base.Dispose();
 	}
 
-	static AnimateTweenUsingPositionArray Panel(string name)
-	{
-		var panel = new GameObject(name, typeof(RectTransform)).AddComponent<AnimateTweenUsingPositionArray>();
-		panel.positionTarget = new[] { Vector3.zero, new Vector3(0, 1000, 0) };
-		return panel;
-	}
-
 	// The menu scene's objects on these paths: the menu with its balance labels, the in-app screen
 	// with its panels and one price label, and the store popup (built inactive, as its OnEnable reads its fields).
 	static (MainMenuManager menu, IAPScreenManager iap, InAppScreenHandler popup) MenuScene()
