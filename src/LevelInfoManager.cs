@@ -332,6 +332,8 @@ public class LevelInfoManager : SingeltonBase<LevelInfoManager>
 			if(this.UnlockedBossLevel == this.SelectedBossLevel && this.UnlockedBossLevel + 1 <= 5)
 			{
 				this.UnlockedBossLevel++;
+				// The missions screen's boss bar shows this count.
+				this.BossLevelsCompleted++;
 			}
 			if(this.SelectedBossLevel + 1 <= 5)
 			{

@@ -400,7 +400,7 @@ public class LevelWinFail : MonoBehaviour
 				transform5.gameObject.SetActive(value: false);
 			}
 			Constants.shoulShowSuggestionScreen = false;
-			if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Missions || SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Endless)
+			if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Missions || SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Endless || SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Boss)
 			{
 				SingeltonBase<LevelInfoManager>.Instance.IncrementSelectedLevel();
 			}

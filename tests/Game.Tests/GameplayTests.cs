@@ -238,6 +238,20 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
+	public void ABossKillCompletesTheBossLevelAndItsProgress()
+	{
+		LevelInfoManager.Instance.SelectedLevelType = LevelInfoManager.LevelType.Boss;
+		Build(Damage);
+		hud.OnBeginPressed();
+		Fire();
+		Assert.True(RunUntil(() => results.bgscreenWin.activeSelf, 30f));
+		Assert.Equal(1, LevelInfoManager.Instance.PrevBossMissionStatus);
+		Assert.Equal(2, LevelInfoManager.Instance.UnlockedBossLevel);
+		Assert.Equal(1, LevelInfoManager.Instance.BossLevelsCompleted);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void ADragTurnsTheCameraAndTheZoomOpensTheScopeAtTheGunsZoom()
 	{
 		Build();
