@@ -5,8 +5,6 @@ namespace UnityEngine
 {
     public static class Debug
     {
-        public static bool isDebugBuild => false;
-
         public static void Log(object message) => EngineHost.Write(Text(message));
 
         public static void Log(object message, Object context) => Log(message);
@@ -29,8 +27,6 @@ namespace UnityEngine
         public static void LogException(Exception exception, Object context) => LogException(exception);
 
         public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0f, bool depthTest = true) { }
-
-        public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0f, bool depthTest = true) { }
 
         static string Text(object message) => message == null ? "Null" : message.ToString();
     }

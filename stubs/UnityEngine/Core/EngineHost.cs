@@ -33,9 +33,6 @@ namespace UnityEngine
         // Scene names by build index (for LoadScene(int) and Scene.buildIndex); kept across Reset.
         public static readonly List<string> BuildScenes = new List<string>();
 
-        // Set by Application.Quit.
-        public static bool QuitRequested { get; private set; }
-
         // Raised after each FixedUpdate pass.
         public static event Action FixedStepped;
 
@@ -58,7 +55,6 @@ namespace UnityEngine
             Log.Clear();
             Exceptions.Clear();
             OpenedUrls.Clear();
-            QuitRequested = false;
             Input.HostReset();
             Random.InitState(0);
             Social.HostReset();
@@ -117,8 +113,6 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour b in behaviours.ToArray()) if (b.live) Call(b, b.Info.OnApplicationPause, new object[] { paused });
         }
-
-        internal static void RequestQuit() => QuitRequested = true;
 
         internal static void Register(Component c)
         {

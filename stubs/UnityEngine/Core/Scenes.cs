@@ -77,11 +77,7 @@ namespace UnityEngine
 
         public static string persistentDataPath { get; internal set; } = Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-data");
 
-        public static int targetFrameRate { get; set; } = -1;
-
         public static void OpenURL(string url) => EngineHost.OpenedUrls.Add(url);
-
-        public static void Quit() => EngineHost.RequestQuit();
 
         public static AsyncOperation LoadLevelAsync(string name) => SceneManager.LoadSceneAsync(name);
 

@@ -74,11 +74,6 @@ namespace UnityEngine
 
         static float Div(float a, float b) => b == 0f ? a : a / b;
 
-        public void DetachChildren()
-        {
-            foreach (Transform t in children.ToArray()) t.SetParent(null);
-        }
-
         // Direct children by name; "a/b" goes down the path. Inactive ones count.
         public Transform Find(string n)
         {
