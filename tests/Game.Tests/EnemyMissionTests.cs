@@ -19,8 +19,8 @@ public class EnemyMissionTests : GameTest
 		player = Make<PlayerScript>("Player");
 		player.tag = "Player";
 		player.gameObject.AddComponent<HealthManager>();
-		player.controlScript = Idle<MouseLook>("Camera");
-		hud = Idle<HudScript>("Hud");
+		player.controlScript = Disabled<MouseLook>("Camera");
+		hud = Disabled<HudScript>("Hud");
 		hud.tag = "Hud";
 		hud.hitSprite = Make<Image>("Hit");
 		hud.hitSprite.gameObject.SetActive(false);
@@ -28,16 +28,6 @@ public class EnemyMissionTests : GameTest
 		hud.gameObject.SetActive(true);
 		Frames(1);
 		HealthManager.SetHealthValues(100, 100, 60);
-	}
-
-	static T Idle<T>(string name) where T : MonoBehaviour
-	{
-		var go = new GameObject(name);
-		go.SetActive(false);
-		T c = go.AddComponent<T>();
-		c.enabled = false;
-		go.SetActive(true);
-		return c;
 	}
 
 	static Transform At(string name, Vector3 pos, Transform parent = null)

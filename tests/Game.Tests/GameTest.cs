@@ -89,6 +89,28 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
+	// The menu scene's manager with its inspector fields filled.
+	protected static MainMenuManager Menu()
+	{
+		var menu = Make<MainMenuManager>("MainMenu");
+		Fill(menu);
+		menu.BG.gameObject.AddComponent<AudioSource>();
+		Make<Animation>("Flash", menu.EnergyBar);
+		menu.SwapOutBtn.AddComponent<ScaleAnimation>();
+		return menu;
+	}
+
+	// A script on an active object, added disabled (its Awake has run, its Update does not).
+	protected static T Disabled<T>(string name) where T : MonoBehaviour
+	{
+		var go = new GameObject(name);
+		go.SetActive(false);
+		T c = go.AddComponent<T>();
+		c.enabled = false;
+		go.SetActive(true);
+		return c;
+	}
+
 	protected static T Make<T>(string name = null, Transform parent = null) where T : Component
 	{
 		GameObject go = new GameObject(name ?? typeof(T).Name);

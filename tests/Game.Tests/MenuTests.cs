@@ -24,16 +24,6 @@ public class MenuTests : GameTest
 		return info;
 	}
 
-	static MainMenuManager Menu()
-	{
-		var menu = Make<MainMenuManager>("MainMenu");
-		Fill(menu);
-		menu.BG.gameObject.AddComponent<AudioSource>();
-		Make<Animation>("Flash", menu.EnergyBar);
-		menu.SwapOutBtn.AddComponent<ScaleAnimation>();
-		return menu;
-	}
-
 	// The episode screen: the level manager with two episodes of ten levels and a window prefab.
 	static Sniper3DLevelManager LevelScreen()
 	{

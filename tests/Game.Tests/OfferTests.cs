@@ -20,16 +20,6 @@ public class OfferTests : GameTest
 		return c;
 	}
 
-	static MainMenuManager Menu()
-	{
-		var menu = Make<MainMenuManager>("MainMenu");
-		Fill(menu);
-		menu.BG.gameObject.AddComponent<AudioSource>();
-		Make<Animation>("Flash", menu.EnergyBar);
-		menu.SwapOutBtn.AddComponent<ScaleAnimation>();
-		return menu;
-	}
-
 	static NewStoreScript Store(MainMenuManager menu) => Filled<NewStoreScript>(s =>
 	{
 		s.txtPlayerCoins = Make<Text>("Coins", s.transform);

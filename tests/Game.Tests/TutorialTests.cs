@@ -32,16 +32,6 @@ public class TutorialTests : GameTest
 		return t;
 	}
 
-	static T Disabled<T>(string name) where T : MonoBehaviour
-	{
-		var go = new GameObject(name);
-		go.SetActive(false);
-		T c = go.AddComponent<T>();
-		c.enabled = false;
-		go.SetActive(true);
-		return c;
-	}
-
 	static bool On(Transform t) => t.gameObject.activeSelf;
 
 	MouseLook look;
