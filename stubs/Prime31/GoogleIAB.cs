@@ -70,9 +70,4 @@ public static class GoogleIAB
         GoogleIABManager.purchaseSucceededEvent?.Invoke(p);
     }
 
-    public static void consumeProduct(string sku)
-    {
-        if (owned.Remove(sku, out GooglePurchase p)) GoogleIABManager.consumePurchaseSucceededEvent?.Invoke(p);
-        else GoogleIABManager.consumePurchaseFailedEvent?.Invoke("Item not owned: " + sku);
-    }
 }

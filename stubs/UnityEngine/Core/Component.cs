@@ -69,6 +69,5 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled => _enabled && gameObject != null && gameObject.activeInHierarchy;
     }
 }

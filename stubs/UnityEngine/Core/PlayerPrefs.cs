@@ -40,12 +40,6 @@ namespace UnityEngine
 
         public static bool HasKey(string key) => Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key) || Data.strings.ContainsKey(key);
 
-        public static void DeleteKey(string key)
-        {
-            DeleteOthers(key);
-            Save();
-        }
-
         public static void DeleteAll()
         {
             store = new Store();

@@ -18,9 +18,7 @@ namespace UnityEngine.SceneManagement
 
         public int buildIndex { get; }
 
-        public bool isLoaded => name != null;
 
-        public bool IsValid() => name != null;
     }
 
     public static class SceneManager

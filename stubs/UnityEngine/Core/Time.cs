@@ -14,9 +14,7 @@ namespace UnityEngine
 
         public static float deltaTime => inFixed ? fixedDeltaTime : dt;
 
-        public static float smoothDeltaTime => deltaTime;
 
-        public static float unscaledTime => (float)unscaledNow;
 
         public static float unscaledDeltaTime => udt;
 

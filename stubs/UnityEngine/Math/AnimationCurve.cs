@@ -38,8 +38,6 @@ namespace UnityEngine
             float s = t1 != t0 ? (v1 - v0) / (t1 - t0) : 0f;
             return new AnimationCurve(new Keyframe(t0, v0, 0f, s), new Keyframe(t1, v1, s, 0f));
         }
-        public static AnimationCurve EaseInOut(float t0, float v0, float t1, float v1) =>
-            new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1));
 
         // Cubic Hermite between keys, clamped outside the first and last key.
         public float Evaluate(float t)

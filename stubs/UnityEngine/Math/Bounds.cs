@@ -39,31 +39,6 @@ namespace UnityEngine
         public Vector3 ClosestPoint(Vector3 p) => Vector3.Min(Vector3.Max(p, min), max);
         public float SqrDistance(Vector3 p) => (ClosestPoint(p) - p).sqrMagnitude;
 
-        // Slab test; a ray starting inside gives distance 0.
-        public bool IntersectRay(Ray ray, out float distance)
-        {
-            distance = 0f;
-            float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
-            Vector3 lo = min, hi = max;
-            for (int i = 0; i < 3; i++)
-            {
-                float o = ray.origin[i], d = ray.direction[i];
-                if (Mathf.Abs(d) < 1E-12f)
-                {
-                    if (o < lo[i] || o > hi[i]) return false;
-                    continue;
-                }
-                float t1 = (lo[i] - o) / d, t2 = (hi[i] - o) / d;
-                if (t1 > t2) (t1, t2) = (t2, t1);
-                tmin = Mathf.Max(tmin, t1);
-                tmax = Mathf.Min(tmax, t2);
-                if (tmin > tmax) return false;
-            }
-            if (tmax < 0f) return false;
-            distance = Mathf.Max(tmin, 0f);
-            return true;
-        }
-
         public override string ToString() => $"Center: {center}, Extents: {extents}";
     }
 }

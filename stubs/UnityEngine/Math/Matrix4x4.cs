@@ -106,7 +106,6 @@ namespace UnityEngine
         }
 
         public Vector4 GetColumn(int i) => new Vector4(this[0, i], this[1, i], this[2, i], this[3, i]);
-        public Vector4 GetRow(int i) => new Vector4(this[i, 0], this[i, 1], this[i, 2], this[i, 3]);
 
         public Vector3 MultiplyPoint(Vector3 p)
         {

@@ -30,26 +30,6 @@ namespace UnityEngine
             }
         }
 
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                Vector3 v;
-                do v = insideUnitSphere; while (v.sqrMagnitude < 1E-06f);
-                return v.normalized;
-            }
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                Vector2 v;
-                do v = new Vector2(Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1f);
-                return v;
-            }
-        }
-
         // Uniform over all rotations (Shoemake's method).
         public static Quaternion rotation
         {
@@ -60,6 +40,5 @@ namespace UnityEngine
                 return new Quaternion(s1 * Mathf.Sin(a), s1 * Mathf.Cos(a), s2 * Mathf.Sin(b), s2 * Mathf.Cos(b));
             }
         }
-        public static Quaternion rotationUniform => rotation;
     }
 }

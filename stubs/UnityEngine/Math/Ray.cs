@@ -28,7 +28,6 @@ namespace UnityEngine
         public Plane(Vector3 inNormal, float d) { normal = inNormal.normalized; distance = d; }
 
         public float GetDistanceToPoint(Vector3 p) => Vector3.Dot(normal, p) + distance;
-        public bool GetSide(Vector3 p) => GetDistanceToPoint(p) > 0f;
 
         // enter is the distance along the ray; false when parallel or the plane is behind.
         public bool Raycast(Ray ray, out float enter)

@@ -35,7 +35,6 @@ namespace UnityEngine
         public void Scale(Vector3 s) { x *= s.x; y *= s.y; z *= s.z; }
 
         public static float Magnitude(Vector3 v) => v.magnitude;
-        public static float SqrMagnitude(Vector3 v) => v.sqrMagnitude;
         public static Vector3 Normalize(Vector3 v)
         {
             float m = v.magnitude;
@@ -67,7 +66,6 @@ namespace UnityEngine
             float s = Dot(onNormal, onNormal);
             return s < Mathf.Epsilon ? zero : onNormal * (Dot(v, onNormal) / s);
         }
-        public static Vector3 ProjectOnPlane(Vector3 v, Vector3 planeNormal) => v - Project(v, planeNormal);
         public static Vector3 ClampMagnitude(Vector3 v, float maxLength) =>
             v.sqrMagnitude > maxLength * maxLength ? v.normalized * maxLength : v;
         public static Vector3 Slerp(Vector3 a, Vector3 b, float t)

@@ -5,13 +5,6 @@ namespace UnityEngine
 {
     public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
 
-    public struct AnimatorStateInfo
-    {
-        internal string state;
-
-        public bool IsName(string name) => state == name;
-    }
-
     public class Animator : Behaviour
     {
         Dictionary<string, object> p;
@@ -52,6 +45,5 @@ namespace UnityEngine
 
         public void CrossFade(string stateName, float normalizedTransitionDuration) => state = stateName;
 
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { state = state };
     }
 }

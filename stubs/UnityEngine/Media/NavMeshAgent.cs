@@ -22,7 +22,6 @@ namespace UnityEngine.AI
 
         public Vector3 destination { get => hasPath ? target : transform.position; set => SetDestination(value); }
 
-        public float remainingDistance => hasPath ? Vector3.Distance(transform.position, target) : 0f;
 
         public bool SetDestination(Vector3 target)
         {

@@ -39,7 +39,6 @@ namespace UnityEngine
                 : Matrix4x4.Perspective(fieldOfView, aspect, nearClipPlane, farClipPlane));
             set => customProjection = value;
         }
-        public void ResetProjectionMatrix() => customProjection = null;
 
         // Camera space looks down -Z (OpenGL convention, as in Unity); scale is ignored.
         public Matrix4x4 worldToCameraMatrix =>

@@ -169,7 +169,6 @@ namespace UnityEngine
     public class MeshCollider : Collider
     {
         public Mesh sharedMesh { get; set; }
-        public bool convex { get; set; }
 
         internal override Bounds WorldBounds() => sharedMesh != null ? BoxBounds(sharedMesh.bounds.center, sharedMesh.bounds.size) : base.WorldBounds();
         internal override bool Cast(Ray ray, out float distance, out Vector3 normal)

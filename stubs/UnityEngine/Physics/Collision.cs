@@ -5,8 +5,6 @@ namespace UnityEngine
     {
         public Vector3 point { get; set; }
         public Vector3 normal { get; set; }
-        public Collider thisCollider { get; set; }
-        public Collider otherCollider { get; set; }
     }
 
     // What OnCollisionEnter receives (this engine sends no collision messages; the type is for the handlers).
@@ -14,7 +12,6 @@ namespace UnityEngine
     {
         public Collider collider { get; set; }
         public ContactPoint[] contacts { get; set; } = new ContactPoint[0];
-        public Vector3 relativeVelocity { get; set; }
         public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
         public GameObject gameObject => collider != null ? collider.gameObject : null;
         public Transform transform => collider != null ? collider.transform : null;

@@ -11,7 +11,6 @@ namespace UnityEngine
         public int fingerId;
         public Vector2 position, deltaPosition;
         public float deltaTime;
-        public int tapCount;
         public TouchPhase phase;
     }
 
@@ -80,9 +79,7 @@ namespace UnityEngine
 
         static KeyCode[] Button(string name) =>
             buttons.TryGetValue(name, out var k) ? k : throw new ArgumentException("Input Button " + name + " is not setup.");
-        public static bool GetButton(string name) => Array.Exists(Button(name), GetKey);
         public static bool GetButtonDown(string name) => Array.Exists(Button(name), GetKeyDown);
-        public static bool GetButtonUp(string name) => Array.Exists(Button(name), GetKeyUp);
 
         public static int touchCount => HostTouches.Count;
         public static Touch GetTouch(int index) => HostTouches[index];

@@ -135,13 +135,5 @@ namespace UnityEngine
         public static implicit operator LayerMask(int v) => new LayerMask { value = v };
 
         public static int NameToLayer(string name) => Array.IndexOf(builtIn, name) is int i && i >= 0 && name != "" ? i : -1;
-        public static string LayerToName(int layer) => layer >= 0 && layer < builtIn.Length ? builtIn[layer] : "";
-        public static int GetMask(params string[] names)
-        {
-            int m = 0;
-            foreach (string n in names)
-                if (NameToLayer(n) >= 0) m |= 1 << NameToLayer(n);
-            return m;
-        }
     }
 }

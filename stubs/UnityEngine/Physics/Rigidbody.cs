@@ -54,6 +54,5 @@ namespace UnityEngine
 
     public class CharacterJoint : Component
     {
-        public Rigidbody connectedBody { get; set; }
     }
 }
