@@ -254,8 +254,7 @@ public static class Constants
 	/// </summary>
 	public static float AngleDiff(float a, float b)
 	{
-		float d = ((b - a) % 360f + 540f) % 360f - 180f;
-		return Mathf.Abs(d);
+		return Mathf.Abs(Mathf.DeltaAngle(a, b));
 	}
 
 	public static float ClampAngle(float angle, float min, float max)

@@ -10,7 +10,7 @@ public class LoadGunData : SingeltonBase<LoadGunData>
 	private List<GunData> gunDataList;
 
 	/// <summary>
-	/// Built on Awake, or on first access if that comes first.
+	/// Built on first access.
 	/// </summary>
 	public List<GunData> GunDataList
 	{
@@ -20,13 +20,6 @@ public class LoadGunData : SingeltonBase<LoadGunData>
 				gunDataList = BuildGunData();
 			return gunDataList;
 		}
-	}
-
-	public override void Awake()
-	{
-		base.Awake();
-		if (gunDataList == null)
-			gunDataList = BuildGunData();
 	}
 
 	static List<GunData> BuildGunData()

@@ -333,12 +333,20 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
 
         SquadCharactersScreen.MoveToPostion(1);
 		SquadSelectScreen.MoveToPostion(0);
+		showSquadBars ();
+		setBuySelectButton (index);
+    }
+
+	/// <summary>
+	/// The selected member's health and accuracy bars.
+	/// </summary>
+	void showSquadBars ()
+	{
         // Bar widths are relative to SHARPSHOOTER4's stats, so health 80 against 100 gives an x
         // scale of 0.8.
         SelectScreenHpBar.transform.localScale = new Vector3(SquadMembersStats.getInstance().getSquadMembersHealth((SquadMembersStats.SquadMember)index) / SquadMembersStats.getInstance().getSquadMembersHealth(SquadMembersStats.SquadMember.SHARPSHOOTER4), 1, 1);
         SelectScreenAccuracyBar.transform.localScale = new Vector3(SquadMembersStats.getInstance().getSquadMembersAccuracy((SquadMembersStats.SquadMember)index) / SquadMembersStats.getInstance().getSquadMembersAccuracy(SquadMembersStats.SquadMember.SHARPSHOOTER4), 1, 1);
-		setBuySelectButton (index);
-    }
+	}
 
 	public void onSquadSelect1(){
 		index = (int)SquadMembersStats.SquadMember.SHARPSHOOTER1;
@@ -393,8 +401,7 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
 			HireSquadTutorial ht = FindObjectOfType<HireSquadTutorial> ();
 			ht.EnforceSquadMemberSelection ();
 		}
-        SelectScreenHpBar.transform.localScale = new Vector3(SquadMembersStats.getInstance().getSquadMembersHealth((SquadMembersStats.SquadMember)index) / SquadMembersStats.getInstance().getSquadMembersHealth(SquadMembersStats.SquadMember.SHARPSHOOTER4), 1, 1);
-        SelectScreenAccuracyBar.transform.localScale = new Vector3(SquadMembersStats.getInstance().getSquadMembersAccuracy((SquadMembersStats.SquadMember)index) / SquadMembersStats.getInstance().getSquadMembersAccuracy(SquadMembersStats.SquadMember.SHARPSHOOTER4), 1, 1);
+		showSquadBars ();
 		setBuySelectButton (index);
     }
 
@@ -443,8 +450,7 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
 
 		SquadCharactersScreen.MoveToPostion(1);
 		SquadSelectScreen.MoveToPostion(0);
-        SelectScreenHpBar.transform.localScale = new Vector3(SquadMembersStats.getInstance().getSquadMembersHealth((SquadMembersStats.SquadMember)index) / SquadMembersStats.getInstance().getSquadMembersHealth(SquadMembersStats.SquadMember.SHARPSHOOTER4), 1, 1);
-        SelectScreenAccuracyBar.transform.localScale = new Vector3(SquadMembersStats.getInstance().getSquadMembersAccuracy((SquadMembersStats.SquadMember)index) / SquadMembersStats.getInstance().getSquadMembersAccuracy(SquadMembersStats.SquadMember.SHARPSHOOTER4), 1, 1);
+		showSquadBars ();
 		setBuySelectButton (index);
     }
 
@@ -492,8 +498,7 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
 
 		SquadCharactersScreen.MoveToPostion(1);
 		SquadSelectScreen.MoveToPostion(0);
-        SelectScreenHpBar.transform.localScale = new Vector3(SquadMembersStats.getInstance().getSquadMembersHealth((SquadMembersStats.SquadMember)index) / SquadMembersStats.getInstance().getSquadMembersHealth(SquadMembersStats.SquadMember.SHARPSHOOTER4), 1, 1);
-        SelectScreenAccuracyBar.transform.localScale = new Vector3(SquadMembersStats.getInstance().getSquadMembersAccuracy((SquadMembersStats.SquadMember)index) / SquadMembersStats.getInstance().getSquadMembersAccuracy(SquadMembersStats.SquadMember.SHARPSHOOTER4), 1, 1);
+		showSquadBars ();
 		setBuySelectButton (index);
     }
 

@@ -62,8 +62,7 @@ public static class Methods
 
 	public static void stopMusic(AudioSource source)
 	{
-		if (source != null)
-			source.Stop();
+		stopSound(source);
 	}
 
 	public static GameObject getPlayer()
