@@ -111,6 +111,48 @@ public abstract class GameTest : IDisposable
 		return c;
 	}
 
+	// Level data of count episodes of size levels each; level n is "Mission n" and pays 100 * n.
+	protected static Sniper3dEpisodeInfo Episodes(int count, int size)
+	{
+		var info = Make<Sniper3dEpisodeInfo>();
+		info._EpisodeData = new Sniper3DLevelInfo[count];
+		for (int e = 0; e < count; e++)
+		{
+			info._EpisodeData[e] = new Sniper3DLevelInfo { LevelToUnlockEpisode = e * size, _LevelData = new Sniper3DLevelData[size] };
+			for (int i = 0; i < size; i++)
+			{
+				int n = e * size + i + 1;
+				info._EpisodeData[e]._LevelData[i] = new Sniper3DLevelData { Title = "Mission " + n, Objective = "Objective " + n, Target = "Target " + n, Intel = "Intel " + n, CashCost = 100 * n, EnergyCost = 10, Message1 = "Message " + n, MinimumXP = n };
+			}
+		}
+		return info;
+	}
+
+	// The missions screen: 30 missions and 5 boss levels, the boss and endless lock buttons hidden.
+	protected static LevelWindowManager MissionsScreen()
+	{
+		var missions = Panel("Missions").gameObject.AddComponent<LevelWindowManager>();
+		missions.NormalLevelsInfo = Episodes(1, 30);
+		missions.BossLevelInfo = Episodes(1, 5);
+		missions.missionTutorialManager = Make<MissionsScreenTutorialManager>();
+		missions.missionTutorialManager.PlayButton = new GameObject("Play").transform;
+		Fill(missions);
+		missions.BossLockedButton.SetActive(false);
+		missions.EndlessLockedButton.SetActive(false);
+		return missions;
+	}
+
+	// The child at each index of path, with empty children added where the scene has none.
+	protected static Transform At(Transform t, params int[] path)
+	{
+		foreach (int i in path)
+		{
+			while (t.childCount <= i) new GameObject("c").transform.SetParent(t, false);
+			t = t.GetChild(i);
+		}
+		return t;
+	}
+
 	protected static T Make<T>(string name = null, Transform parent = null) where T : Component
 	{
 		GameObject go = new GameObject(name ?? typeof(T).Name);

@@ -15,17 +15,6 @@ public class GameplayTests : GameTest
 	GameObject killCam;
 	int civilians;
 
-	// The child at each index of path, with empty children added where the scene has none.
-	static Transform At(Transform t, params int[] path)
-	{
-		foreach (int i in path)
-		{
-			while (t.childCount <= i) new GameObject("c").transform.SetParent(t, false);
-			t = t.GetChild(i);
-		}
-		return t;
-	}
-
 	static T Add<T>(Transform root, params int[] path) where T : Component => At(root, path).gameObject.AddComponent<T>();
 
 	static GameObject Off(string name)

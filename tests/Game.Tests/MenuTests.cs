@@ -7,23 +7,6 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-	// Level data of count episodes of size levels each; level n is "Mission n" and pays 100 * n.
-	static Sniper3dEpisodeInfo Episodes(int count, int size)
-	{
-		var info = Make<Sniper3dEpisodeInfo>();
-		info._EpisodeData = new Sniper3DLevelInfo[count];
-		for (int e = 0; e < count; e++)
-		{
-			info._EpisodeData[e] = new Sniper3DLevelInfo { LevelToUnlockEpisode = e * size, _LevelData = new Sniper3DLevelData[size] };
-			for (int i = 0; i < size; i++)
-			{
-				int n = e * size + i + 1;
-				info._EpisodeData[e]._LevelData[i] = new Sniper3DLevelData { Title = "Mission " + n, Objective = "Objective " + n, Target = "Target " + n, Intel = "Intel " + n, CashCost = 100 * n, EnergyCost = 10, Message1 = "Message " + n, MinimumXP = n };
-			}
-		}
-		return info;
-	}
-
 	// The episode screen: the level manager with two episodes of ten levels and a window prefab.
 	static Sniper3DLevelManager LevelScreen()
 	{
@@ -171,19 +154,6 @@ public class MenuTests : GameTest
 		Assert.Equal(new[] { true, true, false }, windows.Take(3).Select(w => w._LevelButton.interactable));
 		Assert.Equal("Mission 1", windows[0].LevelTitle.text);
 		Assert.Empty(EngineHost.Exceptions);
-	}
-
-	static LevelWindowManager MissionsScreen()
-	{
-		var missions = Panel("Missions").gameObject.AddComponent<LevelWindowManager>();
-		missions.NormalLevelsInfo = Episodes(1, 30);
-		missions.BossLevelInfo = Episodes(1, 5);
-		missions.missionTutorialManager = Make<MissionsScreenTutorialManager>();
-		missions.missionTutorialManager.PlayButton = new GameObject("Play").transform;
-		Fill(missions);
-		missions.BossLockedButton.SetActive(false);
-		missions.EndlessLockedButton.SetActive(false);
-		return missions;
 	}
 
 	[Fact]

@@ -32,24 +32,6 @@ public class OfferTests : GameTest
 		Fill(s.IAPScreen.gameObject.AddComponent<IAPScreenManager>());
 	});
 
-	static Sniper3dEpisodeInfo Episodes(int size)
-	{
-		var info = Make<Sniper3dEpisodeInfo>();
-		info._EpisodeData = new[] { new Sniper3DLevelInfo { _LevelData = Enumerable.Range(1, size).Select(n => new Sniper3DLevelData { Title = "Mission " + n }).ToArray() } };
-		return info;
-	}
-
-	static LevelWindowManager MissionsScreen()
-	{
-		var missions = Panel("Missions").gameObject.AddComponent<LevelWindowManager>();
-		missions.NormalLevelsInfo = Episodes(30);
-		missions.BossLevelInfo = Episodes(5);
-		missions.missionTutorialManager = Make<MissionsScreenTutorialManager>();
-		missions.missionTutorialManager.PlayButton = new GameObject("Play").transform;
-		Fill(missions);
-		return missions;
-	}
-
 	// Rolls the offer at the given gold: 100 gold plus the first pack (30) offers gun 9 (500) at 130.
 	static SmartDiscountManager RollOffer(int gold)
 	{

@@ -21,17 +21,6 @@ public class TutorialTests : GameTest
 		return c;
 	}
 
-	// The child at these indices, created as needed (scripts that reach their labels by index).
-	static Transform Path(Transform t, params int[] indices)
-	{
-		foreach (int i in indices)
-		{
-			while (t.childCount <= i) new GameObject("child").transform.SetParent(t, false);
-			t = t.GetChild(i);
-		}
-		return t;
-	}
-
 	static bool On(Transform t) => t.gameObject.activeSelf;
 
 	MouseLook look;
@@ -49,7 +38,7 @@ public class TutorialTests : GameTest
 		m._squadIcon = Make<RectTransform>("SquadIcon");
 		m.SlowMoBlockers.SetActive(false);
 		foreach (int[] p in new[] { new[] { 1, 1, 0, 0 }, new[] { 6, 0, 0, 0 }, new[] { 4, 1, 0, 0 }, new[] { 2, 0, 0, 0 }, new[] { 3, 0, 0, 0 } })
-			Path(tm.transform, p).gameObject.AddComponent<Text>();
+			At(tm.transform, p).gameObject.AddComponent<Text>();
 		m.SlowMOTutorialEnemy.AddComponent<DamageManager>();
 		m.SlowMOTutorialEnemy.AddComponent<NavMeshAgent>();
 		m.SlowMOTutorialEnemy.transform.position = new Vector3(50, 0, 100);
@@ -75,7 +64,7 @@ public class TutorialTests : GameTest
 		go.SetActive(false);
 		var r = Fill(go.AddComponent<LevelWinFail>());
 		foreach (int[] p in new[] { new[] { 0, 7 }, new[] { 0, 4 }, new[] { 0, 5, 1, 0 }, new[] { 0, 5, 2, 0 }, new[] { 0, 5, 3, 0 }, new[] { 0, 5, 4, 0, 0 } })
-			if (!Path(go.transform, p).GetComponent<Text>()) Path(go.transform, p).gameObject.AddComponent<Text>();
+			if (!At(go.transform, p).GetComponent<Text>()) At(go.transform, p).gameObject.AddComponent<Text>();
 		r.WinContextComponents = r.FailContextComponents = new Transform[0];
 		foreach (string panel in new[] { "MainScreen", "BottomArea", "TimeBonusCash", "AccuracyCash", "HeadShotCash" })
 			typeof(LevelWinFail).GetField(panel).SetValue(r, Make<AnimateTweenUsingPositionArray>(panel));
