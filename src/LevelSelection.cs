@@ -29,35 +29,24 @@ public class LevelSelection : MonoBehaviour {
 		// The grid shows 12 levels per page: earlier slots are locked as done, the current one
 		// pulses, later ones are hidden.
 		for (int i = 0; i < 12; i++) {
-			// When the level is a multiple of 12 no slot matches here, so the block below marks
-			// the last slot as current.
-			if(i < currentLevel %12 -1){
+			if(i < (currentLevel - 1) % 12){
 				levels [i].GetComponent<Collider>().enabled = false;
 				levels[i].gameObject.GetComponent<tk2dSprite>().SetSprite(2);
 				levels [i].gameObject.GetComponentInChildren<TextMesh>().text = string.Empty;
 				LeanTween.cancel (levels[i]);
 			}
-			else if(i == currentLevel %12 -1){
+			else if(i == (currentLevel - 1) % 12){
 				levels [i].GetComponent<Collider>().enabled = true;
 				levels[i].gameObject.GetComponent<tk2dSprite>().SetSprite(0);
 				levels [i].gameObject.GetComponentInChildren<TextMesh>().text = currentLevel.ToString();
 				LeanTween.scale (levels [i].gameObject, new Vector3 (1.2f, 1.2f, 1), 0.3f).setLoopPingPong ();
 			}
-			else if(i > currentLevel %12 -1){
+			else if(i > (currentLevel - 1) % 12){
 				levels [i].GetComponent<Collider>().enabled = false;
 				levels[i].gameObject.GetComponent<tk2dSprite>().SetSprite(5);
 				levels [i].gameObject.GetComponentInChildren<TextMesh>().text = string.Empty;
 				LeanTween.cancel (levels [i]);
 			}
-		}
-
-		if (currentLevel % 12 == 0) {
-			levels [11].GetComponent<Collider>().enabled = true;
-			levels [11].gameObject.GetComponent<tk2dSprite>().SetSprite(0);
-			Debug.Log("CurrentLevel" + currentLevel);
-			levels [11].gameObject.GetComponentInChildren<TextMesh>().text = currentLevel.ToString();
-			LeanTween.scale (levels [11].gameObject, new Vector3 (1.2f, 1.2f, 1), 0.3f).setLoopPingPong ();
-
 		}
 	}
 

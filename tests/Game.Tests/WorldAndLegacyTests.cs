@@ -319,6 +319,13 @@ public class WorldAndLegacyTests : GameTest
 		Assert.Equal(new[] { 2, 2, 0, 5 }, grid.levels.Take(4).Select(l => l.GetComponent<tk2dSprite>().spriteId));
 		Assert.Equal(new[] { false, false, true, false }, grid.levels.Take(4).Select(l => l.GetComponent<Collider>().enabled));
 		Assert.Equal("3", grid.levels[2].GetComponentInChildren<TextMesh>().text);
+
+		// At the last mission of a page every earlier slot is done and the twelfth is current.
+		PreferenceManager.setLevelNumber(12);
+		grid.gameObject.SetActive(false);
+		grid.gameObject.SetActive(true);
+		Assert.Equal(Enumerable.Repeat(2, 11).Append(0), grid.levels.Select(l => l.GetComponent<tk2dSprite>().spriteId));
+		Assert.Equal("12", grid.levels[11].GetComponentInChildren<TextMesh>().text);
 		grid.onLevelButton();
 		Frames(1);
 		Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
