@@ -142,6 +142,23 @@ public abstract class GameTest : IDisposable
 		return missions;
 	}
 
+	// A level's results panel, shown as the mission ends: it books the result.
+	protected static void EndLevel()
+	{
+		ServerCallHandler.LoginIMEI(null, (c, msg) => { });
+		Make<LevelInfoManager>();
+		Disabled<Sniper3DEnemyHandler>("Enemies");
+		var go = new GameObject("Results");
+		go.SetActive(false);
+		foreach (int[] p in new[] { new[] { 0, 7 }, new[] { 0, 4 }, new[] { 0, 5, 1, 0 }, new[] { 0, 5, 2, 0 }, new[] { 0, 5, 3, 0 }, new[] { 0, 5, 4, 0, 0 } })
+			At(go.transform, p).gameObject.AddComponent<Text>();
+		var r = go.AddComponent<LevelWinFail>();
+		Fill(r);
+		r.WinContextComponents = r.FailContextComponents = new Transform[0];
+		go.SetActive(true);
+		Frames(1);
+	}
+
 	// The child at each index of path, with empty children added where the scene has none.
 	protected static Transform At(Transform t, params int[] path)
 	{

@@ -54,25 +54,6 @@ public class TutorialTests : GameTest
 		return m;
 	}
 
-	// The results panel of the level: shown when the mission ends, it books the result.
-	void EndLevel()
-	{
-		ServerCallHandler.LoginIMEI(null, (c, msg) => { });
-		Make<LevelInfoManager>();
-		Disabled<Sniper3DEnemyHandler>("Enemies");
-		var go = new GameObject("Results");
-		go.SetActive(false);
-		var r = Fill(go.AddComponent<LevelWinFail>());
-		foreach (int[] p in new[] { new[] { 0, 7 }, new[] { 0, 4 }, new[] { 0, 5, 1, 0 }, new[] { 0, 5, 2, 0 }, new[] { 0, 5, 3, 0 }, new[] { 0, 5, 4, 0, 0 } })
-			if (!At(go.transform, p).GetComponent<Text>()) At(go.transform, p).gameObject.AddComponent<Text>();
-		r.WinContextComponents = r.FailContextComponents = new Transform[0];
-		foreach (string panel in new[] { "MainScreen", "BottomArea", "TimeBonusCash", "AccuracyCash", "HeadShotCash" })
-			typeof(LevelWinFail).GetField(panel).SetValue(r, Make<AnimateTweenUsingPositionArray>(panel));
-		foreach (var panel in Object.FindObjectsOfType<AnimateTweenUsingPositionArray>()) panel.positionTarget = new Vector3[0];
-		go.SetActive(true);
-		Frames(1);
-	}
-
 	[Fact]
 	public void FirstLevelTutorialLeadsFromBeginToFireAndIsNotShownAgainOnceTheLevelIsWon()
 	{
