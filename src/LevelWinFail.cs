@@ -142,6 +142,7 @@ public class LevelWinFail : MonoBehaviour
 		Methods.resumeGame();
 		// Every activation of the panel counts as one hunt, whether the mission was won or lost.
 		PreferenceManager.setHuntsNumber(PreferenceManager.getHuntsNumber() + 1);
+		PreferenceManager.upgradeKillShots(Constants.getLevelKP());
 		HudItems.SetActive(value: false);
 		GameItems.SetActive(value: false);
 		Constants.BeginPressed = false;
@@ -455,7 +456,7 @@ public class LevelWinFail : MonoBehaviour
 		SingeltonBase<LeaderBoardManager>.Instance.OnAddScoreToLeaderBorad(leaderBoardScore);
 		StartCoroutine(ServerCallMissionComplete(totalScore, headShots, killPoints, levelKP, !Constants.isGameOver));
 		PreferenceManager.setLeaderBoardScore(leaderBoardScore);
-		PlayServicesManager.SubmitScoreXP(PreferenceManager.getXP());
+		PlayServicesManager.SubmitScoreXP(Constants.getPlayerXp() + levelKP);
 		PlayServicesManager.SubmitScoreKILLS(PreferenceManager.getKillShots());
 		PlayServicesManager.SubmitScoreHUNTS(PreferenceManager.getHuntsNumber());
 	}

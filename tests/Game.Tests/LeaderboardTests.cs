@@ -104,6 +104,33 @@ public class LeaderboardTests : GameTest
 		Assert.Equal(100.0, Social.HostAchievements[PlayServicesManager.A_FIRST_HUNT]);
 	}
 
+	[Fact]
+	public void AWonMissionReportsThePlayersXpWithItAndAllTheirKills()
+	{
+		IScore[] Scores(string id) { IScore[] s = null; Social.LoadScores(id, r => s = r); return s; }
+		ServerPreference.SetXP(4);
+		Social.HostSignIn("p", "Pat");
+		Constants.Selected_Level = 6;
+		Constants.kill_count_soldier = 3;
+		Disabled<MouseLook>("Camera");
+		EndLevel();
+		Frames(2);
+		Assert.Equal(7, ServerPreference.GetXP());
+		Assert.Equal(7, Assert.Single(Scores("YOUR_LEADERBOARD_ID_XP")).value);
+		Assert.Equal(3, Assert.Single(Scores("YOUR_LEADERBOARD_ID_KILLS")).value);
+
+		// The next mission, on a new launch.
+		EngineHost.Reset("Level7", DataDir);
+		Social.HostSignIn("p", "Pat");
+		Constants.Selected_Level = 7;
+		Constants.kill_count_soldier = 4;
+		Disabled<MouseLook>("Camera");
+		EndLevel();
+		Assert.Equal(11, Assert.Single(Scores("YOUR_LEADERBOARD_ID_XP")).value);
+		Assert.Equal(7, Assert.Single(Scores("YOUR_LEADERBOARD_ID_KILLS")).value);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
 	// A view with six bars, three board buttons, three reward screens and the news pop-up.
 	GameObject[] rewardScreens;
 
