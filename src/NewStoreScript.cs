@@ -373,10 +373,10 @@ public class NewStoreScript : MonoBehaviour {
     public void onSniperButton(int id)
     {
 
-        // id 1 also arrives automatically when the store opens, so the tutorial check is gated on
-        // it.
-        if (id == 1)
-        {//as in start function there will be event call to Sniper1 gun button so checking for tutorial completion
+        // Gun 2 is the buy-gun tutorial's gun (Sniper2Tutorial, and the store opens on it until the
+        // tutorial is done), so showing it moves the tutorial to its buy step.
+        if (id == 2)
+        {
             if (!Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun())
             {
                 if (FindObjectOfType<GunBuyStoreTutorial>())
@@ -491,16 +491,6 @@ public class NewStoreScript : MonoBehaviour {
         Constants.EventFlowString += ":Buy";
         Constants.ReportEventFlowString();
         Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2, ":Buy", ":Play");
-
-        if (!Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun())
-        {
-            GunBuyStoreTutorial howToRocket = FindObjectOfType<GunBuyStoreTutorial>();
-            if (howToRocket)
-            {
-                howToRocket.EnforceGunEquip();
-            }
-        }
-
 
         bool playerHaveCoins;
         bool GunIsGoldPurchase;
@@ -681,6 +671,14 @@ public class NewStoreScript : MonoBehaviour {
         Constants.EventFlowString += ":Success";
         Constants.ReportEventFlowString();
         Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2, ":Success", ":Play");
+        if (!Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun())
+        {
+            GunBuyStoreTutorial howToRocket = FindObjectOfType<GunBuyStoreTutorial>();
+            if (howToRocket)
+            {
+                howToRocket.EnforceGunEquip();
+            }
+        }
     }
 
 

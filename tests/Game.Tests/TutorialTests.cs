@@ -246,6 +246,37 @@ public class TutorialTests : GameTest
 	}
 
 	[Fact]
+	public void GunBuyStoreTutorialPlayedInTheStoreShowsBuyForItsGunAndEquipOnceBought()
+	{
+		PreferenceManager.setLatestLevel(3);
+		Constants.isComingFromGameplay = true;
+		var t = Fill(Make<GunBuyStoreTutorial>());
+		Menu();
+		var go = new GameObject("Store");
+		go.SetActive(false);
+		var store = go.AddComponent<NewStoreScript>();
+		GameTest.Fill(store);
+		foreach (string currency in new[] { "Gold", "Cash" }) new GameObject(currency).transform.SetParent(store.ButtonBuyGun.transform, false);
+		store.txtPlayerCoins.text = store.txtPlayerCash.text = "0";
+		go.SetActive(true);
+		RunFor(3.1f);
+		Assert.True(On(t.Welcome));
+
+		store.ForceStore();                                               // the welcome's button
+		RunFor(1.5f);
+		Assert.True(On(t.GunSelection));
+		store.Sniper2Tutorial();                                          // the tutorial's gun
+		Assert.True(On(t.GunBuy) && !On(t.GunSelection));
+		store.OnBuyGun();                                                 // 5 gold for a 20 gold gun: nothing bought
+		Assert.True(On(t.GunBuy) && !On(t.GunEquip));
+		ServerPreference.SetGold(25);
+		store.OnBuyGun();
+		Assert.True(On(t.GunEquip) && store.ButtonquipGun.activeSelf);
+		Assert.Equal(5, ServerPreference.GetGold());
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void HireSquadTutorialLeadsThroughHiringAndIsSavedAtItsPlayStep()
 	{
 		var t = Fill(Make<HireSquadTutorial>());
