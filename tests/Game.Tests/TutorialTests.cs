@@ -54,25 +54,6 @@ public class TutorialTests : GameTest
 		return m;
 	}
 
-	// The results panel of the level: shown when the mission ends, it books the result.
-	void EndLevel()
-	{
-		ServerCallHandler.LoginIMEI(null, (c, msg) => { });
-		Make<LevelInfoManager>();
-		Disabled<Sniper3DEnemyHandler>("Enemies");
-		var go = new GameObject("Results");
-		go.SetActive(false);
-		var r = Fill(go.AddComponent<LevelWinFail>());
-		foreach (int[] p in new[] { new[] { 0, 7 }, new[] { 0, 4 }, new[] { 0, 5, 1, 0 }, new[] { 0, 5, 2, 0 }, new[] { 0, 5, 3, 0 }, new[] { 0, 5, 4, 0, 0 } })
-			if (!At(go.transform, p).GetComponent<Text>()) At(go.transform, p).gameObject.AddComponent<Text>();
-		r.WinContextComponents = r.FailContextComponents = new Transform[0];
-		foreach (string panel in new[] { "MainScreen", "BottomArea", "TimeBonusCash", "AccuracyCash", "HeadShotCash" })
-			typeof(LevelWinFail).GetField(panel).SetValue(r, Make<AnimateTweenUsingPositionArray>(panel));
-		foreach (var panel in Object.FindObjectsOfType<AnimateTweenUsingPositionArray>()) panel.positionTarget = new Vector3[0];
-		go.SetActive(true);
-		Frames(1);
-	}
-
 	[Fact]
 	public void FirstLevelTutorialLeadsFromBeginToFireAndIsNotShownAgainOnceTheLevelIsWon()
 	{
@@ -261,6 +242,37 @@ public class TutorialTests : GameTest
 
 		t.EnforceGunBuy();                                                // a step out of order, once done
 		Assert.True(On(t.PlayPanel) && !On(t.GunBuy));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void GunBuyStoreTutorialPlayedInTheStoreShowsBuyForItsGunAndEquipOnceBought()
+	{
+		PreferenceManager.setLatestLevel(3);
+		Constants.isComingFromGameplay = true;
+		var t = Fill(Make<GunBuyStoreTutorial>());
+		Menu();
+		var go = new GameObject("Store");
+		go.SetActive(false);
+		var store = go.AddComponent<NewStoreScript>();
+		GameTest.Fill(store);
+		foreach (string currency in new[] { "Gold", "Cash" }) new GameObject(currency).transform.SetParent(store.ButtonBuyGun.transform, false);
+		store.txtPlayerCoins.text = store.txtPlayerCash.text = "0";
+		go.SetActive(true);
+		RunFor(3.1f);
+		Assert.True(On(t.Welcome));
+
+		store.ForceStore();                                               // the welcome's button
+		RunFor(1.5f);
+		Assert.True(On(t.GunSelection));
+		store.Sniper2Tutorial();                                          // the tutorial's gun
+		Assert.True(On(t.GunBuy) && !On(t.GunSelection));
+		store.OnBuyGun();                                                 // 5 gold for a 20 gold gun: nothing bought
+		Assert.True(On(t.GunBuy) && !On(t.GunEquip));
+		ServerPreference.SetGold(25);
+		store.OnBuyGun();
+		Assert.True(On(t.GunEquip) && store.ButtonquipGun.activeSelf);
+		Assert.Equal(5, ServerPreference.GetGold());
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
