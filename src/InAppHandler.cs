@@ -283,6 +283,7 @@ public class InAppHandler : MonoBehaviour {
         InAppCompleted();
 
         InAppCompleted = delegate {};
+        InAppCanceled = delegate { };
 
         if (purchase.Equals(InAppID_AdRemoval))
         {

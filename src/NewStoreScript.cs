@@ -581,7 +581,8 @@ public class NewStoreScript : MonoBehaviour {
                 }
             }
         }
-        // Every call adds another handler, and each one captures this call's currency.
+        // Every call adds a handler for its own pack, capturing this call's currency; a granted or
+        // cancelled pack clears it.
         InAppHandler.InAppCanceled += delegate
         {
             Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2, ":Fail", ":Play");

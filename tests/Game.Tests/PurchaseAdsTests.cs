@@ -59,9 +59,6 @@ public class PurchaseAdsTests : GameTest
 		var (menu, iap, popup) = MenuScene();
 		RunFor(0.3f);
 		Assert.Equal("$1.99", iap.inAppPrices[0].priceText.GetComponent<TextMesh>().text);
-		int canceled = 0;
-		InAppHandler.InAppCanceled += () => canceled++;
-
 		menu.OnAdCoinsPressed();
 		iap.onGetCoins();
 		iap.GoldOfferSelected(1);
@@ -70,6 +67,8 @@ public class PurchaseAdsTests : GameTest
 		iap.onGetCash();
 		iap.CashOfferSelected(0);
 		SDK.sdk.ADCallBackCS("1");
+		int canceled = 0;
+		InAppHandler.InAppCanceled += () => canceled++;
 		iap.CashOfferSelected(3);
 		SDK.sdk.ADCallBackCS("0");
 

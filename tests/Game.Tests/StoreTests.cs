@@ -208,6 +208,25 @@ public class StoreTests : GameTest
 	}
 
 	[Fact]
+	public void ACancelledPackOpensOnlyItsOwnPanel()
+	{
+		ServerPreference.SetGold(10);
+		ServerPreference.SetCash(0);
+		BuildMenu();
+		// A gold pack is granted for one gun, then a cash pack is declined for another.
+		Show(16);
+		store.OnBuyGun();
+		SDK.GetInstence().ADCallBackCS("1");
+		Show(13);
+		store.OnBuyGun();
+		SDK.GetInstence().ADCallBackCS("0");
+		RunFor(1f);
+
+		Assert.True(Shown(iap.CashPanel));
+		Assert.False(Shown(iap.CoinsPanel));
+	}
+
+	[Fact]
 	public void AnOffersDiscountSellsOnlyTheOfferedGun()
 	{
 		ServerPreference.SetGold(1000);
