@@ -133,6 +133,8 @@ public class GameplaySpecialOfferUIHandler : MonoBehaviour
     public void onBuyPressed () {
 
 		if (Constants.getPlayerCoins () >= discountedGunData.DiscountedPrice) { //buy from coins
+			// The offer shown is bought, even if the running offer was rolled again since.
+			SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject = discountedGunData;
 			SingeltonBase<SmartDiscountManager>.Instance.LastIAPClaimed++;
 
 			OnBuyGun ();

@@ -153,6 +153,14 @@ public abstract class GameTest : IDisposable
 		return t;
 	}
 
+	// The labels the HUD's Update reaches by child path.
+	protected static void HudLabels(Transform hud)
+	{
+		At(hud, 1, 0, 1, 2).gameObject.AddComponent<Image>();
+		foreach (var p in new[] { new[] { 4, 0, 7, 0 }, new[] { 4, 0, 1, 3, 1 }, new[] { 4, 0, 6, 0 }, new[] { 6, 1, 1, 0, 0 }, new[] { 6, 1, 1, 1, 0 }, new[] { 11, 5, 0, 0, 0 } })
+			At(hud, p).gameObject.AddComponent<Text>();
+	}
+
 	protected static T Make<T>(string name = null, Transform parent = null) where T : Component
 	{
 		GameObject go = new GameObject(name ?? typeof(T).Name);

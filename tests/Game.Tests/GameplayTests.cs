@@ -79,9 +79,7 @@ public class GameplayTests : GameTest
 
 		var hudGo = Off("Hud");
 		hudGo.tag = "Hud";
-		Add<Image>(hudGo.transform, 1, 0, 1, 2);
-		foreach (var p in new[] { new[] { 4, 0, 7, 0 }, new[] { 4, 0, 1, 3, 1 }, new[] { 4, 0, 6, 0 }, new[] { 6, 1, 1, 0, 0 }, new[] { 6, 1, 1, 1, 0 }, new[] { 11, 5, 0, 0, 0 } })
-			Add<Text>(hudGo.transform, p);
+		HudLabels(hudGo.transform);
 		hud = hudGo.AddComponent<HudScript>();
 		player = Make<PlayerScript>("Player");
 		player.tag = "Player";

@@ -189,6 +189,35 @@ public class OfferTests : GameTest
 	}
 
 	[Fact]
+	public void AfterABossWonWithTheTrialGunBuyTakesTheGunThePanelShows()
+	{
+		LevelInfoManager.Instance.SelectedLevelType = LevelInfoManager.LevelType.Boss;
+		SmartDiscountManager manager = RollOffer(10);
+		GameplaySpecialOfferUIHandler handler = OfferPanel();
+		manager.TryGunOfferActive = 1;
+		HudScript hud = Filled<HudScript>(h =>
+		{
+			h._squadButtons = new RectTransform[0];
+			h.levelFailComplete = Disabled<LevelWinFail>("Results");
+			HudLabels(h.transform);
+		});
+		Frames(2);
+
+		// The win shows the trial gun's offer, and the running offer is rolled again behind it.
+		hud.lvlComplete();
+		RunFor(2.5f);
+		Assert.Equal(("Semi automatic", "40"), (handler.GunName.text, handler.discountedPrice.text));
+		Assert.NotEqual(3, manager.RunningOfferObject.GunId);
+		ServerPreference.SetGold(40);
+		handler.onBuyPressed();
+
+		Assert.Equal(0, ServerPreference.GetGold());
+		Assert.True(ServerPreference.GetIsWeaponPurchased(4));
+		Assert.Equal(3, UnityEngine.Object.FindObjectOfType<GunHanddle>().GunIndex);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void InGameplayTheOfferPriceIsForTheOfferedGunOnlyAndCashIsAskedForAsCash()
 	{
 		RollOffer(1000);
