@@ -298,13 +298,21 @@ public class LevelWindowManager : MonoBehaviour {
 
         // The gun is granted only in the success callback of the advertisement video. The second
         // delegate ignores a failed or skipped video.
-        SDK.GetInstence().ShowADVideo(delegate {
+        UnityAction buyGun = null;
+        buyGun = delegate {
             // The store buys the gun chosen through gunMoveCounter, using the discounted price,
             // and OnSelectGun then equips it.
             storeScript.gunMoveCounter = discountedGunData.GunId;
             storeScript.DiscountedPrice = discountedGunData.DiscountedPrice;
             storeScript.OnBuyGun();
             storeScript.DiscountedPrice = -1;
+            // Short of gold, OnBuyGun asked for the offer's pack: the gun is bought once that
+            // pack's video pays it.
+            if (!Constants.getIsGunUnLocked(discountedGunData.GunId + 1))
+            {
+                SDK.GetInstence().GetReward.AddListener(buyGun);
+                return;
+            }
             if (FindObjectOfType<CongratsPanel>())
             {
                 FindObjectOfType<CongratsPanel>().InAnimation();
@@ -330,7 +338,8 @@ public class LevelWindowManager : MonoBehaviour {
 
 
             return;
-        }, delegate { return; });
+        };
+        SDK.GetInstence().ShowADVideo(buyGun, delegate { return; });
         Debug.Log("看视频");
      
        

@@ -546,9 +546,9 @@ public class NewStoreScript : MonoBehaviour {
             return;
         }
 
-        // _reqcoins is the full price, with no discount applied.
+        // _reqcoins is the price to pay: the offer's discounted price when one is set.
         MenuScript.isIAPView = true;
-        int _reqcoins = SingeltonBase<LoadGunData>.Instance.GunDataList[gunMoveCounter].price;
+        int _reqcoins = DiscountedPrice == -1 ? SingeltonBase<LoadGunData>.Instance.GunDataList[gunMoveCounter].price : DiscountedPrice;
 
 
         if (GunIsGoldPurchase)

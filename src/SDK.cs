@@ -134,17 +134,18 @@ public class SDK : MonoBehaviour
     /// <param name="json"></param>
     public void ADCallBackCS(string json)
     {
-        // Any string other than "1" or "0" fires neither event but still clears both lists.
+        // Any string other than "1" or "0" fires neither event but still clears both lists. They
+        // are cleared before invoking, so a video asked for by a listener keeps its own listeners.
+        UnityEvent getReward = GetReward, noReward = NoReward;
+        GetReward = new UnityEvent();
+        NoReward = new UnityEvent();
         if (json.Equals("1")) //如果看完播放激励视频，则回调
         {
-            GetReward.Invoke();
+            getReward.Invoke();
         }
         else if (json.Equals("0"))
         {
-            NoReward.Invoke();
+            noReward.Invoke();
         }
-        // Clearing after invoking makes every listener one-shot.
-        NoReward.RemoveAllListeners();
-        GetReward.RemoveAllListeners();
     }
 }

@@ -118,6 +118,35 @@ public class OfferTests : GameTest
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
+	[Fact]
+	public void ShortOfGoldTheSpecialOfferTabBuysTheGunOnceThePacksVideoPays()
+	{
+		PreferenceManager.setLatestLevel(12);
+		SmartDiscountManager manager = RollOffer(100);
+		Store(Menu());
+		LevelWindowManager missions = MissionsScreen();
+		missions.RewardGuns[8].SetActive(false);
+		Frames(2);
+		missions.onSpecialOffersClicked();
+
+		// The pack's video is declined: nothing is bought or claimed.
+		missions.onSpecialOfferBuyClicked();
+		SDK.GetInstence().ADCallBackCS("1");
+		SDK.GetInstence().ADCallBackCS("0");
+		RunFor(1);
+		Assert.False(ServerPreference.GetIsWeaponPurchased(9) || missions.RewardGuns[8].activeSelf);
+		Assert.Equal((100, 0, 8), (ServerPreference.GetGold(), manager.LastIAPClaimed, manager.RunningOfferObject.GunId));
+
+		// Watched, the offer's 30 gold pack pays for the gun at the offer's 130.
+		missions.onSpecialOfferBuyClicked();
+		SDK.GetInstence().ADCallBackCS("1");
+		SDK.GetInstence().ADCallBackCS("1");
+		RunFor(1);
+		Assert.True(ServerPreference.GetIsWeaponPurchased(9) && missions.RewardGuns[8].activeSelf);
+		Assert.Equal((0, 1, 3), (ServerPreference.GetGold(), manager.LastIAPClaimed, manager.RunningOfferObject.GunId));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
 	// The game-over offer panel, with the child path its Start and Update reach.
 	static GameplaySpecialOfferUIHandler OfferPanel()
 	{
