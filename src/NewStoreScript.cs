@@ -536,9 +536,9 @@ public class NewStoreScript : MonoBehaviour {
             return;
         }
 
-        // _reqcoins is the full price, with no discount applied.
+        // _reqcoins is the price to pay: the offer's discounted price when one is set.
         MenuScript.isIAPView = true;
-        int _reqcoins = SingeltonBase<LoadGunData>.Instance.GunDataList[gunMoveCounter].price;
+        int _reqcoins = DiscountedPrice == -1 ? SingeltonBase<LoadGunData>.Instance.GunDataList[gunMoveCounter].price : DiscountedPrice;
 
 
         if (GunIsGoldPurchase)
@@ -571,7 +571,8 @@ public class NewStoreScript : MonoBehaviour {
                 }
             }
         }
-        // Every call adds another handler, and each one captures this call's currency.
+        // Every call adds a handler for its own pack, capturing this call's currency; a granted or
+        // cancelled pack clears it.
         InAppHandler.InAppCanceled += delegate
         {
             Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2, ":Fail", ":Play");
