@@ -143,7 +143,7 @@ public class MouseLook : MonoBehaviour
         _SniperAnimator.SetTrigger("DrawGunPose");
         // Seeds the drag state from the placed rotation so the first drag does not jump.
         rotationX = transform.localEulerAngles.y;
-        rotationY = -transform.localEulerAngles.x;
+        rotationY = -Mathf.DeltaAngle(0f, transform.localEulerAngles.x);
         
         TargetX = rotationX;
         TargetY = rotationY;
@@ -320,7 +320,7 @@ public class MouseLook : MonoBehaviour
         // Resyncs the targets from the current transform so recoil, LookAt or the tutorial snap
         // are not undone by stale targets on the next drag.
         rotationX = transform.localEulerAngles.y;
-        rotationY = -transform.localEulerAngles.x;
+        rotationY = -Mathf.DeltaAngle(0f, transform.localEulerAngles.x);
 
         TargetX = rotationX;
         TargetY = rotationY;

@@ -173,6 +173,30 @@ public class GameplayTests : GameTest
 		RunFor(1.5f);
 	}
 
+	// A drag by real input: the finger goes down mid-screen, moves by (dx, dy) each frame, lifts.
+	static void Drag(float dx, float dy, int frames)
+	{
+		Input.HostMousePosition = new Vector3(640, 360, 0);
+		Input.HostSetMouseButton(0, true);
+		for (int i = 1; i <= frames; i++) { Input.HostMousePosition = new Vector3(640 + dx * i, 360 + dy * i, 0); Frames(1); }
+		Input.HostSetMouseButton(0, false);
+		Frames(1);
+	}
+
+	[Fact]
+	public void ANewDragContinuesFromTheRaisedPitch()
+	{
+		Build();
+		hud.OnBeginPressed();
+		Drag(0, 40, 60);
+		float up = look.transform.localEulerAngles.x;
+		Assert.InRange(up, 300f, 350f);
+		// A small drag down turns on from there, not from the lower limit.
+		Drag(0, -2, 10);
+		Assert.InRange(look.transform.localEulerAngles.x, up, up + 2f);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
 	[Fact]
 	public void BriefingShowsTheMissionAndBeginStartsIt()
 	{
