@@ -44,7 +44,7 @@ public class SlowMotionManager : MonoBehaviour
 				Time.timeScale = 0.1f;
 				// A timeScale of 0.1 times a factor of 15 makes the meter drain 1.5 times faster
 				// than real time: 15 / (0.1 * 15) = 10 real seconds.
-				SloMoScale = 15;
+				SloMoScale = SingeltonBase<GameManager>.Instance.InputController.SloMoScale = 15;
 				
 				// Slow motion during the tutorial never drains the meter and never ends on its
 				// own; only the sound is stopped after 2 scaled seconds.
@@ -119,7 +119,7 @@ public class SlowMotionManager : MonoBehaviour
 		_SniperAnimator.updateMode=AnimatorUpdateMode.Normal;
 		
 		Time.timeScale = 1;
-		SloMoScale = 1;
+		SloMoScale = SingeltonBase<GameManager>.Instance.InputController.SloMoScale = 1;
 
 		StartCoroutine("RefillSloMo");
 	}

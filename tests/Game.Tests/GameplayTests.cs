@@ -164,6 +164,15 @@ public class GameplayTests : GameTest
 		RunFor(1.5f);
 	}
 
+	// The rifle and the pistol in the player's hand, as slow motion and the gun switch use them.
+	GunHanddle Hand()
+	{
+		var hand = look.gameObject.AddComponent<GunHanddle>();
+		hand.Guns = new[] { Make<WeaponLauncher>("rifle"), Make<WeaponLauncher>("pistol") };
+		foreach (var g in hand.Guns) g.gameObject.AddComponent<Animator>();
+		return hand;
+	}
+
 	float Damage => LoadGunData.Instance.GunDataList[PreferenceManager.getSelectedGun() - 1].GunDamage;
 
 	// Fires one shot through the HUD's button and waits out the gun's rate of fire.
@@ -361,9 +370,7 @@ public class GameplayTests : GameTest
 	public void SlowMotionRunsOnItsMeterAndTheSwitchTakesTheNextGun()
 	{
 		Build();
-		var hand = look.gameObject.AddComponent<GunHanddle>();
-		hand.Guns = new[] { Make<WeaponLauncher>("rifle"), Make<WeaponLauncher>("pistol") };
-		foreach (var g in hand.Guns) g.gameObject.AddComponent<Animator>();
+		var hand = Hand();
 		hud.OnBeginPressed();
 		Frames(1);
 		hud.OnSloMoPressed();
@@ -385,6 +392,37 @@ public class GameplayTests : GameTest
 		Assert.False(hand.Guns[0].gameObject.activeSelf);
 		hud.SwitchGun();
 		Assert.Same(hand.Guns[0], hand.CurrentGun);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void SlowMotionTurnsZoomsAndFiresTheGunAtItsScaleUntilItEnds()
+	{
+		Build();
+		Hand();
+		hud.OnBeginPressed();
+		Drag(4, 0, 30);
+		float normal = look.transform.localEulerAngles.y;
+		// In slow motion the aim runs at SloMoScale 15 against the time scale of 0.1: the same drag
+		// turns further, the scope opens within half a second and the gun fires again within one.
+		hud.OnSloMoPressed();
+		Drag(4, 0, 30);
+		Assert.True(look.transform.localEulerAngles.y - normal > normal);
+		hud.Zoom();
+		RunFor(0.5f);
+		Assert.True(look.isZoomed && hud.zoomScope.activeSelf);
+		RunFor(1f);
+		Assert.True(look.GetComponent<Camera>().fieldOfView < 20f);
+		hud.Shoot();
+		RunFor(1f);
+		hud.Shoot();
+		Frames(1);
+		Assert.Equal(2, GameManager.Instance.getBulletsFired());
+		// The meter empties after about 10 seconds and everything returns to normal speed.
+		RunFor(10f);
+		Assert.Equal(1f, look.SloMoScale);
+		Assert.Equal(1f, Time.timeScale);
+		System.Console.WriteLine("end " + look.SloMoScale + " " + Time.timeScale);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
