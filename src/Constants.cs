@@ -78,6 +78,7 @@ public static class Constants
 	public static void reset()
 	{
 		Bullet_Fired = 0;
+		HeadShots = WingShots = Total_Dragons = KIll_count_dragons = 0;
 		killBonus = 0;
 		totalEnemies = 0;
 		totalSpawn = 0;

@@ -655,6 +655,7 @@ public class HudScript : MonoBehaviour
         }
 
         // Volumes are restored and the game resumed before the menu scene loads.
+        Constants.reset();
         Constants.MenuFromPause = true;
         Constants.isComingFromGameplay = true;
 

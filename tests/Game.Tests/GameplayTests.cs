@@ -367,6 +367,29 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
+	public void AMissionQuitThroughPauseLeavesNoCountersToTheNext()
+	{
+		Build(1000);
+		hud.OnBeginPressed();
+		Fire();
+		Assert.Equal(1, Constants.HeadShots);
+		hud.onPause();
+		hud.onPauseYes();
+		Frames(1);
+		// The next mission: a headshot and a body shot.
+		Build(Damage, Damage);
+		int gold = ServerPreference.GetGold();
+		hud.OnBeginPressed();
+		Fire();
+		Fire();
+		Assert.True(RunUntil(() => results.bgscreenWin.activeSelf, 30f));
+		RunFor(10f);
+		Assert.Equal("1", results.HeadShots.text);
+		Assert.Equal(gold + 1, ServerPreference.GetGold());
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void SlowMotionRunsOnItsMeterAndTheSwitchTakesTheNextGun()
 	{
 		Build();
