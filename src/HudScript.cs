@@ -579,7 +579,7 @@ public class HudScript : MonoBehaviour
 
         hudItems.SetActive(false);
 
-        Sniper3DGameplayTutorialManager tutorialManager = FindObjectOfType<Sniper3DGameplayTutorialManager>();
+        Sniper3DGameplayTutorialManager tutorialManager = TutorialManager = FindObjectOfType<Sniper3DGameplayTutorialManager>();
         if (tutorialManager)
         {
             tutorialManager.gameObject.SetActive(false);
@@ -681,7 +681,7 @@ public class HudScript : MonoBehaviour
 
         Methods.resumeGame();
         hudItems.SetActive(true);
-        Sniper3DGameplayTutorialManager tutorialManager = FindObjectOfType<Sniper3DGameplayTutorialManager>();
+        Sniper3DGameplayTutorialManager tutorialManager = TutorialManager;
         if (tutorialManager)
         {
             tutorialManager.gameObject.SetActive(true);

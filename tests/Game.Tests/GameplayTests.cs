@@ -390,6 +390,32 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
+	public void PauseInATutorialLevelBringsItsPromptBackAndTheKillShotRuns()
+	{
+		Build(Damage);
+		// Level 2 with its zoom tutorial not yet done; the prompts lie under the tutorial manager.
+		var tutorial = Object.FindObjectOfType<Sniper3DGameplayTutorialManager>();
+		Fill(tutorial);
+		tutorial.szs = Make<ScopeZoomScript>();
+		tutorial.BreatherHighlight.SetParent(new GameObject("Breather").transform);
+		Constants.Selected_Level = Sniper3DGameplayTutorialManager.ZoomInShootTutorialNum;
+		Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial2(false);
+		hud.OnBeginPressed();
+		GameObject prompt = tutorial.ZoomButton.gameObject;
+		Assert.True(prompt.activeInHierarchy);
+		hud.onPause();
+		Assert.False(prompt.activeInHierarchy);
+		hud.onPauseNo();
+		Assert.True(prompt.activeInHierarchy);
+		// The kill shot hides the tutorial's prompts and plays the kill cam.
+		hud.Shoot();
+		Frames(2);
+		Assert.False(prompt.activeSelf);
+		Assert.True(killCam.GetComponent<Animation>().IsPlaying("KillshotCamera"));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void SlowMotionRunsOnItsMeterAndTheSwitchTakesTheNextGun()
 	{
 		Build();
