@@ -471,7 +471,6 @@ public class GameplayTests : GameTest
 		RunFor(10f);
 		Assert.Equal(1f, look.SloMoScale);
 		Assert.Equal(1f, Time.timeScale);
-		System.Console.WriteLine("end " + look.SloMoScale + " " + Time.timeScale);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
