@@ -579,7 +579,7 @@ public class HudScript : MonoBehaviour
 
         hudItems.SetActive(false);
 
-        Sniper3DGameplayTutorialManager tutorialManager = FindObjectOfType<Sniper3DGameplayTutorialManager>();
+        Sniper3DGameplayTutorialManager tutorialManager = TutorialManager = FindObjectOfType<Sniper3DGameplayTutorialManager>();
         if (tutorialManager)
         {
             tutorialManager.gameObject.SetActive(false);
@@ -655,6 +655,7 @@ public class HudScript : MonoBehaviour
         }
 
         // Volumes are restored and the game resumed before the menu scene loads.
+        Constants.reset();
         Constants.MenuFromPause = true;
         Constants.isComingFromGameplay = true;
 
@@ -680,7 +681,7 @@ public class HudScript : MonoBehaviour
 
         Methods.resumeGame();
         hudItems.SetActive(true);
-        Sniper3DGameplayTutorialManager tutorialManager = FindObjectOfType<Sniper3DGameplayTutorialManager>();
+        Sniper3DGameplayTutorialManager tutorialManager = TutorialManager;
         if (tutorialManager)
         {
             tutorialManager.gameObject.SetActive(true);

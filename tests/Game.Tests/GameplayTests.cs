@@ -162,6 +162,15 @@ public class GameplayTests : GameTest
 		RunFor(1.5f);
 	}
 
+	// The rifle and the pistol in the player's hand, as slow motion and the gun switch use them.
+	GunHanddle Hand()
+	{
+		var hand = look.gameObject.AddComponent<GunHanddle>();
+		hand.Guns = new[] { Make<WeaponLauncher>("rifle"), Make<WeaponLauncher>("pistol") };
+		foreach (var g in hand.Guns) g.gameObject.AddComponent<Animator>();
+		return hand;
+	}
+
 	float Damage => LoadGunData.Instance.GunDataList[PreferenceManager.getSelectedGun() - 1].GunDamage;
 
 	// Fires one shot through the HUD's button and waits out the gun's rate of fire.
@@ -169,6 +178,30 @@ public class GameplayTests : GameTest
 	{
 		hud.Shoot();
 		RunFor(1.5f);
+	}
+
+	// A drag by real input: the finger goes down mid-screen, moves by (dx, dy) each frame, lifts.
+	static void Drag(float dx, float dy, int frames)
+	{
+		Input.HostMousePosition = new Vector3(640, 360, 0);
+		Input.HostSetMouseButton(0, true);
+		for (int i = 1; i <= frames; i++) { Input.HostMousePosition = new Vector3(640 + dx * i, 360 + dy * i, 0); Frames(1); }
+		Input.HostSetMouseButton(0, false);
+		Frames(1);
+	}
+
+	[Fact]
+	public void ANewDragContinuesFromTheRaisedPitch()
+	{
+		Build();
+		hud.OnBeginPressed();
+		Drag(0, 40, 60);
+		float up = look.transform.localEulerAngles.x;
+		Assert.InRange(up, 300f, 350f);
+		// A small drag down turns on from there, not from the lower limit.
+		Drag(0, -2, 10);
+		Assert.InRange(look.transform.localEulerAngles.x, up, up + 2f);
+		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -332,12 +365,59 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
+	public void AMissionQuitThroughPauseLeavesNoCountersToTheNext()
+	{
+		Build(1000);
+		hud.OnBeginPressed();
+		Fire();
+		Assert.Equal(1, Constants.HeadShots);
+		hud.onPause();
+		hud.onPauseYes();
+		Frames(1);
+		// The next mission: a headshot and a body shot.
+		Build(Damage, Damage);
+		int gold = ServerPreference.GetGold();
+		hud.OnBeginPressed();
+		Fire();
+		Fire();
+		Assert.True(RunUntil(() => results.bgscreenWin.activeSelf, 30f));
+		RunFor(10f);
+		Assert.Equal("1", results.HeadShots.text);
+		Assert.Equal(gold + 1, ServerPreference.GetGold());
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void PauseInATutorialLevelBringsItsPromptBackAndTheKillShotRuns()
+	{
+		Build(Damage);
+		// Level 2 with its zoom tutorial not yet done; the prompts lie under the tutorial manager.
+		var tutorial = Object.FindObjectOfType<Sniper3DGameplayTutorialManager>();
+		Fill(tutorial);
+		tutorial.szs = Make<ScopeZoomScript>();
+		tutorial.BreatherHighlight.SetParent(new GameObject("Breather").transform);
+		Constants.Selected_Level = Sniper3DGameplayTutorialManager.ZoomInShootTutorialNum;
+		Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial2(false);
+		hud.OnBeginPressed();
+		GameObject prompt = tutorial.ZoomButton.gameObject;
+		Assert.True(prompt.activeInHierarchy);
+		hud.onPause();
+		Assert.False(prompt.activeInHierarchy);
+		hud.onPauseNo();
+		Assert.True(prompt.activeInHierarchy);
+		// The kill shot hides the tutorial's prompts and plays the kill cam.
+		hud.Shoot();
+		Frames(2);
+		Assert.False(prompt.activeSelf);
+		Assert.True(killCam.GetComponent<Animation>().IsPlaying("KillshotCamera"));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void SlowMotionRunsOnItsMeterAndTheSwitchTakesTheNextGun()
 	{
 		Build();
-		var hand = look.gameObject.AddComponent<GunHanddle>();
-		hand.Guns = new[] { Make<WeaponLauncher>("rifle"), Make<WeaponLauncher>("pistol") };
-		foreach (var g in hand.Guns) g.gameObject.AddComponent<Animator>();
+		var hand = Hand();
 		hud.OnBeginPressed();
 		Frames(1);
 		hud.OnSloMoPressed();
@@ -359,6 +439,36 @@ public class GameplayTests : GameTest
 		Assert.False(hand.Guns[0].gameObject.activeSelf);
 		hud.SwitchGun();
 		Assert.Same(hand.Guns[0], hand.CurrentGun);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void SlowMotionTurnsZoomsAndFiresTheGunAtItsScaleUntilItEnds()
+	{
+		Build();
+		Hand();
+		hud.OnBeginPressed();
+		Drag(4, 0, 30);
+		float normal = look.transform.localEulerAngles.y;
+		// In slow motion the aim runs at SloMoScale 15 against the time scale of 0.1: the same drag
+		// turns further, the scope opens within half a second and the gun fires again within one.
+		hud.OnSloMoPressed();
+		Drag(4, 0, 30);
+		Assert.True(look.transform.localEulerAngles.y - normal > normal);
+		hud.Zoom();
+		RunFor(0.5f);
+		Assert.True(look.isZoomed && hud.zoomScope.activeSelf);
+		RunFor(1f);
+		Assert.True(look.GetComponent<Camera>().fieldOfView < 20f);
+		hud.Shoot();
+		RunFor(1f);
+		hud.Shoot();
+		Frames(1);
+		Assert.Equal(2, GameManager.Instance.getBulletsFired());
+		// The meter empties after about 10 seconds and everything returns to normal speed.
+		RunFor(10f);
+		Assert.Equal(1f, look.SloMoScale);
+		Assert.Equal(1f, Time.timeScale);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
