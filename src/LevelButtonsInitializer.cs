@@ -36,6 +36,7 @@ public class LevelButtonsInitializer : MonoBehaviour {
 		Constants.Level_Message = info.message;
 		Constants.Level_XP = info.xp;
 		Constants.Selected_Level = selectedLevel;
+		Constants.LevelType = Sniper3DLevelWindow.LevelType.Level.ToString();
 		Constants.CurrentLevelRequiresSniper = info.isSniperLevel;
 		LMC.currentLevelData = LevelDataLoader.Instance.getLevelData(Constants.CURRENT_EPISODE, selectedLevel - 1);
 

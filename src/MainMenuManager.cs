@@ -740,7 +740,6 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
 		slm.ScrollToCurrent ();
 		MainMenuBottomBar.MoveToPostion(1, false, 0);
 		BackButton.MoveToPostion(0, false, 1);
-		LevelModes.MoveToPostion(0, false, 0.5f);
 		SwapOutBtn.GetComponent<ScaleAnimation> ().enabled = false;
 		if (Sniper3DTutorialPreferenceManager.GetHasBeenThroughMenuTutorial () == false) {
 			FindObjectOfType<Sniper3DMenuTutorialManager> ().DisableAll ();
@@ -777,36 +776,6 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
 					return;
 				}
 			}
-		if (Sniper3DTutorialPreferenceManager.GetHasBeenThroughMenuTutorial () == false) {
-			FindObjectOfType<Sniper3DMenuTutorialManager> ().DisableAll ();
-			Constants.AppendAndLog (ref Constants.EventTutorialString, ":TapStart");
-		}	
-		if (loadingEnergy == true) {
-			return;
-		}
-		if (GA_HasStarted == true) {
-			return;
-		}
-		Constants.AppendIfContainsAndLog (ref Constants.EventFlowString2, ":Start", ":Play");
-		if (Constants.isComingFromTutorial == true) {
-			Constants.isComingFromTutorial = false;
-			PreferenceManager.setGameTutorialShown ();
-			PlayServicesManager.UnlockAchievement ("YOUR_ACHIEVEMENT_ID");
-		}
-		if (EnergyManager.HasEnoughEnergyToPlay()) {
-			Constants.AppendIfContainsAndLog (ref Constants.EventFlowString2, ":LoadingStart", ":Play");
-			print ("Current Gun" + PreferenceManager.getSelectedGun ());
-			GA_HasStarted = true;
-			LoadGameAfterAllChecks ();
-		} else {
-			OnEnergyPressed ();
-		}
-		if (Constants.GotoGunshop) {
-			FindObjectOfType<NewStoreScript>().ToGunShop ();
-			Constants.GotoGunshop = false;
-			return;
-		}
-		OnPlayButtonPressedNew ();
 	}
 
 	private void LoadGameAfterAllChecks()

@@ -70,7 +70,13 @@ public class Sniper3DLevelManager : MonoBehaviour
 
 				//Set Selected Level
 				if ((i + _EpisodeInfo._EpisodeData[EpisodeNum].LevelToUnlockEpisode) == levelIndex)
+				{
+					// Play starts the selected level, as if its window had been clicked.
 					_EpisodeInfo._EpisodeData[EpisodeNum]._LevelData[i].IsSelected = true;
+					Constants.Selected_Level = levelIndex + 1;
+					Constants.LevelType = Sniper3DLevelWindow.LevelType.Level.ToString();
+					LevelSelected(_EpisodeInfo._EpisodeData[EpisodeNum]._LevelData[i]);
+				}
 				else
 					 _EpisodeInfo._EpisodeData[EpisodeNum]._LevelData[i].IsSelected = false;
 			 }

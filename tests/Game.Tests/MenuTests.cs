@@ -279,6 +279,62 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void PickingAnOlderMissionButtonStartsThatMission()
+	{
+		LevelsDone(12);
+		Menu();
+		LevelScreen();
+		var buttons = Make<LevelButtonsInitializer>();
+		buttons.message = Make<TextMesh>("Message");
+		buttons.reward = Make<TextMesh>("Reward");
+		var loader = Make<LevelDataLoader>();
+		loader.ep1 = new[] { new LevelData(), new LevelData() };
+		var mission = Make<LevelButtonController>("2");
+		mission.reward = 250;
+		Energy(50);
+		RunFor(0.5f);
+
+		buttons.LevelSelected(mission);
+		RunFor(3.2f);
+
+		Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
+		Assert.Equal("Level1", SwitchScreenScript.Target);
+		Assert.Equal((2, "Level", 250), (Constants.Selected_Level, Constants.LevelType, Constants.CashReward));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void PlayOnTheMissionListOpensOneEnergyScreenThenStartsTheHighlightedMission()
+	{
+		LevelsDone(12);
+		MainMenuManager menu = Menu();
+		LevelScreen();
+		GameModes modes = ModesScreen();
+		Energy(8);
+		RunFor(0.5f);
+
+		modes.OnEpisode(2);
+		menu.OnPlayButtonPressed();
+		RunFor(1);
+		Assert.True(Shown(menu.Energy) && Shown(menu.LevelsEpisode) && !Shown(menu.LevelModes));
+		menu.OnBackButtonPressed();
+		RunFor(1);
+		Assert.True(!Shown(menu.Energy) && Shown(menu.LevelsEpisode) && !Shown(menu.LevelModes));
+		Assert.Equal(8f, EnergyManager.EnergyValue, 0);
+
+		// With energy again, Play starts the mission the list highlights, 13, without a tap.
+		EnergyManager.SetEnergyValues(50);
+		menu.OnPlayButtonPressed();
+		Assert.Equal(40f, EnergyManager.EnergyValue, 0);
+		RunFor(3.2f);
+		Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
+		Assert.Equal("Level12", SwitchScreenScript.Target);
+		Assert.Equal((13, "Level"), (Constants.Selected_Level, Constants.LevelType));
+		Assert.Equal(("Mission 13", "Target 13", 1300), (Constants.MissionTitle, Constants.Target, Constants.CashReward));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void LevelUpScreenLikeRestoreAndTheOptionToggles()
 	{
 		MainMenuManager menu = Menu();
