@@ -90,6 +90,13 @@ public class HealthManager : MonoBehaviour {
 
         instance = this;
         DontDestroyOnLoad(gameObject);
+
+        // The pool starts from the health in the profile the boot loaded, at its refill rate.
+        gangBO profile = Constants.CachedServerData_GangBO;
+        if (profile != null)
+        {
+            SetHealthLocal(profile.CurrentHealth, profile.MaxHealth, maxSecToRefillHealth / maxHealth);
+        }
 		
 	}
 	
@@ -176,8 +183,8 @@ public class HealthManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Returns true only when health goes below zero, clamped to 0. Otherwise the timer is moved
-    /// back so refill resumes from the new level, e.g. 25 damage of 100 takes off 0.25.
+    /// Returns true only when health goes below zero, clamped to 0. The timer is moved back so
+    /// refill resumes from the new level, e.g. 25 damage of 100 takes off 0.25.
     /// </summary>
     bool DeductHealthLocal(float val)
     {
@@ -186,6 +193,7 @@ public class HealthManager : MonoBehaviour {
         if(healthValue < 0)
         {
             healthValue = 0;
+            secondsPlayed = 0;
             return true;
         }
         else

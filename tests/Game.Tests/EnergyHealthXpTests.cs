@@ -202,6 +202,25 @@ public class EnergyHealthXpTests : GameTest
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
+	[Fact]
+	public void HealthStartsFromTheProfileAndALethalHitLeavesItAtZero()
+	{
+		ServerCallHandler.LoginIMEI(null, (c, m) => { });   // the boot loads the profile first
+		Make<HealthManager>();
+		Disabled<HudScript>("Hud").hitSprite = Make<Image>();
+		PlayerScript player = Make<PlayerScript>();
+		Frames(1);
+
+		player.setDamage(5);
+		Near(95, HealthManager.HealthValue, 0.1);
+		Assert.False(player.isPlayerDead());
+		player.setDamage(200);
+		Assert.True(player.isPlayerDead());
+		EngineHost.RunFor(120, 1f);
+		Near(2, HealthManager.HealthValue, 0.1);   // 60 s a point from 0
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
