@@ -649,6 +649,9 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
 		// purchases do.
 		coinCurrency.text = "" + Constants.getPlayerCoins();
 		cashCurrency.text = "" + Constants.getPlayerCash();
+		if (TopBarScript.Instance != null) {
+			TopBarScript.Instance.reloadCash ();
+		}
 	}
 
 	void AdStatus(bool status)

@@ -97,6 +97,9 @@ public class TopBarScript : MonoBehaviour
 
 	void Update()
 	{
+		// Energy also refills with time, so the bar follows it every frame.
+		_EnergyBar.fillAmount = EnergyManager.EnergyPercentage;
+
 		// Polled every frame so the button follows the ad's load state.
 		if(!TapdaqManager.IsRewardedAdLoaded)
 		{
@@ -209,6 +212,11 @@ public class TopBarScript : MonoBehaviour
 
 	#region Rewarded 视频页面存在的函数
 	public AudioSource energyConsumedSound;
+
+	public void OnRewardedVideoButton()
+	{
+		SingeltonBase<TapdaqManager>.Instance.ShowRewardedVideo(AddReward);
+	}
 
 	private void AddReward(Tapdaq.TDVideoReward type)
 	{

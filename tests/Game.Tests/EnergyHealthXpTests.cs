@@ -116,6 +116,7 @@ public class EnergyHealthXpTests : GameTest
 		Assert.Equal(100f, EnergyManager.EnergyValue);
 		Assert.Equal(15, ServerPreference.GetGold());
 		Assert.Equal("15", menu.coinCurrency.text);
+		Assert.Equal("15", topBar._PlayerCoins.text);
 		Assert.Equal(1f, topBar._EnergyBar.fillAmount);
 		Frames(60);
 		Assert.False(Shown(menu.Energy));
@@ -265,5 +266,24 @@ public class EnergyHealthXpTests : GameTest
 		Assert.Equal("35", topBar._PlayerCoins.text);
 		Assert.Equal("1950", topBar._PlayerCash.text);
 		Assert.Equal("35", menu.coinCurrency.text);
+	}
+
+	[Fact]
+	public void TopBarFollowsTheRefillByTimeAndItsVideoButtonCreditsOneGold()
+	{
+		Tapdaq.AdManager.HostFill = true;
+		TapdaqManager.Instance.LoadAd(AdTypes.Rewarded);   // as the splash does
+		PreferenceManager.setEnergyValue(0.161f);
+		Make<EnergyManager>();
+		BuildMenu();
+		EngineHost.RunFor(90, 1f);
+		Near(31.1, EnergyManager.EnergyValue, 0.1);
+		Near(0.311, topBar._EnergyBar.fillAmount, 0.002);
+
+		Assert.True(topBar.rewardedADBtn.activeSelf);
+		topBar.OnRewardedVideoButton();
+		Assert.Equal(ServerPreference.DEFAULT_GOLD + 1, ServerPreference.GetGold());
+		Assert.Equal("6", topBar._PlayerCoins.text);
+		Assert.Empty(EngineHost.Exceptions);
 	}
 }
