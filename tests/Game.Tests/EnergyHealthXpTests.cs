@@ -116,6 +116,7 @@ public class EnergyHealthXpTests : GameTest
 		Assert.Equal(100f, EnergyManager.EnergyValue);
 		Assert.Equal(15, ServerPreference.GetGold());
 		Assert.Equal("15", menu.coinCurrency.text);
+		Assert.Equal("15", topBar._PlayerCoins.text);
 		Assert.Equal(1f, topBar._EnergyBar.fillAmount);
 		Frames(60);
 		Assert.False(Shown(menu.Energy));
@@ -202,6 +203,25 @@ public class EnergyHealthXpTests : GameTest
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
+	[Fact]
+	public void HealthStartsFromTheProfileAndALethalHitLeavesItAtZero()
+	{
+		ServerCallHandler.LoginIMEI(null, (c, m) => { });   // the boot loads the profile first
+		Make<HealthManager>();
+		Disabled<HudScript>("Hud").hitSprite = Make<Image>();
+		PlayerScript player = Make<PlayerScript>();
+		Frames(1);
+
+		player.setDamage(5);
+		Near(95, HealthManager.HealthValue, 0.1);
+		Assert.False(player.isPlayerDead());
+		player.setDamage(200);
+		Assert.True(player.isPlayerDead());
+		EngineHost.RunFor(120, 1f);
+		Near(2, HealthManager.HealthValue, 0.1);   // 60 s a point from 0
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
@@ -246,5 +266,24 @@ public class EnergyHealthXpTests : GameTest
 		Assert.Equal("35", topBar._PlayerCoins.text);
 		Assert.Equal("1950", topBar._PlayerCash.text);
 		Assert.Equal("35", menu.coinCurrency.text);
+	}
+
+	[Fact]
+	public void TopBarFollowsTheRefillByTimeAndItsVideoButtonCreditsOneGold()
+	{
+		Tapdaq.AdManager.HostFill = true;
+		TapdaqManager.Instance.LoadAd(AdTypes.Rewarded);   // as the splash does
+		PreferenceManager.setEnergyValue(0.161f);
+		Make<EnergyManager>();
+		BuildMenu();
+		EngineHost.RunFor(90, 1f);
+		Near(31.1, EnergyManager.EnergyValue, 0.1);
+		Near(0.311, topBar._EnergyBar.fillAmount, 0.002);
+
+		Assert.True(topBar.rewardedADBtn.activeSelf);
+		topBar.OnRewardedVideoButton();
+		Assert.Equal(ServerPreference.DEFAULT_GOLD + 1, ServerPreference.GetGold());
+		Assert.Equal("6", topBar._PlayerCoins.text);
+		Assert.Empty(EngineHost.Exceptions);
 	}
 }
