@@ -4,6 +4,8 @@ using UnityEngine;
 /// <summary>
 /// An enemy's or civilian's health. The hit that brings hp to 0 raises OnCivilianKilled or
 /// OnEnemyKilled once, then OnEnemyDead for the scripts on this object; later hits do nothing.
+/// On a character with an EnemyScript the kill goes through that script, which counts it; a kill
+/// by the EnemyScript brings hp to 0 here too, uncounted.
 /// </summary>
 public class DamageManager : MonoBehaviour
 {
@@ -32,7 +34,12 @@ public class DamageManager : MonoBehaviour
         hp -= damage;
         if (hp > 0) return;
 
-        if (isCivilian)
+        EnemyScript enemy = GetComponent<EnemyScript>();
+        if (enemy)
+        {
+            enemy.setDamage(enemy.MAX_HEALTH, velocity);
+        }
+        else if (isCivilian)
         {
             if (OnCivilianKilled != null) OnCivilianKilled();
         }

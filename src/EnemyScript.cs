@@ -613,6 +613,12 @@ public class EnemyScript : MonoBehaviour
 
         if (myData.health <= 0)
         {
+            // The DamageManager beside this enemy dies with it, without counting the kill again.
+            DamageManager damageManager = GetComponent<DamageManager>();
+            if (damageManager)
+            {
+                damageManager.ApplyDamage(damageManager.hp, lookPoint, 0);
+            }
             if (healthBar)
             {
                 healthBar.transform.parent.gameObject.SetActive(false);

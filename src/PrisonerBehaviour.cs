@@ -527,7 +527,6 @@ public class PrisonerBehaviour : MonoBehaviour
                 {
                     DamageManager d = ShootingTarget.GetComponent<DamageManager>();
                     // The cast truncates, so shootDamage 1.9 deals 1 and anything below 1 deals 0.
-                    // A dead shooter deals no damage but still shows the effect.
                     if (GetComponent<DamageManager>().hp > 0) d.ApplyDamage((int) shootDamage, ShootingTarget.transform.position, 0);
                     if (GetComponentInChildren<MultiShooter>())
                     {
@@ -1392,6 +1391,12 @@ public class PrisonerBehaviour : MonoBehaviour
 
     public void makeDeadBodyFall(DamageManager dm)
     {
+        // Whatever killed this character, it stops moving and firing.
+        if (agent)
+        {
+            agent.enabled = false;
+        }
+        isShooting = canShoot = false;
         if (isKillerWithBody)
         {
             GameObject gtemp = deadBody;

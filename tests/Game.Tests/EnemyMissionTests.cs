@@ -61,12 +61,12 @@ public class EnemyMissionTests : GameTest
 		return pb;
 	}
 
-	Sniper3DEnemyHandler TargetMission(out PrisonerBehaviour a, out PrisonerBehaviour b, out PrisonerBehaviour civilian)
+	Sniper3DEnemyHandler TargetMission(out PrisonerBehaviour a, out PrisonerBehaviour b, out PrisonerBehaviour civilian, int targets = 2)
 	{
 		Level();
 		var handler = Make<Sniper3DEnemyHandler>("Enemies");
 		handler.player = player;
-		handler.totalEnemies = 2;
+		handler.totalEnemies = targets;
 		handler.FailureMessage = "Time is up";
 		a = Character(handler, "Target1", new Vector3(0, 0, 50), false, new Vector3(10, 0, 50), new Vector3(0, 0, 50));
 		b = Character(handler, "Target2", new Vector3(20, 0, 50), false, new Vector3(20, 0, 40));
@@ -101,6 +101,51 @@ public class EnemyMissionTests : GameTest
 		Assert.True(RunUntil(() => hud.IsInvoking("lvlCompleteFunctionality"), 4f));
 		Assert.Equal(3, PreferenceManager.getLevelNumber());
 		Assert.False(player.isPlayerDead());
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	// The EnemyScript the rifle's hit code calls, beside the character's DamageManager.
+	static EnemyScript Shootable(PrisonerBehaviour character)
+	{
+		var enemy = character.gameObject.AddComponent<EnemyScript>();
+		enemy.MAX_HEALTH = 100;
+		enemy.Targets = new Transform[0];
+		return enemy;
+	}
+
+	[Fact]
+	public void KilledCharactersStopMovingAndFiringWhicheverCallKilledThem()
+	{
+		var handler = TargetMission(out var a, out var b, out _, targets: 3);
+		var c = Character(handler, "Target3", new Vector3(40, 0, 50), false, new Vector3(40, 0, 40));
+		EnemyScript rifleOnB = Shootable(b), rifleOnC = Shootable(c);
+		Frames(2);
+		RaisePlayerFire();
+
+		// a, running for its panic point, is killed through its DamageManager and stops there.
+		RunFor(1f);
+		Assert.True(a.panic);
+		a.GetComponent<DamageManager>().ApplyDamage(100, Vector3.zero, 0);
+		Vector3 fell = a.transform.position;
+		Assert.True(RunUntil(() => player.playerCurrentHealth < 100f, 20f));   // b fires from its shoot point
+		Assert.Equal(fell, a.transform.position);
+
+		// The rifle kills b: it stops firing and stays down.
+		Assert.True(rifleOnB.setDamage(100, player.transform.position));
+		float health = player.playerCurrentHealth;
+		int state = b.animator.GetInteger("State");
+		RunFor(4f);
+		Assert.Equal(health, player.playerCurrentHealth);
+		Assert.Equal(state, b.animator.GetInteger("State"));
+		Assert.False(b.isShooting);
+		b.GetComponent<DamageManager>().ApplyDamage(100, Vector3.zero, 0);     // the same death: not counted again
+		Assert.Equal(1, LMC.g_enemyUnitsRemaining);
+
+		// A DamageManager hit kills c, and the rifle's later shot at its body counts nothing.
+		c.GetComponent<DamageManager>().ApplyDamage(100, Vector3.zero, 0);
+		Assert.False(rifleOnC.setDamage(100, player.transform.position));
+		Assert.Equal(0, LMC.g_enemyUnitsRemaining);
+		Assert.True(LMC.gameplayOver);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
