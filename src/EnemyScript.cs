@@ -536,7 +536,20 @@ public class EnemyScript : MonoBehaviour
 
     private void OnTriggerEnter(Collider collider)
     {
-        
+        // The player's homing rocket or an air strike bomb that reaches this enemy does its damage
+        // and goes back to its pool.
+        PlayerRocketScript rocket = collider.GetComponent<PlayerRocketScript>();
+        AirStrikeBomb bomb = collider.GetComponent<AirStrikeBomb>();
+        if (rocket)
+        {
+            setDamage(rocket.getDamage(), collider.transform.position);
+            rocket.Recycle();
+        }
+        else if (bomb)
+        {
+            setDamage(Constants.AIRSTRIKE_DAMAGE, collider.transform.position);
+            bomb.Recycle();
+        }
     }
 
 	private void PABRecycle()

@@ -79,6 +79,12 @@ public class PlayerScript : MonoBehaviour {
     void loadLoadingScene () {
     }
     void OnTriggerEnter (Collider collider) {
+        // An enemy rocket that reaches the player does its damage and goes back to its pool.
+        RocketScript rocket = collider.GetComponent<RocketScript> ();
+        if (rocket) {
+            setDamage (rocket.getDamage ());
+            rocket.Recycle ();
+        }
     }
 
     public void DamageHealth (float damage) {

@@ -533,6 +533,59 @@ public class SpecialMissionTests : GameTest
 		NoErrors();
 	}
 
+	// A rocket or bomb: a small trigger carrying a rigidbody.
+	static T Projectile<T>(Vector3 pos) where T : MonoBehaviour
+	{
+		var p = Trigger<T>(pos, 1f);
+		p.gameObject.AddComponent<Rigidbody>();
+		return p;
+	}
+
+	[Fact]
+	public void RocketsAndBombsThatReachACharacterDoTheirDamageOnceAndGoBack()
+	{
+		Hud();
+		var player = Obj("Player", Vector3.zero, "Player").AddComponent<PlayerScript>();
+		player.gameObject.AddComponent<CapsuleCollider>();
+		Make<HealthManager>();
+		var walker = Enemy<EnemyScript>("Walker", new Vector3(0, 0, 50));
+		Frames(1);
+		HealthManager.SetHealthValues(100, 100, 60);
+
+		// An enemy helicopter's rocket, fired at the player as its cannon does.
+		var rocket = Projectile<RocketScript>(new Vector3(0, 0, 30));
+		rocket.movementSpeed = 30f;
+		rocket.transform.LookAt(player.transform.position);
+		rocket.fire(10);
+		RunFor(2f);
+		Assert.Equal(90f, HealthManager.HealthValue, 0);                // (health refills slowly)
+		Assert.True(rocket == null);                                    // not pooled: destroyed
+
+		// The player's homing rocket.
+		var homing = Projectile<PlayerRocketScript>(Vector3.zero);
+		homing.movementSpeed = 30f; homing.rotationSpeed = 5f;
+		homing.fire(25, -30f);
+		RunFor(4f);
+		Assert.Equal(75f, walker.currentHealth);
+		Assert.True(homing == null);
+
+		// The air strike's bombs fall around the player; one reaches the guard beside him.
+		var guard = Enemy<EnemyScript>("Guard", new Vector3(1, 0, 0), 60f);
+		var bomb = Projectile<AirStrikeBomb>(new Vector3(0, -100, 0));
+		bomb.gameObject.AddComponent<Renderer>();
+		var strike = Make<AirStrikeScript>();
+		strike.player = player.gameObject; strike.jet = Obj("Jet", new Vector3(0, 8, -300)); strike.bombPrefab = bomb;
+		Frames(1);
+		strike.launchStrike();
+		Assert.True(RunUntil(() => guard.currentHealth < 60f, 5f));
+		Frames(1);
+		Assert.Equal(60f - Constants.AIRSTRIKE_DAMAGE, guard.currentHealth);
+		Assert.Equal(1, ObjectPool.Count(bomb));                        // back at once; the others explode first
+		RunFor(3f);
+		Assert.Equal(60f - Constants.AIRSTRIKE_DAMAGE, guard.currentHealth);
+		NoErrors();
+	}
+
 	[Fact]
 	public void F22HoldsItsPathWithoutStoppingTheGame()
 	{
