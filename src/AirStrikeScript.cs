@@ -61,10 +61,10 @@ public class AirStrikeScript : MonoBehaviour
         while (true)
         {
             yield return new WaitForEndOfFrame();
-            // Only the z separation is tested. The drop starts within 0.2 units on z, whatever x
-            // is.
-            distance = (jet.transform.position - player.transform.position).z;
-            if ((Mathf.Abs(distance) < DROP_BOMB_DISTANCE) && (!bombsDropped))
+            // The distance still to fly before the jet is over the player. The drop starts once it
+            // is under 0.2 units, so a frame's step cannot pass over the player without it.
+            distance = Vector3.Dot(player.transform.position - jet.transform.position, jet.transform.forward);
+            if ((distance < DROP_BOMB_DISTANCE) && (!bombsDropped))
             {
                 Methods.playSound (launchSound);
                 // Set before spawning so the drop happens once per strike.

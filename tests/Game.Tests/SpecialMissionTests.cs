@@ -587,6 +587,26 @@ public class SpecialMissionTests : GameTest
 	}
 
 	[Fact]
+	public void AirStrikeDropsOnceAsTheJetPassesOverThePlayerWhateverTheStartDistance()
+	{
+		var player = Obj("Player", new Vector3(0, 0, 13));
+		var bomb = Obj("Bomb", new Vector3(0, -100, 0));
+		bomb.AddComponent<Renderer>();
+		var strike = Make<AirStrikeScript>();
+		strike.player = player; strike.jet = Obj("Jet", new Vector3(0, 50, -300)); strike.bombPrefab = bomb.AddComponent<AirStrikeBomb>();
+		int completed = 0;
+		AirStrikeScript.OnAirstrikeComplete += () => completed++;
+		Frames(1);
+		strike.launchStrike();
+		Assert.True(RunUntil(() => ObjectPool.Count(strike.bombPrefab) == 0, 5f));   // all ten bombs out
+		Assert.InRange(strike.jet.transform.position.z - 13f, 0f, 2 * strike.SPEED / 60f);   // on the frame it passed over
+		Assert.True(RunUntil(() => completed == 1, 6f));
+		Assert.False(strike.jet.activeSelf);
+		Assert.Equal(10, ObjectPool.Count(strike.bombPrefab));
+		NoErrors();
+	}
+
+	[Fact]
 	public void F22HoldsItsPathWithoutStoppingTheGame()
 	{
 		var f22 = Make<F22Script>();
