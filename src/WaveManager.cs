@@ -49,6 +49,15 @@ public class WaveManager : MonoBehaviour
             bool spawnisready = false;
 
             GameObject[] Enimies = GameObject.FindGameObjectsWithTag("Enemy");
+
+            // Once the wave is spent and cleared, the next one starts TimeBeforeStartWave seconds
+            // later, its first spawn coming TimeSpawn after that as in the first wave.
+            if (NumEenemy >= NumEnemyInWaveMax && Enimies.Length == 0)
+            {
+                WaveNum++;
+                NumEenemy = 0;
+                timetemp = Time.time + TimeBeforeStartWave;
+            }
             
             // The timer restarts from the current time, so at most one spawn round runs per
             // TimeSpawn seconds.
@@ -66,8 +75,7 @@ public class WaveManager : MonoBehaviour
                 {
                     
                     // enemyalive is raised locally because the tag search ran before this round;
-                    // each spawner adds at most one enemy per round, and NumEenemy only ever grows
-                    // here.
+                    // each spawner adds at most one enemy per round.
                     if (enemyalive < NumEnemyMaxInScene && NumEenemy < NumEnemyInWaveMax)
                     {
                         ObjectPoolExtensions.Spawn<Spawner>(spawner[i]);

@@ -229,6 +229,31 @@ public class SpecialMissionTests : GameTest
 		NoErrors();
 	}
 
+	[Fact]
+	public void WaveManagerStartsTheNextWaveOnceTheLastIsSpentAndCleared()
+	{
+		var templates = Enumerable.Range(0, 2).Select(i => Obj("Spawner" + i, Vector3.zero, "Enemy")).ToArray();
+		foreach (var t in templates) { t.AddComponent<Spawner>(); t.SetActive(false); }   // prefabs, out of the scene
+		var waves = Make<WaveManager>();
+		waves.SpawnerList = templates;
+		waves.NumEenemyWave = new[] { 0, 4, 6 };
+		waves.TimeSpawn = 1f;
+		waves.TimeBeforeStartWave = 3f;
+		GameObject[] Alive() => GameObject.FindGameObjectsWithTag("Enemy");
+
+		RunFor(5f);
+		Assert.Equal(4, Alive().Length);
+		foreach (var e in Alive()) Object.Destroy(e);
+		RunFor(3.5f);
+		Assert.Empty(Alive());                                          // the pause between waves
+		RunFor(1f);
+		Assert.Equal(2, waves.WaveNum);
+		Assert.Equal(2, Alive().Length);
+		RunFor(5f);
+		Assert.Equal(5, Alive().Length);                                // the scene's cap
+		NoErrors();
+	}
+
 	static CarAIControl Car(string name, Vector3 pos, float maxSpeed = 40f)
 	{
 		var go = Mover(name, pos, "Vehicle");
