@@ -88,8 +88,8 @@ public class HeliMovement : MonoBehaviour {
     }
 
     /// <summary>
-    /// After 3 s it rises at half speed while turning, then backs off at half speed to StartPoint.
-    /// Each loop ends only within 5 units of its target.
+    /// After 3 s it rises at half speed while turning, then flies at half speed straight to
+    /// StartPoint. Each loop ends only within 5 units of its target.
     /// </summary>
     IEnumerator FlyBack()
     {
@@ -109,7 +109,7 @@ public class HeliMovement : MonoBehaviour {
         while (Vector3.Distance(TargetPoint, transform.position) > Threshold)
         {
             Debug.Log(Vector3.Distance(TargetPoint, transform.position));
-            transform.Translate(-1f * transform.forward * Speed / 2f * Time.deltaTime, Space.World);
+            transform.Translate((TargetPoint - transform.position).normalized * Speed / 2f * Time.deltaTime, Space.World);
             yield return null;
         }
 

@@ -419,6 +419,13 @@ public class SpecialMissionTests : GameTest
 		Constants.BeginPressed = true;
 
 		Assert.True(RunUntil(() => Vector3.Distance(heli.transform.position, heli.EndPoint.position) <= 5f, 15f));
+
+		// Then it flies back to its start and stops there.
+		heli.HeliFlyBack();
+		Assert.True(RunUntil(() => Vector3.Distance(heli.transform.position, heli.initialPoint.position) <= 5f, 30f));
+		Vector3 back = heli.transform.position;
+		RunFor(2f);
+		Assert.Equal(back, heli.transform.position);
 		NoErrors();
 	}
 
