@@ -163,8 +163,8 @@ public class Sniper3DEnemyHandler : MonoBehaviour
 	// Min firing range dummy kill handler
 	void OnDummyHit()
 	{
-		// Dummy hits count as kills toward the enemy total.
-		enemyKilled();
+		// The dummy lowers the count itself as it falls, as EnemyScript kills do.
+		checkLevelComplete();
 	}
 
 	public void OnLevelComplete()

@@ -196,6 +196,32 @@ public class EnemyMissionTests : GameTest
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
+	[Fact]
+	public void FiringRangeCountsEachDummyDownOnce()
+	{
+		Level();
+		Constants.LevelType = Sniper3DLevelWindow.LevelType.Level.ToString();   // chosen on the missions screen
+		var handler = Make<Sniper3DEnemyHandler>("Range");
+		handler.player = player;
+		handler.totalEnemies = 4;
+		var dummies = new FiringRangeDummy[4];
+		for (int i = 0; i < 4; i++)
+			dummies[i] = Make<FiringRangeDummy>("Dummy" + i, handler.transform);
+		Frames(2);
+		Constants.BeginPressed = true;
+		for (int i = 0; i < 3; i++)
+		{
+			dummies[i].OnHit("Dummy");
+			Assert.Equal(3 - i, LMC.g_enemyUnitsRemaining);
+		}
+		Assert.False(LMC.gameplayOver);
+		dummies[3].OnHit("Dummy");
+		Assert.Equal(0, LMC.g_enemyUnitsRemaining);
+		Assert.True(LMC.gameplayOver);
+		Assert.True(RunUntil(() => hud.IsInvoking("lvlCompleteFunctionality"), 4f));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
 	static float Yaw(Component c, float target) => Mathf.Abs(Mathf.DeltaAngle(c.transform.eulerAngles.y, target));
 
 	[Fact]
