@@ -515,6 +515,16 @@ public class SpecialMissionTests : GameTest
 		NoErrors();
 	}
 
+	// The air strike power-up over player, its jet at jetAt, dropping copies of bomb.
+	static AirStrikeScript Strike(GameObject player, Vector3 jetAt, AirStrikeBomb bomb)
+	{
+		bomb.gameObject.AddComponent<Renderer>();
+		var strike = Make<AirStrikeScript>();
+		strike.player = player; strike.jet = Obj("Jet", jetAt); strike.bombPrefab = bomb;
+		Frames(1);
+		return strike;
+	}
+
 	[Fact]
 	public void PowerUpsLayMinesSendTheJetAndHomeTheRocket()
 	{
@@ -547,16 +557,12 @@ public class SpecialMissionTests : GameTest
 		mines3.deployMines();
 		Assert.Equal(15 + 45, Object.FindObjectsOfType<MineItemScript>().Count(m => m != mine));
 
-		var jet = Obj("Jet", new Vector3(0, 50, -300));
-		var bomb = Obj("Bomb", new Vector3(0, -100, 0));
-		bomb.AddComponent<Renderer>();
-		var strike = Make<AirStrikeScript>();
-		strike.player = player; strike.jet = jet; strike.bombPrefab = bomb.AddComponent<AirStrikeBomb>();
-		Frames(1);
+		var bomb = Obj("Bomb", new Vector3(0, -100, 0)).AddComponent<AirStrikeBomb>();
+		var strike = Strike(player, new Vector3(0, 50, -300), bomb);
 		strike.launchStrike();
 		RunFor(4f);
-		Assert.Equal(10, Object.FindObjectsOfType<AirStrikeBomb>().Count(b => b.gameObject != bomb));
-		Assert.True(jet.transform.position.z > 0f);
+		Assert.Equal(10, Object.FindObjectsOfType<AirStrikeBomb>().Count(b => b != bomb));
+		Assert.True(strike.jet.transform.position.z > 0f);
 
 		var rocket = Obj("Rocket", Vector3.zero).AddComponent<PlayerRocketScript>();
 		rocket.movementSpeed = 30f; rocket.rotationSpeed = 5f;
@@ -604,10 +610,7 @@ public class SpecialMissionTests : GameTest
 		// The air strike's bombs fall around the player; one reaches the guard beside him.
 		var guard = Enemy<EnemyScript>("Guard", new Vector3(1, 0, 0), 60f);
 		var bomb = Projectile<AirStrikeBomb>(new Vector3(0, -100, 0));
-		bomb.gameObject.AddComponent<Renderer>();
-		var strike = Make<AirStrikeScript>();
-		strike.player = player.gameObject; strike.jet = Obj("Jet", new Vector3(0, 8, -300)); strike.bombPrefab = bomb;
-		Frames(1);
+		var strike = Strike(player.gameObject, new Vector3(0, 8, -300), bomb);
 		strike.launchStrike();
 		Assert.True(RunUntil(() => guard.currentHealth < 60f, 5f));
 		Frames(1);
@@ -621,20 +624,16 @@ public class SpecialMissionTests : GameTest
 	[Fact]
 	public void AirStrikeDropsOnceAsTheJetPassesOverThePlayerWhateverTheStartDistance()
 	{
-		var player = Obj("Player", new Vector3(0, 0, 13));
-		var bomb = Obj("Bomb", new Vector3(0, -100, 0));
-		bomb.AddComponent<Renderer>();
-		var strike = Make<AirStrikeScript>();
-		strike.player = player; strike.jet = Obj("Jet", new Vector3(0, 50, -300)); strike.bombPrefab = bomb.AddComponent<AirStrikeBomb>();
+		var bomb = Obj("Bomb", new Vector3(0, -100, 0)).AddComponent<AirStrikeBomb>();
+		var strike = Strike(Obj("Player", new Vector3(0, 0, 13)), new Vector3(0, 50, -300), bomb);
 		int completed = 0;
 		AirStrikeScript.OnAirstrikeComplete += () => completed++;
-		Frames(1);
 		strike.launchStrike();
-		Assert.True(RunUntil(() => ObjectPool.Count(strike.bombPrefab) == 0, 5f));   // all ten bombs out
+		Assert.True(RunUntil(() => ObjectPool.Count(bomb) == 0, 5f));   // all ten bombs out
 		Assert.InRange(strike.jet.transform.position.z - 13f, 0f, 2 * strike.SPEED / 60f);   // on the frame it passed over
 		Assert.True(RunUntil(() => completed == 1, 6f));
 		Assert.False(strike.jet.activeSelf);
-		Assert.Equal(10, ObjectPool.Count(strike.bombPrefab));
+		Assert.Equal(10, ObjectPool.Count(bomb));
 		NoErrors();
 	}
 
