@@ -229,6 +229,31 @@ public class SpecialMissionTests : GameTest
 		NoErrors();
 	}
 
+	[Fact]
+	public void WaveManagerStartsTheNextWaveOnceTheLastIsSpentAndCleared()
+	{
+		var templates = Enumerable.Range(0, 2).Select(i => Obj("Spawner" + i, Vector3.zero, "Enemy")).ToArray();
+		foreach (var t in templates) { t.AddComponent<Spawner>(); t.SetActive(false); }   // prefabs, out of the scene
+		var waves = Make<WaveManager>();
+		waves.SpawnerList = templates;
+		waves.NumEenemyWave = new[] { 0, 4, 6 };
+		waves.TimeSpawn = 1f;
+		waves.TimeBeforeStartWave = 3f;
+		GameObject[] Alive() => GameObject.FindGameObjectsWithTag("Enemy");
+
+		RunFor(5f);
+		Assert.Equal(4, Alive().Length);
+		foreach (var e in Alive()) Object.Destroy(e);
+		RunFor(3.5f);
+		Assert.Empty(Alive());                                          // the pause between waves
+		RunFor(1f);
+		Assert.Equal(2, waves.WaveNum);
+		Assert.Equal(2, Alive().Length);
+		RunFor(5f);
+		Assert.Equal(5, Alive().Length);                                // the scene's cap
+		NoErrors();
+	}
+
 	static CarAIControl Car(string name, Vector3 pos, float maxSpeed = 40f)
 	{
 		var go = Mover(name, pos, "Vehicle");
@@ -394,6 +419,13 @@ public class SpecialMissionTests : GameTest
 		Constants.BeginPressed = true;
 
 		Assert.True(RunUntil(() => Vector3.Distance(heli.transform.position, heli.EndPoint.position) <= 5f, 15f));
+
+		// Then it flies back to its start and stops there.
+		heli.HeliFlyBack();
+		Assert.True(RunUntil(() => Vector3.Distance(heli.transform.position, heli.initialPoint.position) <= 5f, 30f));
+		Vector3 back = heli.transform.position;
+		RunFor(2f);
+		Assert.Equal(back, heli.transform.position);
 		NoErrors();
 	}
 
@@ -483,6 +515,16 @@ public class SpecialMissionTests : GameTest
 		NoErrors();
 	}
 
+	// The air strike power-up over player, its jet at jetAt, dropping copies of bomb.
+	static AirStrikeScript Strike(GameObject player, Vector3 jetAt, AirStrikeBomb bomb)
+	{
+		bomb.gameObject.AddComponent<Renderer>();
+		var strike = Make<AirStrikeScript>();
+		strike.player = player; strike.jet = Obj("Jet", jetAt); strike.bombPrefab = bomb;
+		Frames(1);
+		return strike;
+	}
+
 	[Fact]
 	public void PowerUpsLayMinesSendTheJetAndHomeTheRocket()
 	{
@@ -515,21 +557,83 @@ public class SpecialMissionTests : GameTest
 		mines3.deployMines();
 		Assert.Equal(15 + 45, Object.FindObjectsOfType<MineItemScript>().Count(m => m != mine));
 
-		var jet = Obj("Jet", new Vector3(0, 50, -300));
-		var bomb = Obj("Bomb", new Vector3(0, -100, 0));
-		bomb.AddComponent<Renderer>();
-		var strike = Make<AirStrikeScript>();
-		strike.player = player; strike.jet = jet; strike.bombPrefab = bomb.AddComponent<AirStrikeBomb>();
-		Frames(1);
+		var bomb = Obj("Bomb", new Vector3(0, -100, 0)).AddComponent<AirStrikeBomb>();
+		var strike = Strike(player, new Vector3(0, 50, -300), bomb);
 		strike.launchStrike();
 		RunFor(4f);
-		Assert.Equal(10, Object.FindObjectsOfType<AirStrikeBomb>().Count(b => b.gameObject != bomb));
-		Assert.True(jet.transform.position.z > 0f);
+		Assert.Equal(10, Object.FindObjectsOfType<AirStrikeBomb>().Count(b => b != bomb));
+		Assert.True(strike.jet.transform.position.z > 0f);
 
 		var rocket = Obj("Rocket", Vector3.zero).AddComponent<PlayerRocketScript>();
 		rocket.movementSpeed = 30f; rocket.rotationSpeed = 5f;
 		rocket.fire(10, -30f);
 		Assert.True(RunUntil(() => Vector3.Distance(rocket.transform.position, walker.transform.position) < 2f, 5f));
+		NoErrors();
+	}
+
+	// A rocket or bomb: a small trigger carrying a rigidbody.
+	static T Projectile<T>(Vector3 pos) where T : MonoBehaviour
+	{
+		var p = Trigger<T>(pos, 1f);
+		p.gameObject.AddComponent<Rigidbody>();
+		return p;
+	}
+
+	[Fact]
+	public void RocketsAndBombsThatReachACharacterDoTheirDamageOnceAndGoBack()
+	{
+		Hud();
+		var player = Obj("Player", Vector3.zero, "Player").AddComponent<PlayerScript>();
+		player.gameObject.AddComponent<CapsuleCollider>();
+		Make<HealthManager>();
+		var walker = Enemy<EnemyScript>("Walker", new Vector3(0, 0, 50));
+		Frames(1);
+		HealthManager.SetHealthValues(100, 100, 60);
+
+		// An enemy helicopter's rocket, fired at the player as its cannon does.
+		var rocket = Projectile<RocketScript>(new Vector3(0, 0, 30));
+		rocket.movementSpeed = 30f;
+		rocket.transform.LookAt(player.transform.position);
+		rocket.fire(10);
+		RunFor(2f);
+		Assert.Equal(90f, HealthManager.HealthValue, 0);                // (health refills slowly)
+		Assert.True(rocket == null);                                    // not pooled: destroyed
+
+		// The player's homing rocket.
+		var homing = Projectile<PlayerRocketScript>(Vector3.zero);
+		homing.movementSpeed = 30f; homing.rotationSpeed = 5f;
+		homing.fire(25, -30f);
+		RunFor(4f);
+		Assert.Equal(75f, walker.currentHealth);
+		Assert.True(homing == null);
+
+		// The air strike's bombs fall around the player; one reaches the guard beside him.
+		var guard = Enemy<EnemyScript>("Guard", new Vector3(1, 0, 0), 60f);
+		var bomb = Projectile<AirStrikeBomb>(new Vector3(0, -100, 0));
+		var strike = Strike(player.gameObject, new Vector3(0, 8, -300), bomb);
+		strike.launchStrike();
+		Assert.True(RunUntil(() => guard.currentHealth < 60f, 5f));
+		Frames(1);
+		Assert.Equal(60f - Constants.AIRSTRIKE_DAMAGE, guard.currentHealth);
+		Assert.Equal(1, ObjectPool.Count(bomb));                        // back at once; the others explode first
+		RunFor(3f);
+		Assert.Equal(60f - Constants.AIRSTRIKE_DAMAGE, guard.currentHealth);
+		NoErrors();
+	}
+
+	[Fact]
+	public void AirStrikeDropsOnceAsTheJetPassesOverThePlayerWhateverTheStartDistance()
+	{
+		var bomb = Obj("Bomb", new Vector3(0, -100, 0)).AddComponent<AirStrikeBomb>();
+		var strike = Strike(Obj("Player", new Vector3(0, 0, 13)), new Vector3(0, 50, -300), bomb);
+		int completed = 0;
+		AirStrikeScript.OnAirstrikeComplete += () => completed++;
+		strike.launchStrike();
+		Assert.True(RunUntil(() => ObjectPool.Count(bomb) == 0, 5f));   // all ten bombs out
+		Assert.InRange(strike.jet.transform.position.z - 13f, 0f, 2 * strike.SPEED / 60f);   // on the frame it passed over
+		Assert.True(RunUntil(() => completed == 1, 6f));
+		Assert.False(strike.jet.activeSelf);
+		Assert.Equal(10, ObjectPool.Count(bomb));
 		NoErrors();
 	}
 
