@@ -393,7 +393,7 @@ public class PreferenceManager : object
 
     public static int getAirGunCapacity(int index)
     {
-        return STATCONSTANTS.GunMinCapacity[index];
+        return PlayerPrefs.GetInt(K_AirGunCapacity + index.ToString(), STATCONSTANTS.GunMinCapacity[index]);
     }
 
     public static void upgradeAirGunCapacity(int index, int pCapacity)
@@ -446,7 +446,7 @@ public class PreferenceManager : object
 
     public static float getAirGunZoom(int index)
     {
-        return STATCONSTANTS.GunMinZoom[index];
+        return PlayerPrefs.GetFloat(K_AirGunZoom + index.ToString(), STATCONSTANTS.GunMinZoom[index]);
     }
 
     public static float getAirGunRateOfFire(int index)
@@ -492,7 +492,7 @@ public class PreferenceManager : object
 
     public static float getAirGunStability(int index)
     {
-        return STATCONSTANTS.GunMinStability[index];
+        return PlayerPrefs.GetFloat(K_AirGunStability + index.ToString(), STATCONSTANTS.GunMinStability[index]);
     }
 
 
@@ -533,7 +533,7 @@ public class PreferenceManager : object
 
     public static float getAirGunDamage(int index)
     {
-        return STATCONSTANTS.GunMinDamage[index];
+        return PlayerPrefs.GetFloat(K_AirGunDamage + index.ToString(), STATCONSTANTS.GunMinDamage[index]);
     }
 
     public static void upgradeAirGunDamage(int index, int pDamage)
@@ -591,7 +591,7 @@ public class PreferenceManager : object
 
     public void upgradeGrenadeGunRate(int pRate)
     {
-        setAirGunRate(Constants.currentSelectedGunRate, (getGrenadeGunRate() + pRate));
+        setGrenadeGunRate(getGrenadeGunRate() + pRate);
     }
 
     public static void setAirGunAttack(string GunName, int pAirGunAttack)

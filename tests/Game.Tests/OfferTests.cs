@@ -277,6 +277,12 @@ public class OfferTests : GameTest
 		ServerCallHandler.GetWeapons(null, (code, msg) => { });
 		Constants.shouldShowPromoWeapon = Constants.hasPlayedWithPromo = true;
 		ServerPreference.SetGold(15);
+		// Gun 2's upgrades, as the store applies them: damage twice by 6, stability 4, zoom 0.5, clip 2.
+		PreferenceManager.upgradeAirGunDamage(1, 6);
+		PreferenceManager.upgradeAirGunDamage(1, 6);
+		PreferenceManager.upgradeAirGunStability(1, 4);
+		PreferenceManager.upgradeAirGunZoom(1, 0.5f);
+		PreferenceManager.upgradeAirGunCapacity(1, 2);
 		NewStoreScript store = Store(Menu());
 		new GameObject("Levels").AddComponent<Sniper3DLevelManager>().enabled = false;
 		PromoScreenScript promo = Promo(store);
@@ -284,6 +290,7 @@ public class OfferTests : GameTest
 
 		Assert.True(Shown(promo.self));
 		Assert.Equal(("Sharp Shooter", "20", "10"), (promo.name.text, promo.orignalCost.text, promo.newCost.text));
+		Assert.Equal(("67", "49%", "4", "7"), (promo.damage.text, promo.stablitiy.text, promo.zoom.text, promo.clip.text));
 		Assert.True(promo.promoButton.activeSelf);
 		Assert.StartsWith("59:5", promo.promoButton.GetComponentInChildren<TextMesh>().text);
 
