@@ -539,6 +539,7 @@ public class NewStoreScript : MonoBehaviour {
         // _reqcoins is the price to pay: the offer's discounted price when one is set.
         MenuScript.isIAPView = true;
         int _reqcoins = DiscountedPrice == -1 ? SingeltonBase<LoadGunData>.Instance.GunDataList[gunMoveCounter].price : DiscountedPrice;
+        bool _packAsked = false;
 
 
         if (GunIsGoldPurchase)
@@ -554,6 +555,7 @@ public class NewStoreScript : MonoBehaviour {
                 if ((Constants.getPlayerCoins() + InAppHandler.GoldQuantities[i]) >= _reqcoins)
                 {
                     IAPScreen.SendMessage("GoldOfferSelected", i);
+                    _packAsked = true;
                     break;
                 }
             }
@@ -567,12 +569,15 @@ public class NewStoreScript : MonoBehaviour {
                 if ((Constants.getPlayerCash() + InAppHandler.CashQuantities[i]) >= _reqcoins)
                 {
                     IAPScreen.SendMessage("CashOfferSelected", i);
+                    _packAsked = true;
                     break;
                 }
             }
         }
-        // Every call adds a handler for its own pack, capturing this call's currency; a granted or
-        // cancelled pack clears it.
+        // A call that asked a pack adds a handler for it, capturing this call's currency; a granted
+        // or cancelled pack clears it. With no pack big enough none is asked, and none is added.
+        if (!_packAsked)
+            return;
         InAppHandler.InAppCanceled += delegate
         {
             Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2, ":Fail", ":Play");

@@ -338,6 +338,7 @@ public class PromoScreenScript : MonoBehaviour
         int gunMoveCounter = (int)Constants.discountedWeaponInfo.id - 1;
 
         int selectedGunPrice = LoadGunData.Instance.GunDataList[gunMoveCounter].price;
+        bool packAsked = false;
 
         if (LoadGunData.Instance.GunDataList[gunMoveCounter].currency == 2)
         {
@@ -348,6 +349,7 @@ public class PromoScreenScript : MonoBehaviour
                 if (Constants.getPlayerCoins() + InAppHandler.GoldQuantities[i] >= selectedGunPrice)
                 {
                     store.IAPScreen.SendMessage("GoldOfferSelected", i);
+                    packAsked = true;
                     break;
                 }
             }
@@ -361,12 +363,16 @@ public class PromoScreenScript : MonoBehaviour
                 if (Constants.getPlayerCash() + InAppHandler.CashQuantities[i] >= selectedGunPrice)
                 {
                     store.IAPScreen.SendMessage("CashOfferSelected", i);
+                    packAsked = true;
                     break;
                 }
             }
         }
 
-        // openInapp runs when the in-app purchase is canceled, not right away.
+        // openInapp runs when the asked pack is canceled, not right away; with no pack asked no
+        // handler is left for a later cancel.
+        if (!packAsked)
+            return;
         InAppHandler.InAppCanceled += delegate ()
         {
             openInapp();

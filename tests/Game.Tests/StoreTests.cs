@@ -217,6 +217,10 @@ public class StoreTests : GameTest
 		Show(16);
 		store.OnBuyGun();
 		SDK.GetInstence().ADCallBackCS("1");
+		// No pack covers gun 11's 2000 gold: Buy twice asks none and leaves nothing for that cancel.
+		Show(11);
+		store.OnBuyGun();
+		store.OnBuyGun();
 		Show(13);
 		store.OnBuyGun();
 		SDK.GetInstence().ADCallBackCS("0");
