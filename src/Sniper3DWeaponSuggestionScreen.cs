@@ -32,7 +32,6 @@ public class Sniper3DWeaponSuggestionScreen : MonoBehaviour
 
     public void Show()
     {
-        menu.SetIgnoreInput(true);
         Constants.shoulShowSuggestionScreen = false;
         for (int i = 0; i < suggestionIDs.Length; i++)
         {
@@ -42,9 +41,10 @@ public class Sniper3DWeaponSuggestionScreen : MonoBehaviour
                 break;
             }
         }
-        // If every candidate is already unlocked, the screen stays hidden.
+        // If every candidate is already unlocked, the screen stays hidden and menu input stays on.
         if (idTOShow < 0)
             return;
+        menu.SetIgnoreInput(true);
         GetComponent<AnimateTweenUsingPositionArray>().MoveToPostion(0);
     }
 
