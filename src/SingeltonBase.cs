@@ -34,7 +34,7 @@ public class SingeltonBase<T> : MonoBehaviour where T: Component
 		{
 			_instance = this as T;
 		}
-		else
+		else if (_instance != this)
 		{
 			// A second copy is destroyed, which means DontDestroyOnLoad has already run on it by
 			// then.

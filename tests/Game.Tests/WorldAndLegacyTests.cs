@@ -131,6 +131,16 @@ public class WorldAndLegacyTests : GameTest
 	[Fact]
 	public void KeptObjectsAreNotDoubledWhenTheMenuLoadsAgain()
 	{
+		// The boot scene's splash asks for TapdaqManager.Instance in its Awake, before the scene's own manager wakes.
+		var boot = new GameObject("Boot");
+		boot.SetActive(false);
+		boot.AddComponent<Sniper3DSplashScript>();
+		var ads = boot.AddComponent<TapdaqManager>();
+		boot.SetActive(true);
+		Frames(1);
+		Assert.True(ads != null);
+		Assert.Same(ads, TapdaqManager.Instance);
+
 		Type[] kept = { typeof(SoundManager), typeof(SquadMembersStats), typeof(LevelDataLoader), typeof(GenericTimer),
 			typeof(InAppHandler), typeof(GameState), typeof(LeaderBoardManager) };
 		Component[] first = kept.Select(t => new GameObject(t.Name).AddComponent(t)).ToArray();
