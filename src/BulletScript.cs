@@ -58,7 +58,7 @@ public class BulletScript : MonoBehaviour
 		{
 			target.gameObject.GetComponent<PlayerScript>().DamageHealth(damage);
 		}
-		else
+		else if(target.gameObject.GetComponent<HealthController>())
 		{
 			target.gameObject.GetComponent<HealthController>().DamageHealth(damage);	
 		}

@@ -88,6 +88,10 @@ public class PlayerScript : MonoBehaviour {
     }
 
     public void DamageHealth (float damage) {
+        // Once the player is dead, further hits are ignored.
+        if (isDead) {
+            return;
+        }
 
         // Random.Range with int arguments excludes the maximum, so it returns 0, 1 or 2. Only one
         // hit in three lowers health and flashes.
@@ -180,8 +184,10 @@ public class PlayerScript : MonoBehaviour {
         if (!isHitSpriteAnimating) {
             onHitStart ();
         } else {
-            // A hit during a running flash stops it and hides the sprite instead of restarting it.
+            // A hit during a running flash stops it and hides the sprite instead of restarting it;
+            // the next hit flashes again.
             StopCoroutine ("hitEffectRoutine");
+            isHitSpriteAnimating = false;
             SingeltonBase<GameManager>.Instance.hudScript.hitSprite.gameObject.SetActive (false);
         }
     }

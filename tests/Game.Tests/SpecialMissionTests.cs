@@ -638,6 +638,50 @@ public class SpecialMissionTests : GameTest
 	}
 
 	[Fact]
+	public void EnemyBulletsHitThePlayerOrTheSceneryAndEndTheGameOnce()
+	{
+		var hud = Hud();
+		var player = Obj("Player", Vector3.zero, "Player").AddComponent<PlayerScript>();
+		var body = player.gameObject.AddComponent<CapsuleCollider>();
+		var wall = Obj("Wall", new Vector3(0, 0, 5)).AddComponent<BoxCollider>();
+		var sparks = Make<PoolingSystem>();
+		sparks.prefabs.Add(Obj("Spark", Vector3.zero));
+		var bullet = Obj("Bullet", new Vector3(0, 0, 10)).AddComponent<BulletScript>();
+		bullet.damage = 30f;
+		bullet.explosionParticle = sparks.prefabs[0];
+		int overs = 0;
+		PlayerScript.OnGameOver += () => overs++;
+		Frames(1);
+		void Hit(Collider c)
+		{
+			bullet.gameObject.SetActive(true);
+			bullet.SendMessage("OnCollisionEnter", new Collision { collider = c, contacts = new ContactPoint[1] });
+		}
+		void Land()                                                    // one hit in three lands
+		{
+			float health = player.playerCurrentHealth;
+			while (player.playerCurrentHealth == health) Hit(body);
+		}
+
+		Hit(wall);                                                     // scenery: back to its pool at once
+		Assert.False(bullet.gameObject.activeSelf);
+		NoErrors();
+		Land();                                                        // a hit flashes the screen
+		Assert.True(hud.hitSprite.gameObject.activeSelf);
+		Land();                                                        // a second one during the flash stops it
+		Assert.False(hud.hitSprite.gameObject.activeSelf);
+		RunFor(1f);
+		Land();                                                        // the next one flashes again
+		Assert.True(hud.hitSprite.gameObject.activeSelf);
+		Land();
+		Assert.True(player.isPlayerDead());
+		for (int i = 0; i < 6; i++) Hit(body);                         // later hits change nothing
+		Assert.Equal(1, overs);
+		Assert.Equal(-20f, player.playerCurrentHealth);
+		NoErrors();
+	}
+
+	[Fact]
 	public void F22HoldsItsPathWithoutStoppingTheGame()
 	{
 		var f22 = Make<F22Script>();
