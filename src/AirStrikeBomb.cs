@@ -44,10 +44,10 @@ public class AirStrikeBomb : MonoBehaviour
         while (true)
         {
             yield return new WaitForEndOfFrame();
-            diff = Mathf.Abs(transform.position.y - playerY);
+            diff = transform.position.y - playerY;
             transform.Translate(0.0f, -(speed * Time.deltaTime), 0.0f);
 
-            // Explodes once it is within 0.5 units of pY vertically.
+            // Explodes once it is less than 0.5 units above pY, or has fallen past it in a long frame.
             if (diff <= 0.5f)
             {
                 StopCoroutine("drop");

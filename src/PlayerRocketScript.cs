@@ -34,9 +34,9 @@ public class PlayerRocketScript : MonoBehaviour
     IEnumerator fireCoroutine () {
         while (true) {
             yield return new WaitForEndOfFrame ();
-            // If the target is deactivated, the rocket switches to another active "enemy". When
+            // If the target is gone or deactivated, the rocket switches to another active "enemy". When
             // none is left, the rocket is recycled.
-            if (!target.activeSelf) {
+            if (target == null || !target.activeSelf) {
                 target = getEnemy ();
                 if (target == null) {
                     this.Recycle ();

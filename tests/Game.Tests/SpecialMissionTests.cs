@@ -568,6 +568,9 @@ public class SpecialMissionTests : GameTest
 		rocket.movementSpeed = 30f; rocket.rotationSpeed = 5f;
 		rocket.fire(10, -30f);
 		Assert.True(RunUntil(() => Vector3.Distance(rocket.transform.position, walker.transform.position) < 2f, 5f));
+		Object.Destroy(walker.gameObject);                              // its target gone, no other enemy about
+		Frames(2);
+		Assert.True(rocket == null);                                    // the rocket goes back
 		NoErrors();
 	}
 
@@ -634,6 +637,11 @@ public class SpecialMissionTests : GameTest
 		Assert.True(RunUntil(() => completed == 1, 6f));
 		Assert.False(strike.jet.activeSelf);
 		Assert.Equal(10, ObjectPool.Count(bomb));
+
+		// At 10 frames a second each bomb falls past the player's height in one frame, and still goes off.
+		strike.launchStrike();
+		Assert.True(RunUntil(() => completed == 2, 10f, 0.1f));
+		Assert.True(RunUntil(() => ObjectPool.Count(bomb) == 10, 2f, 0.1f));
 		NoErrors();
 	}
 
