@@ -30,6 +30,7 @@ public class GunShooter : MonoBehaviour
         if (loopGun >= Guns.Length)
         {
             loopGun = 0;
+            lastindex = -1; // a new round: gun 0 fires again, even when it is the only gun
 
         }
 

@@ -470,6 +470,15 @@ public class WorldAndLegacyTests : GameTest
 		shooter.Shoot();
 		Assert.Equal(new[] { 1, 0 }, guns.Select(g => g.AmmoIn));
 		Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<Damage>().Length);
+		var single = Make<GunShooter>();                               // a single gun fires again once reloaded
+		var only = MakeLauncher(missile);
+		single.Guns = new[] { only.gameObject };
+		Frames(1);
+		single.Shoot();
+		RunFor(0.3f);
+		single.Shoot();
+		single.Shoot();
+		Assert.Equal(0, only.AmmoIn);
 
 		var enemy = Make<Enemys>();
 		enemy.gameObject.AddComponent<CharacterMotor>();
