@@ -20,6 +20,8 @@ public class AimScript : MonoBehaviour {
 		if (Input.GetMouseButtonDown (0))
 		{
 			isMouseDown = true;
+			// A new drag starts from where the finger goes down.
+			curPos = Input.mousePosition;
 		}
 		
 		if (Input.GetMouseButtonUp (0))

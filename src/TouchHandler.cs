@@ -121,7 +121,7 @@ public abstract class TouchHandler : MonoBehaviour {
 	{
 		if(cam != null)
 		{
-			RaycastHit[] hits = Physics.RaycastAll(tapPosition, Vector3.forward, cam.farClipPlane);
+			RaycastHit[] hits = Physics.RaycastAll(cam.ScreenPointToRay(tapPosition), cam.farClipPlane);
 			// Returns null rather than an empty array when nothing is hit or no camera is set.
 			if(hits.Length != 0 )
 			{
@@ -186,8 +186,8 @@ public abstract class TouchHandler : MonoBehaviour {
 		//touch end
 		else if(Input.GetMouseButton(0) == false && (touchStarted || touchIsMoving))
 		{
-			ResetAllVarOnTouchEnd();
 			OnTouchEnd(currMousePos, duration, touchType);
+			ResetAllVarOnTouchEnd();
 		}
 	}
 	

@@ -496,6 +496,37 @@ public class WorldAndLegacyTests : GameTest
 	}
 
 	[Fact]
+	public void TheOlderAimAndTouchScriptsFollowTheFinger()
+	{
+		// The aim turns by the finger's movement from where each press starts.
+		var aim = Make<AimScript>();
+		void Press(Vector3 from, Vector3 to)
+		{
+			Input.HostMousePosition = from;
+			Input.HostSetMouseButton(0, true);
+			Frames(1);
+			Input.HostMousePosition = to;
+			Frames(1);
+			Input.HostSetMouseButton(0, false);
+			Frames(1);
+		}
+		Press(new Vector3(600, 300, 0), new Vector3(605, 300, 0));
+		Assert.Equal(355f, aim.transform.eulerAngles.x, 3);
+		Press(new Vector3(100, 500, 0), new Vector3(100, 500, 0));
+		Assert.Equal(355f, aim.transform.eulerAngles.x, 3);
+
+		// A tap picks the objects under it through the camera.
+		var cam = Make<Camera>("Camera");
+		cam.transform.position = new Vector3(0, 0, -10);
+		var crate = Make<BoxCollider>("Crate");
+		var touch = Make<TouchDragRotate>();
+		touch.targetRigidBody = touch.gameObject.AddComponent<Rigidbody>();
+		touch.Cam = cam;
+		Assert.Equal(new[] { crate.gameObject }, touch.GetTouchedGameObjs(new Vector3(640, 360, 0)));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void SlipsInTheOlderHelpers()
 	{
 		// A transition with its own parameters (index 0) uses their delay and duration both ways.
