@@ -17,7 +17,7 @@ public class bloodSpillScript : MonoBehaviour {
 
 	void Update () {
 
-		bloodSpill.GetComponent<SpriteRenderer>().color = new Color(0f,0f,0f,0f);
+		bloodSpill.GetComponent<SpriteRenderer>().color = new Color(0f,0f,0f,1f);
 
 	}
 

@@ -690,6 +690,22 @@ public class SpecialMissionTests : GameTest
 	}
 
 	[Fact]
+	public void ABodysBloodSpillGrowsInSight()
+	{
+		var body = Obj("Body", new Vector3(3, 1, 8));
+		var spill = body.AddComponent<bloodSpillScript>();
+		spill.bloodSpill = Obj("Spill", Vector3.zero, null, body.transform);
+		var sprite = spill.bloodSpill.AddComponent<SpriteRenderer>();
+		Frames(1);
+		spill.spillBlood(body.transform);
+		RunFor(5f);
+		Assert.Null(spill.bloodSpill.transform.parent);
+		Assert.InRange(spill.bloodSpill.transform.localScale.x, 0.6f, 0.8f);
+		Assert.Equal(1f, sprite.color.a);
+		NoErrors();
+	}
+
+	[Fact]
 	public void F22HoldsItsPathWithoutStoppingTheGame()
 	{
 		var f22 = Make<F22Script>();
