@@ -26,7 +26,7 @@ public class CameraSelfDisable : MonoBehaviour
         gameObject.transform.parent = mainCam.transform.parent;
         LeanTween.move(gameObject, mainCam.transform.position, 2f). setEase(LeanTweenType.linear);
 
-        Quaternion.Lerp(transform.rotation, mainCam.transform.rotation, 2);
+        transform.rotation = Quaternion.Lerp(transform.rotation, mainCam.transform.rotation, 2);
 
         // Waits 0.5 s past the 2 s move, so the glide ends before the object is deactivated.
         yield return new WaitForSeconds(2.5f);

@@ -104,7 +104,7 @@ public class EffectsManager : MonoBehaviour
             if(SheetInstance != null)
 				SheetInstance.GetComponent<tk2dSprite>().color = new Color(1, 1, 1, alpha);
 			if(LightInstance != null)
-				LightInstance.GetComponent<Light>().intensity = alpha * 255.0f * MaxLight;
+				LightInstance.GetComponent<Light>().intensity = alpha * 255.0f / MaxAlpha * MaxLight;
 			time += deltaTime;
 			yield return new WaitForSeconds(deltaTime);
 		}
