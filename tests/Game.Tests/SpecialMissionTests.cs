@@ -568,6 +568,9 @@ public class SpecialMissionTests : GameTest
 		rocket.movementSpeed = 30f; rocket.rotationSpeed = 5f;
 		rocket.fire(10, -30f);
 		Assert.True(RunUntil(() => Vector3.Distance(rocket.transform.position, walker.transform.position) < 2f, 5f));
+		Object.Destroy(walker.gameObject);                              // its target gone, no other enemy about
+		Frames(2);
+		Assert.True(rocket == null);                                    // the rocket goes back
 		NoErrors();
 	}
 
@@ -634,6 +637,71 @@ public class SpecialMissionTests : GameTest
 		Assert.True(RunUntil(() => completed == 1, 6f));
 		Assert.False(strike.jet.activeSelf);
 		Assert.Equal(10, ObjectPool.Count(bomb));
+
+		// At 10 frames a second each bomb falls past the player's height in one frame, and still goes off.
+		strike.launchStrike();
+		Assert.True(RunUntil(() => completed == 2, 10f, 0.1f));
+		Assert.True(RunUntil(() => ObjectPool.Count(bomb) == 10, 2f, 0.1f));
+		NoErrors();
+	}
+
+	[Fact]
+	public void EnemyBulletsHitThePlayerOrTheSceneryAndEndTheGameOnce()
+	{
+		var hud = Hud();
+		var player = Obj("Player", Vector3.zero, "Player").AddComponent<PlayerScript>();
+		var body = player.gameObject.AddComponent<CapsuleCollider>();
+		var wall = Obj("Wall", new Vector3(0, 0, 5)).AddComponent<BoxCollider>();
+		var sparks = Make<PoolingSystem>();
+		sparks.prefabs.Add(Obj("Spark", Vector3.zero));
+		var bullet = Obj("Bullet", new Vector3(0, 0, 10)).AddComponent<BulletScript>();
+		bullet.damage = 30f;
+		bullet.explosionParticle = sparks.prefabs[0];
+		int overs = 0;
+		PlayerScript.OnGameOver += () => overs++;
+		Frames(1);
+		void Hit(Collider c)
+		{
+			bullet.gameObject.SetActive(true);
+			bullet.SendMessage("OnCollisionEnter", new Collision { collider = c, contacts = new ContactPoint[1] });
+		}
+		void Land()                                                    // one hit in three lands
+		{
+			float health = player.playerCurrentHealth;
+			while (player.playerCurrentHealth == health) Hit(body);
+		}
+
+		Hit(wall);                                                     // scenery: back to its pool at once
+		Assert.False(bullet.gameObject.activeSelf);
+		NoErrors();
+		Land();                                                        // a hit flashes the screen
+		Assert.True(hud.hitSprite.gameObject.activeSelf);
+		Land();                                                        // a second one during the flash stops it
+		Assert.False(hud.hitSprite.gameObject.activeSelf);
+		RunFor(1f);
+		Land();                                                        // the next one flashes again
+		Assert.True(hud.hitSprite.gameObject.activeSelf);
+		Land();
+		Assert.True(player.isPlayerDead());
+		for (int i = 0; i < 6; i++) Hit(body);                         // later hits change nothing
+		Assert.Equal(1, overs);
+		Assert.Equal(-20f, player.playerCurrentHealth);
+		NoErrors();
+	}
+
+	[Fact]
+	public void ABodysBloodSpillGrowsInSight()
+	{
+		var body = Obj("Body", new Vector3(3, 1, 8));
+		var spill = body.AddComponent<bloodSpillScript>();
+		spill.bloodSpill = Obj("Spill", Vector3.zero, null, body.transform);
+		var sprite = spill.bloodSpill.AddComponent<SpriteRenderer>();
+		Frames(1);
+		spill.spillBlood(body.transform);
+		RunFor(5f);
+		Assert.Null(spill.bloodSpill.transform.parent);
+		Assert.InRange(spill.bloodSpill.transform.localScale.x, 0.6f, 0.8f);
+		Assert.Equal(1f, sprite.color.a);
 		NoErrors();
 	}
 

@@ -131,6 +131,16 @@ public class WorldAndLegacyTests : GameTest
 	[Fact]
 	public void KeptObjectsAreNotDoubledWhenTheMenuLoadsAgain()
 	{
+		// The boot scene's splash asks for TapdaqManager.Instance in its Awake, before the scene's own manager wakes.
+		var boot = new GameObject("Boot");
+		boot.SetActive(false);
+		boot.AddComponent<Sniper3DSplashScript>();
+		var ads = boot.AddComponent<TapdaqManager>();
+		boot.SetActive(true);
+		Frames(1);
+		Assert.True(ads != null);
+		Assert.Same(ads, TapdaqManager.Instance);
+
 		Type[] kept = { typeof(SoundManager), typeof(SquadMembersStats), typeof(LevelDataLoader), typeof(GenericTimer),
 			typeof(InAppHandler), typeof(GameState), typeof(LeaderBoardManager) };
 		Component[] first = kept.Select(t => new GameObject(t.Name).AddComponent(t)).ToArray();
@@ -460,6 +470,15 @@ public class WorldAndLegacyTests : GameTest
 		shooter.Shoot();
 		Assert.Equal(new[] { 1, 0 }, guns.Select(g => g.AmmoIn));
 		Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<Damage>().Length);
+		var single = Make<GunShooter>();                               // a single gun fires again once reloaded
+		var only = MakeLauncher(missile);
+		single.Guns = new[] { only.gameObject };
+		Frames(1);
+		single.Shoot();
+		RunFor(0.3f);
+		single.Shoot();
+		single.Shoot();
+		Assert.Equal(0, only.AmmoIn);
 
 		var enemy = Make<Enemys>();
 		enemy.gameObject.AddComponent<CharacterMotor>();
@@ -473,6 +492,37 @@ public class WorldAndLegacyTests : GameTest
 		view.Damage();
 		view.OnGUI();
 		Assert.Equal(0.99f, GUI.color.a, 3);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void TheOlderAimAndTouchScriptsFollowTheFinger()
+	{
+		// The aim turns by the finger's movement from where each press starts.
+		var aim = Make<AimScript>();
+		void Press(Vector3 from, Vector3 to)
+		{
+			Input.HostMousePosition = from;
+			Input.HostSetMouseButton(0, true);
+			Frames(1);
+			Input.HostMousePosition = to;
+			Frames(1);
+			Input.HostSetMouseButton(0, false);
+			Frames(1);
+		}
+		Press(new Vector3(600, 300, 0), new Vector3(605, 300, 0));
+		Assert.Equal(355f, aim.transform.eulerAngles.x, 3);
+		Press(new Vector3(100, 500, 0), new Vector3(100, 500, 0));
+		Assert.Equal(355f, aim.transform.eulerAngles.x, 3);
+
+		// A tap picks the objects under it through the camera.
+		var cam = Make<Camera>("Camera");
+		cam.transform.position = new Vector3(0, 0, -10);
+		var crate = Make<BoxCollider>("Crate");
+		var touch = Make<TouchDragRotate>();
+		touch.targetRigidBody = touch.gameObject.AddComponent<Rigidbody>();
+		touch.Cam = cam;
+		Assert.Equal(new[] { crate.gameObject }, touch.GetTouchedGameObjs(new Vector3(640, 360, 0)));
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
