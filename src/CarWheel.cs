@@ -28,9 +28,8 @@ public class CarWheel : MonoBehaviour {
     void Update() {
         Speed = Vector3.Distance(transform.position, LastPosition);
         // The normalized offset's squared length is 1 when the wheel moved and 0 when still, so it
-        // gates the turn. The turn is WheelRotationVector times the frame's distance over radius,
-        // in degrees.
-        transform.Rotate((WheelRotationVector * Speed / radius * Mathf.Rad2Deg) * (transform.position - LastPosition).normalized.sqrMagnitude, ReferenceFrame);
+        // gates the turn. The turn is WheelRotationVector times the frame's distance over radius.
+        transform.Rotate((WheelRotationVector * Speed / radius) * (transform.position - LastPosition).normalized.sqrMagnitude, ReferenceFrame);
         LastPosition = transform.position + new Vector3(0, 0, 0);
     }
 }
