@@ -424,6 +424,7 @@ public class LevelWinFail : MonoBehaviour
 			TotalRewardGems.text = "0";
 			levelKP = 0;
 			levelCash = 0;
+			headShots = 0;
 			CashReward.text = levelCash.ToString();
 			goldReward = 0;
 		}

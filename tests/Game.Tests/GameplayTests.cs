@@ -476,7 +476,10 @@ public class GameplayTests : GameTest
 	public void ThePlayersDeathShowsTheFailPanelAndCountsTheFailureOnce()
 	{
 		Build(1000, 1000);
+		int gold = ServerPreference.GetGold();
 		hud.OnBeginPressed();
+		Fire();                                                          // a headshot, then the player falls
+		Assert.Equal(1, Constants.HeadShots);
 		Assert.False(player.isPlayerDead());
 		Assert.Equal(player.MaxHealth, player.getHealth());
 		player.setDamage(60);
@@ -486,6 +489,8 @@ public class GameplayTests : GameTest
 		Assert.True(RunUntil(() => results.bgscreenFail.activeSelf, 5f));
 		Assert.True(results.LoseTitle.activeSelf && !results.WinTitle.activeSelf);
 		Assert.Equal("0", results.TotalReward.text);
+		// The lost mission's headshot earns no gold, as its panel shows.
+		Assert.Equal(gold, ServerPreference.GetGold());
 		Assert.Equal(1, SmartDiscountManager.Instance.LevelFailedTimes);
 		Assert.False(PreferenceManager.GetHasFinishedLevel(6));
 		results.OnNext();
