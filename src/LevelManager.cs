@@ -40,9 +40,7 @@ public class LevelManager {
 	public LevelManager(){
 		mCurrentLevel = PreferenceManager.getLevelNumber();
 		calculateEnemyAttackStrategy();
-		// Unlike the level-number constructor, this total is halved and the integer division drops
-		// any odd remainder.
-		mCurrentLevelTotalEnemies = (int) (mTotalEnemyUnits - mTotalSquads + (mTotalSquads * mSquadSize))/2;
+		mCurrentLevelTotalEnemies = (int) (mTotalEnemyUnits - mTotalSquads + (mTotalSquads * mSquadSize));
 		// Every tenth level counts as a boss level.
 		if (mCurrentLevel % 10 == 0) {
 			mBossStatus = true;
@@ -55,8 +53,6 @@ public class LevelManager {
 	public LevelManager(int levelNumber){
 		mCurrentLevel = levelNumber;
 		calculateEnemyAttackStrategy();
-		// Same formula as the saved-level constructor but without halving, so the two constructors
-		// give different totals for one level.
 		mCurrentLevelTotalEnemies = (int)(mTotalEnemyUnits - mTotalSquads + (mTotalSquads * mSquadSize));
 		if (mCurrentLevel % 10 == 0) {
 			mBossStatus = true;
@@ -271,11 +267,11 @@ public class LevelManager {
 		// reward.
 		float mRandom = (Methods.getRandomNumber(500,700))/1000.0f;
 		float kill_count =  Constants.kill_count_copter * getEnemyHealth(ENEMY_T3) +
-							Constants.kill_count_tank * getEnemyHealth(ENEMY_T4) +
-							Constants.kill_count_soldier * getEnemyHealth(0) ;
+							Constants.kill_count_tank * getEnemyHealth(ENEMY_T2) +
+							Constants.kill_count_soldier * getEnemyHealth(ENEMY_T1) ;
 		int cash = (int)(mRandom * kill_count);
 		if (getBossStatus ()) 
-			cash = cash + (int)getEnemyHealth(ENEMY_T4);
+			cash = cash + (int)getEnemyHealth(ENEMY_BOSS);
 		return cash;
 	}
 

@@ -501,6 +501,28 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
+	public void TheSavedLevelsPlanCountsEverySpawnAndItsCashPaysEachKillAtItsTypesHealth()
+	{
+		// Level 1 from the saved progress: the total is every unit the spawn draw hands out, a squad
+		// counting its members.
+		PreferenceManager.setLevelNumber(1);
+		var level = new LevelManager();
+		int units = 0;
+		for (int id; (id = level.generateEnemySpawnId()) != 0; )
+			units += id == -1 ? level.getEnemySquad().Length : 1;
+		Assert.Equal(units, level.getCurrentLevelTotalEnemies());
+		// At level 16 ten soldiers pay on the soldier's health (11.7 each), a tank on the tank's
+		// (111.6), times 0.5 to 0.7.
+		PreferenceManager.setLevelNumber(16);
+		level = new LevelManager();
+		Constants.kill_count_soldier = 10;
+		Assert.InRange(level.calculateStageCompletionCash(), 58, 83);
+		Constants.kill_count_soldier = 0;
+		Constants.kill_count_tank = 1;
+		Assert.InRange(level.calculateStageCompletionCash(), 55, 79);
+	}
+
+	[Fact]
 	public void AHeadshotDealsDoubleDamageAndTheSpaceKeyFiresForEveryListener()
 	{
 		Build(1000, 1000);
