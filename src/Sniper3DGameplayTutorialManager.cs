@@ -155,13 +155,13 @@ public class Sniper3DGameplayTutorialManager : MonoBehaviour
         Rotate.gameObject.SetActive(true);
 
         stoppingAngle = angle;
-        StartCoroutine("CheckRotation");
+        StartCoroutine("CheckRotationLeft");
 
         MovementJoystick.gameObject.SetActive(false);
         HoverJoystick.gameObject.SetActive(true);
 
         // Disable joysticks movement until Reaches angle
-		OverrideForwardMovement = true;OverrideBackMovement = true;OverrideStrafeLeft = true;OverrideStrafeRight = true;OverrideHoverUP = true;OverrideHoverDown = true;OverrideRotateLeft = true;OverrideRotateRight = false;
+		OverrideForwardMovement = true;OverrideBackMovement = true;OverrideStrafeLeft = true;OverrideStrafeRight = true;OverrideHoverUP = true;OverrideHoverDown = true;OverrideRotateLeft = false;OverrideRotateRight = true;
     }
     public void enforceHoverUp()
     {

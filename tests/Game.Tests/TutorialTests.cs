@@ -138,6 +138,25 @@ public class TutorialTests : GameTest
 	}
 
 	[Fact]
+	public void MovementTutorialsLeftTurnFreesTheLeftTurnAndMovesOnOnceTheTurnIsMade()
+	{
+		Constants.Selected_Level = Sniper3DGameplayTutorialManager.MovementTutorialNum;
+		var m = BuildLevel();
+		m.Prisoner2.transform.rotation = Quaternion.Euler(0, 90, 0);
+		m.enforceRotateLeft(30);
+		Assert.True(On(m.Rotate));
+		Assert.True(!m.OverrideRotateLeft && m.OverrideRotateRight);
+		m.Prisoner2.transform.rotation = Quaternion.Euler(0, 40, 0);      // turning left, not there yet
+		RunFor(0.5f);
+		Assert.False(On(m.MoveForward) || On(m.HoverUp));
+		m.Prisoner2.transform.rotation = Quaternion.Euler(0, 20, 0);
+		RunFor(0.5f);
+		Assert.True(On(m.MoveForward) && !On(m.HoverUp));
+		Assert.True(!m.OverrideForwardMovement && m.OverrideRotateLeft);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void SquadChangeTutorialShowsTheSquadButtonUntilItsLevelIsFinished()
 	{
 		Prefs.SetHasBeenThroughGamePlayTutorial(true);
