@@ -38,7 +38,6 @@ public class LevelButtonController : MonoBehaviour {
 		initHandler = initalizer;
 
 		kp = 0;
-		xp = 0;
 
 		if(unlockXP <= currentXP)
 		{

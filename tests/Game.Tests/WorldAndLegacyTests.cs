@@ -609,6 +609,8 @@ public class WorldAndLegacyTests : GameTest
 		{
 			var b = Child((i + 1).ToString(), list).AddComponent<LevelButtonController>();
 			b.unlockXP = xp;
+			b.xp = 100;
+			b.bar = Child("Bar", b).transform;
 			b.currentState = Child("Current", b);
 			b.currentState.AddComponent<tk2dSprite>();
 			Child("MasteryPercecntage", b.currentState.transform).AddComponent<TextMesh>();
@@ -618,8 +620,12 @@ public class WorldAndLegacyTests : GameTest
 			b.KPCount = new[] { Child("KP", b).AddComponent<TextMesh>() };
 			return b;
 		}).ToArray();
+		ServerPreference.SetXP(150);
 		Frames(1);
 		Assert.True(buttons[0].currentState.activeSelf && buttons[1].lockedState.activeSelf);
+		// Mastery runs from the unlock XP over three plays of the mission's 100 XP.
+		Assert.Equal("50% Mastered", buttons[0].currentState.GetComponentInChildren<TextMesh>().text);
+		Assert.Equal(0.5f, buttons[0].bar.localScale.x);
 		Assert.False(buttons[0].lockedState.activeSelf || buttons[1].currentState.activeSelf);
 		Assert.Equal("level-type_01", buttons[0].currentState.GetComponent<tk2dSprite>().spriteName);
 		Assert.Equal("Master Mission 1\n     To Unlock", buttons[1].lockedState.GetComponentInChildren<TextMesh>().text);
