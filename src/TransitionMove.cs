@@ -64,7 +64,7 @@ public class TransitionMove : BaseTween
 					completeAction.RemoveAllListeners();
 					break;
 				case TweenType.Loop:
-					t_ = 0;
+					t_ = (dir_ == 1) ? 0 : currentParam_.duration;
 					rectTransform_.anchoredPosition = (dir_ == 1) ? from : to; // Reset
 
 					completeAction.Invoke();

@@ -62,7 +62,7 @@ public class TransitionScale : BaseTween
 
 					break;
 				case TweenType.Loop:
-					t_ = 0;
+					t_ = (dir_ == 1) ? 0 : currentParam_.duration;
 					// Loop jumps back to the start scale and replays in the same direction.
 					transform_.localScale = (dir_ == 1) ? from : to; // Reset
 

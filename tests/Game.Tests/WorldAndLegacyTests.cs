@@ -498,6 +498,29 @@ public class WorldAndLegacyTests : GameTest
 		Assert.InRange(((RectTransform)go.transform).anchoredPosition.x, 70f, 85f);
 		RunFor(0.65f);
 		Assert.Equal(2, ends);
+		// Looped backwards, a move and a scale run from their end to their start once per duration.
+		move.type = TweenType.Loop;
+		move.start(false, 0);
+		var badge = new GameObject("Badge");
+		badge.AddComponent<RectTransform>();
+		var scale = badge.AddComponent<TransitionScale>();
+		scale.runOnStart = false;
+		scale.oneTime = false;
+		scale.type = TweenType.Loop;
+		scale.duration = 0.5f;
+		scale.from = Vector3.one;
+		scale.to = new Vector3(2, 2, 2);
+		scale.transitionParams = new TransitionParams[0];
+		scale.completeAction = new UnityEngine.Events.UnityEvent();
+		scale.completeAction.AddListener(() => ends++);
+		Frames(1);
+		ends = 0;
+		scale.playReverse();
+		RunFor(0.8f);
+		Assert.Equal(2, ends);
+		RunFor(0.25f);
+		Assert.InRange(((RectTransform)go.transform).anchoredPosition.x, 1f, 99f);
+		Assert.InRange(badge.transform.localScale.x, 1.01f, 1.99f);
 
 		// The glow's alpha stays from 0 to 1.
 		var glow = Make<UGUISpriteGlowAnimation>();
