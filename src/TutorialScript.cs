@@ -232,7 +232,7 @@ public class TutorialScript : MonoBehaviour {
     {
         CanCheckZoomController = true;
         ZoomInOutDialogue.SetActive (true);
-        LeanTween.moveY (ArrowZoomOut, ArrowZoom.transform.position.y - 5f, .5f).setLoopPingPong ();
+        LeanTween.moveY (ArrowZoomOut, ArrowZoomOut.transform.position.y - 5f, .5f).setLoopPingPong ();
     }
 
     public void ShowFireDialogue()

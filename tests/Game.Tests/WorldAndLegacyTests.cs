@@ -602,6 +602,13 @@ public class WorldAndLegacyTests : GameTest
 		tutorial.gameObject.SetActive(true);
 		tutorial.gameObject.SetActive(true);
 
+		// The zoom in/out arrow bounces where it stands.
+		tutorial.ArrowZoom.transform.position = new Vector3(0, 100, 0);
+		tutorial.ArrowZoomOut.transform.position = new Vector3(0, -100, 0);
+		tutorial.ShowZoomInOutDialogue();
+		RunFor(0.25f);
+		Assert.InRange(tutorial.ArrowZoomOut.transform.position.y, -105f, -100f);
+
 		tutorial.useAirStrike();
 		Assert.True(Methods.isPaused() && tutorial.airstrikeDialog.activeSelf);
 		tutorial.OnAirstrikeContinuePressed();
