@@ -476,7 +476,10 @@ public class GameplayTests : GameTest
 	public void ThePlayersDeathShowsTheFailPanelAndCountsTheFailureOnce()
 	{
 		Build(1000, 1000);
+		int gold = ServerPreference.GetGold();
 		hud.OnBeginPressed();
+		Fire();                                                          // a headshot, then the player falls
+		Assert.Equal(1, Constants.HeadShots);
 		Assert.False(player.isPlayerDead());
 		Assert.Equal(player.MaxHealth, player.getHealth());
 		player.setDamage(60);
@@ -486,6 +489,8 @@ public class GameplayTests : GameTest
 		Assert.True(RunUntil(() => results.bgscreenFail.activeSelf, 5f));
 		Assert.True(results.LoseTitle.activeSelf && !results.WinTitle.activeSelf);
 		Assert.Equal("0", results.TotalReward.text);
+		// The lost mission's headshot earns no gold, as its panel shows.
+		Assert.Equal(gold, ServerPreference.GetGold());
 		Assert.Equal(1, SmartDiscountManager.Instance.LevelFailedTimes);
 		Assert.False(PreferenceManager.GetHasFinishedLevel(6));
 		results.OnNext();
@@ -493,6 +498,28 @@ public class GameplayTests : GameTest
 		Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
 		Assert.Equal("Menu", SwitchScreenScript.Target);
 		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void TheSavedLevelsPlanCountsEverySpawnAndItsCashPaysEachKillAtItsTypesHealth()
+	{
+		// Level 1 from the saved progress: the total is every unit the spawn draw hands out, a squad
+		// counting its members.
+		PreferenceManager.setLevelNumber(1);
+		var level = new LevelManager();
+		int units = 0;
+		for (int id; (id = level.generateEnemySpawnId()) != 0; )
+			units += id == -1 ? level.getEnemySquad().Length : 1;
+		Assert.Equal(units, level.getCurrentLevelTotalEnemies());
+		// At level 16 ten soldiers pay on the soldier's health (11.7 each), a tank on the tank's
+		// (111.6), times 0.5 to 0.7.
+		PreferenceManager.setLevelNumber(16);
+		level = new LevelManager();
+		Constants.kill_count_soldier = 10;
+		Assert.InRange(level.calculateStageCompletionCash(), 58, 83);
+		Constants.kill_count_soldier = 0;
+		Constants.kill_count_tank = 1;
+		Assert.InRange(level.calculateStageCompletionCash(), 55, 79);
 	}
 
 	[Fact]

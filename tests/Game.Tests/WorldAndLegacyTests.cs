@@ -548,6 +548,29 @@ public class WorldAndLegacyTests : GameTest
 		Assert.InRange(((RectTransform)go.transform).anchoredPosition.x, 70f, 85f);
 		RunFor(0.65f);
 		Assert.Equal(2, ends);
+		// Looped backwards, a move and a scale run from their end to their start once per duration.
+		move.type = TweenType.Loop;
+		move.start(false, 0);
+		var badge = new GameObject("Badge");
+		badge.AddComponent<RectTransform>();
+		var scale = badge.AddComponent<TransitionScale>();
+		scale.runOnStart = false;
+		scale.oneTime = false;
+		scale.type = TweenType.Loop;
+		scale.duration = 0.5f;
+		scale.from = Vector3.one;
+		scale.to = new Vector3(2, 2, 2);
+		scale.transitionParams = new TransitionParams[0];
+		scale.completeAction = new UnityEngine.Events.UnityEvent();
+		scale.completeAction.AddListener(() => ends++);
+		Frames(1);
+		ends = 0;
+		scale.playReverse();
+		RunFor(0.8f);
+		Assert.Equal(2, ends);
+		RunFor(0.25f);
+		Assert.InRange(((RectTransform)go.transform).anchoredPosition.x, 1f, 99f);
+		Assert.InRange(badge.transform.localScale.x, 1.01f, 1.99f);
 
 		// The glow's alpha stays from 0 to 1.
 		var glow = Make<UGUISpriteGlowAnimation>();
@@ -629,6 +652,13 @@ public class WorldAndLegacyTests : GameTest
 		tutorial.gameObject.SetActive(true);
 		tutorial.gameObject.SetActive(true);
 
+		// The zoom in/out arrow bounces where it stands.
+		tutorial.ArrowZoom.transform.position = new Vector3(0, 100, 0);
+		tutorial.ArrowZoomOut.transform.position = new Vector3(0, -100, 0);
+		tutorial.ShowZoomInOutDialogue();
+		RunFor(0.25f);
+		Assert.InRange(tutorial.ArrowZoomOut.transform.position.y, -105f, -100f);
+
 		tutorial.useAirStrike();
 		Assert.True(Methods.isPaused() && tutorial.airstrikeDialog.activeSelf);
 		tutorial.OnAirstrikeContinuePressed();
@@ -659,6 +689,8 @@ public class WorldAndLegacyTests : GameTest
 		{
 			var b = Child((i + 1).ToString(), list).AddComponent<LevelButtonController>();
 			b.unlockXP = xp;
+			b.xp = 100;
+			b.bar = Child("Bar", b).transform;
 			b.currentState = Child("Current", b);
 			b.currentState.AddComponent<tk2dSprite>();
 			Child("MasteryPercecntage", b.currentState.transform).AddComponent<TextMesh>();
@@ -668,8 +700,12 @@ public class WorldAndLegacyTests : GameTest
 			b.KPCount = new[] { Child("KP", b).AddComponent<TextMesh>() };
 			return b;
 		}).ToArray();
+		ServerPreference.SetXP(150);
 		Frames(1);
 		Assert.True(buttons[0].currentState.activeSelf && buttons[1].lockedState.activeSelf);
+		// Mastery runs from the unlock XP over three plays of the mission's 100 XP.
+		Assert.Equal("50% Mastered", buttons[0].currentState.GetComponentInChildren<TextMesh>().text);
+		Assert.Equal(0.5f, buttons[0].bar.localScale.x);
 		Assert.False(buttons[0].lockedState.activeSelf || buttons[1].currentState.activeSelf);
 		Assert.Equal("level-type_01", buttons[0].currentState.GetComponent<tk2dSprite>().spriteName);
 		Assert.Equal("Master Mission 1\n     To Unlock", buttons[1].lockedState.GetComponentInChildren<TextMesh>().text);
