@@ -86,8 +86,9 @@ public class FiringRangeDummy : MonoBehaviour
 
     public void OnHit(string tag)
     {
-        // Head-only dummies ignore any hit whose collider tag is not "DummyHead".
-        if (IsHeadOnly && !tag.Equals("DummyHead"))
+        // A dummy already down ignores any hit; a head-only dummy ignores any hit whose collider tag
+        // is not "DummyHead".
+        if (IsDead || IsHeadOnly && !tag.Equals("DummyHead"))
             return;
         Die();
         OnDummyHit();

@@ -214,6 +214,10 @@ public class EnemyMissionTests : GameTest
 			dummies[i].OnHit("Dummy");
 			Assert.Equal(3 - i, LMC.g_enemyUnitsRemaining);
 		}
+		int kills = Constants.kill_count_soldier;
+		dummies[0].OnHit("Dummy");     // a second shot at a dummy already down
+		Assert.Equal(1, LMC.g_enemyUnitsRemaining);
+		Assert.Equal(kills, Constants.kill_count_soldier);
 		Assert.False(LMC.gameplayOver);
 		dummies[3].OnHit("Dummy");
 		Assert.Equal(0, LMC.g_enemyUnitsRemaining);
