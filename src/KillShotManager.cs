@@ -68,7 +68,7 @@ public class KillShotManager : MonoBehaviour
             // Freezes the enemy pose until the damage is applied near the end of killShot, which
             // resets speed to 1.
             enemyAnim.speed = 0;
-            enemy = hit.collider.GetComponentInParent<PrisonerBehaviour>().gameObject;
+            enemy = hit.collider.GetComponentInParent<DamageManager>().gameObject;
             GameManager.Instance.hudScript.hudItems.SetActive(false);
             GameManager.Instance.hudScript.gameItems.SetActive(false);
             TutorialActivator.Instance.TutorialManager.DisableAll();

@@ -258,6 +258,45 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
+	public void TheKillShotManagerKillsTheLastEnemyWithoutAPrisonerBehaviour()
+	{
+		// The last enemy stands square in the line of fire: a soldier with its agent and animator,
+		// no PrisonerBehaviour.
+		Build(1000);
+		GunHanddle hand = Hand();
+		EnemyScript last = enemies[0];
+		last.transform.position = new Vector3(0, 0, 20);
+		last.gameObject.AddComponent<UnityEngine.AI.NavMeshAgent>();
+		Animator anim = last.gameObject.AddComponent<Animator>();
+		var kill = look.gameObject.AddComponent<KillShotManager>();
+		kill.killShotBullet = Off("Bullet");
+		At(kill.killShotBullet.transform, 0).name = "Fire Burst";
+		kill.bulletModel = new GameObject("BulletModel");
+		kill.killShotCamera = new GameObject("Cam").AddComponent<Animation>();
+		kill.GunViewCam = Make<Camera>(); kill.PlayerCam = Make<Camera>();
+		kill.EmitPoints = new[] { new GameObject("Emit") };
+		var tutorial = Object.FindObjectOfType<Sniper3DGameplayTutorialManager>();   // the prompts it hides
+		Fill(tutorial);
+		tutorial.szs = Make<ScopeZoomScript>();
+		tutorial.BreatherHighlight.SetParent(new GameObject("Breather").transform);
+		hud.OnBeginPressed();
+		Frames(1);
+		hand.CurrentGun.gameObject.AddComponent<Animation>();   // the gun fires the kill shot's bullet
+		hand.CurrentGun.SoundGun = new AudioClip[0];
+		player.gameObject.AddComponent<MouseLooking>();
+
+		kill.playKillShot();
+		Assert.Equal(0f, anim.speed);
+		Assert.True(Constants.KillShotActive && kill.killShotBullet.activeSelf);
+		Assert.True(RunUntil(() => LMC.g_enemyUnitsRemaining == 0, 20f));
+		Assert.True(last.GetComponent<DamageManager>().hp <= 0);
+		RunFor(1f);
+		Assert.Equal(1f, anim.speed);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void ABossKillCompletesTheBossLevelAndItsProgress()
 	{
 		LevelInfoManager.Instance.SelectedLevelType = LevelInfoManager.LevelType.Boss;
