@@ -526,7 +526,9 @@ public class EnemyScript : MonoBehaviour
 			yield return new WaitForEndOfFrame();
 		}
 
-        if (IsAlive)
+        // The move routines start this every frame while the enemy waits; only the first to get
+        // here opens fire, and none once the enemy is dead.
+        if (isAlive && !isFiring)
         {            
             OnStartingFire();
             isFiring = true;

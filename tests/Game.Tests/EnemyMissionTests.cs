@@ -420,4 +420,25 @@ public class EnemyMissionTests : GameTest
 		Assert.True(LMC.gameplayOver);
 		Assert.Empty(EngineHost.Exceptions);
 	}
+
+	[Fact]
+	public void OnAnEarlyLevelEnemiesHoldFireForThePlayersFirstShotThenFireAtTheirRate()
+	{
+		WaveMission(LevelData.MissionType.StandAndDeliver, new[] { 2, 0, 0, 0, 0 });
+		Constants.IsFirstBulletFired = false;
+		Assert.True(RunUntil(() => UnityEngine.Object.FindObjectsOfType<EnemySoldierScript>().Length == 2, 5f));
+		EnemySoldierScript[] soldiers = UnityEngine.Object.FindObjectsOfType<EnemySoldierScript>();
+		Assert.True(RunUntil(() => Array.TrueForAll(soldiers, s => Vector3.Distance(s.transform.position, player.transform.position) < 20f), 15f));
+		RunFor(2f);
+		Assert.Equal(100f, HealthManager.HealthValue);   // in range, holding fire
+
+		// One is killed before the first shot; the other then fires once a second.
+		Assert.True(soldiers[0].setDamage(100, player.transform.position));
+		Constants.IsFirstBulletFired = true;
+		RunFor(0.5f);
+		Assert.InRange(HealthManager.HealthValue, 89f, 91f);
+		RunFor(1f);
+		Assert.InRange(HealthManager.HealthValue, 79f, 81f);
+		Assert.Empty(EngineHost.Exceptions);
+	}
 }
