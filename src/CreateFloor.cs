@@ -40,9 +40,9 @@ public class CreateFloor : MonoBehaviour
                 // Tiles are centred on the origin. With 5 columns of width 10, x runs from -25 to
                 // 15 in steps of 10.
                 GameObject tile = Instantiate(gameObject, new Vector3(x * tileSize.x - duplicates.x * 0.5f * tileSize.x, 0f, z * tileSize.y - duplicates.y * 0.5f * tileSize.y), Quaternion.identity);
-                // Clones copy this component, so it is removed from them to stop each tile
-                // spawning its own grid.
-                Destroy(tile.GetComponent<CreateFloor>());
+                // Clones copy this component, so it is removed from them at once, before the walls
+                // below are cloned from the tile, to stop each tile and wall spawning its own grid.
+                DestroyImmediate(tile.GetComponent<CreateFloor>());
                 tile.transform.parent = transform.parent;
                 if (hasWater[x, z])
                 {

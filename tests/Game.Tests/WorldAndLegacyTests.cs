@@ -235,6 +235,27 @@ public class WorldAndLegacyTests : GameTest
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
+	[Fact]
+	public void TheFloorBuilderLaysItsGridOnceWithWallsAroundTheWater()
+	{
+		// A 10 by 10 tile laid 2 by 2, the water in cell (0, 0): four tiles and two walls, toward
+		// its dry neighbours.
+		var ground = new GameObject("Ground");
+		var tile = new GameObject("Tile");
+		tile.transform.SetParent(ground.transform, false);
+		tile.AddComponent<MeshFilter>().mesh.vertices = new[] { new Vector3(-5, 0, -5), new Vector3(5, 0, -5), new Vector3(-5, 0, 5), new Vector3(5, 0, 5) };
+		tile.AddComponent<MeshCollider>();
+		var floor = tile.AddComponent<CreateFloor>();
+		floor.duplicates = new Vector2(2, 2);
+		floor.water = new[] { Vector2.zero };
+		floor.waterPrefab = new GameObject("Water").transform;
+		Frames(3);
+		Assert.Equal(6, ground.GetComponentsInChildren<MeshFilter>().Length);
+		Assert.Single(ground.GetComponentsInChildren<Transform>(), t => t.name.StartsWith("Water"));
+		Assert.Empty(UnityEngine.Object.FindObjectsOfType<CreateFloor>());
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
 	IntroCinematics MakeIntro()
 	{
 		var pool = Inactive<PoolHandler>();

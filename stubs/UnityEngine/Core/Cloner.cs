@@ -60,8 +60,10 @@ namespace UnityEngine
             return fieldCache[type] = list.ToArray();
         }
 
+        // Multidimensional arrays are not serialized, as in Unity.
         static bool Serialized(FieldInfo f) =>
-            (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && !typeof(Delegate).IsAssignableFrom(f.FieldType);
+            (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && !typeof(Delegate).IsAssignableFrom(f.FieldType)
+            && !(f.FieldType.IsArray && f.FieldType.GetArrayRank() > 1);
 
         static object Copy(object value, Dictionary<Object, Object> map, int depth)
         {
