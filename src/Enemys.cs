@@ -84,9 +84,10 @@ public class Enemys : MonoBehaviour
 				}
 				aiTime = UnityEngine.Random.Range(50, 300);
 			}
+			return;
 		}
-		// Both value 0 and Attacker reach this step. With a target the goal becomes the player's
-		// position; without one the mode switches to Recond.
+		// Only Attacker reaches this step. With a target the goal becomes the player's position;
+		// without one the mode switches to Recond.
 		if (!Target)
 		{
 			AItypes = AItype.Recond;

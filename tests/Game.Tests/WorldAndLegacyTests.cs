@@ -490,6 +490,13 @@ public class WorldAndLegacyTests : GameTest
 		RunFor(5f);
 		Assert.True(Vector3.Distance(enemy.transform.position, player.transform.position) <= enemy.AttackDistance);
 		Assert.True(status.Hp < 100);
+		// A roamer with the player in sight also wanders to random points.
+		var roamer = Make<Enemys>();
+		roamer.gameObject.AddComponent<CharacterMotor>();
+		roamer.Model = Child("Model", roamer);
+		roamer.Model.AddComponent<Animation>();
+		roamer.AItypes = AItype.Roamer;
+		Assert.True(RunUntil(() => Mathf.Abs(roamer.PositionTarget.x - player.transform.position.x) > 1f, 20f));
 
 		view.Damage();
 		view.OnGUI();
