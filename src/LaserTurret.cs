@@ -103,8 +103,9 @@ public class LaserTurret : MonoBehaviour {
         while (_enemyDriver.currentHealth > 0 && _player && _player.playerCurrentHealth>0)
         {
             Quaternion Tarqua = Quaternion.LookRotation(_player.transform.position - transform.position);
-            // Only the yaw follows the player; pitch and roll are kept, updated every 0.05 s.
-            transform.eulerAngles = Vector3.Lerp(transform.eulerAngles, new Vector3(transform.eulerAngles.x, Tarqua.eulerAngles.y, transform.eulerAngles.z), Time.deltaTime * 10);
+            // Only the yaw follows the player, the short way round; pitch and roll are kept, updated
+            // every 0.05 s.
+            transform.eulerAngles = new Vector3(transform.eulerAngles.x, Mathf.LerpAngle(transform.eulerAngles.y, Tarqua.eulerAngles.y, Time.deltaTime * 10), transform.eulerAngles.z);
             yield return new WaitForSeconds(.05f);
         }
     }

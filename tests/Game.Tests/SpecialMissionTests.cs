@@ -391,7 +391,17 @@ public class SpecialMissionTests : GameTest
 		Random.InitState(1);
 		Constants.BeginPressed = true;
 
-		RunFor(20f);
+		// Facing 20 degrees left of the player, it turns right to face him, not back round.
+		turret.transform.eulerAngles = new Vector3(0, 340, 0);
+		float widest = 0;
+		for (int i = 0; i < 60; i++)
+		{
+			widest = Mathf.Max(widest, Mathf.Abs(Mathf.DeltaAngle(turret.transform.eulerAngles.y, 0)));
+			Frames(1);
+		}
+		Assert.Equal(20f, widest, 1);
+		Assert.True(Mathf.Abs(Mathf.DeltaAngle(turret.transform.eulerAngles.y, 0)) < 1f);
+		RunFor(19f);
 		Assert.True(player.playerCurrentHealth < 100f);                 // some shots landed
 		Assert.Equal(player.transform, laser.CurrentTarget);
 		turret._enemyDriver.setDamage(1000, Vector3.zero);
