@@ -11,9 +11,9 @@ public class EnemyIndicator : MonoBehaviour
 	public Vector3 Offset;
 
 	/// <summary>
-	/// Scales with screen width: 375 px at 800 px wide, 600 px at 1280.
+	/// Scales with screen width, read at Start: 375 px at 800 px wide, 600 px at 1280.
 	/// </summary>
-	private float Radial = 375.0f * Screen.width / 800;
+	private float Radial;
 
 	bool is_Initialized;
 
@@ -23,6 +23,7 @@ public class EnemyIndicator : MonoBehaviour
 	// Use this for initialization.
 	IEnumerator Start()
 	{
+		Radial = 375.0f * Screen.width / 800;
 		yield return new WaitForSeconds(1f);
 		
 		_Cam = FindObjectOfType<MouseLook> ();

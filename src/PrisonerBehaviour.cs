@@ -105,10 +105,10 @@ public class PrisonerBehaviour : MonoBehaviour
     private PlayerScript playerScript;
     private bool fireAnimPlaying = false;
     /// <summary>
-    /// The marker's travel range scales with screen width. It is 375 pixels on an 800-wide screen
-    /// and 750 on a 1600-wide screen.
+    /// The marker's travel range scales with screen width, read at Start. It is 375 pixels on an
+    /// 800-wide screen and 750 on a 1600-wide screen.
     /// </summary>
-    private float Radial = ((375f) * Screen.width) / 800f;
+    private float Radial;
 
     public bool isOnlyYrotation;
 
@@ -151,6 +151,7 @@ public class PrisonerBehaviour : MonoBehaviour
 
     IEnumerator Start()
     {
+        Radial = ((375f) * Screen.width) / 800f;
         // Disables the tutorial collider on the zoom-shoot tutorial level once the player has
         // finished the gameplay tutorial.
         if (Constants.Selected_Level == Sniper3DGameplayTutorialManager.ZoomShootTutorialNum && Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial() && TutorialCollider)
