@@ -128,7 +128,7 @@ public class BossBehaviour : MonoBehaviour {
 			// Holding counter at zero while turning makes the stay time start only once the boss
 			// faces the point's forward direction.
 			counter=0f;
-			transform.rotation=Quaternion.Lerp(transform.rotation, targetRotation, Time.time * 2 );
+			transform.rotation=Quaternion.Lerp(transform.rotation, targetRotation, Time.deltaTime * 2 );
 			yield return null;
 		}
 	}

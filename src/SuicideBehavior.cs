@@ -92,7 +92,8 @@ public class SuicideBehavior : MonoBehaviour {
 			agent.SetDestination(Target.transform.position);
 		}
 		// Start the coroutine that checks if the target has been within sufficient distance to trigger the blast
-		StartCoroutine("BlowUpWhenTargetReached");
+		if (Target)
+			StartCoroutine("BlowUpWhenTargetReached");
 	}
 
 	private void Update()
