@@ -473,6 +473,28 @@ public class SpecialMissionTests : GameTest
 	}
 
 	[Fact]
+	public void CopterFlyingARandomMovementPathCirclesThePlayerAtItsSpeedOnceThePathEnds()
+	{
+		Hud();
+		var player = Obj("Player", Vector3.zero, "Player").AddComponent<PlayerScript>();
+		var copter = Enemy<EnemyCopterScript>("Copter", new Vector3(0, 20, 50));
+		copter.onCopterSpawnSAD(new EnemyDO { moveSpeed = 30 });
+		var path = Obj("Path", Vector3.zero);
+		Obj("A", new Vector3(0, 20, 50), null, path.transform);
+		Obj("B", new Vector3(30, 20, 40), null, path.transform);
+		var move = copter.gameObject.AddComponent<RandomMovement>();
+		move.source = path;
+		move.useSourceAsPath = true;
+		move.time = 1;
+		move.copter = copter;
+		RunFor(1.5f);
+		Vector3 from = copter.transform.position;
+		RunFor(1f);
+		Assert.InRange(Vector3.Angle(from, copter.transform.position), 25f, 35f);   // 30 degrees a second
+		NoErrors();
+	}
+
+	[Fact]
 	public void AttackHelicopterClosesInAndFiresItsGunsAndRockets()
 	{
 		Hud();
