@@ -290,9 +290,9 @@ public class PrisonerBehaviour : MonoBehaviour
                     if (isOnlyYrotation)
                     {
                         transform.eulerAngles =
-                            Vector3.Lerp(transform.eulerAngles,
-                                new Vector3(transform.eulerAngles.x, targetRotation.eulerAngles.y,
-                                    transform.eulerAngles.z), Time.deltaTime * 10f);
+                            new Vector3(transform.eulerAngles.x,
+                                Mathf.LerpAngle(transform.eulerAngles.y, targetRotation.eulerAngles.y, Time.deltaTime * 10f),
+                                transform.eulerAngles.z);
                         transform.localEulerAngles =
                             new Vector3(0, transform.localEulerAngles.y, 0);
                     }
@@ -1182,9 +1182,9 @@ public class PrisonerBehaviour : MonoBehaviour
                     if (isOnlyYrotation)
                     {
                         transform.eulerAngles =
-                            Vector3.Lerp(transform.eulerAngles,
-                                new Vector3(transform.eulerAngles.x, targetRotation.eulerAngles.y,
-                                    transform.eulerAngles.z), Time.deltaTime * 10f);
+                            new Vector3(transform.eulerAngles.x,
+                                Mathf.LerpAngle(transform.eulerAngles.y, targetRotation.eulerAngles.y, Time.deltaTime * 10f),
+                                transform.eulerAngles.z);
                     }
                     else
                     {

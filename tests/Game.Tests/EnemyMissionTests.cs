@@ -245,8 +245,14 @@ public class EnemyMissionTests : GameTest
 		var attacker = Character(handler, "Attacker", new Vector3(0, 0, -30), false, new Vector3(0, 0, -30));
 		attacker.TargetGO.GetComponentInChildren<Point>().stayTime = 100;
 		attacker.enemyTarget = victim.transform;
+		// One that turns on its yaw alone, 20 degrees off the player across north, turns the short
+		// way.
+		var yawOnly = Character(handler, "YawOnly", new Vector3(0, 0, -50), false, new Vector3(0, 0, -50));
+		yawOnly.ShootMode = yawOnly.canShoot = yawOnly.isOnlyYrotation = true;
+		yawOnly.transform.eulerAngles = new Vector3(0, 340, 0);
 		RunFor(1.9f);
 		Assert.InRange(Yaw(shooter, 180), 30f, 85f);
+		Assert.InRange(Yaw(yawOnly, 0), 5f, 19f);
 
 		// The attacker walks at its victim, who turns to face it once.
 		Constants.BeginPressed = true;
