@@ -214,6 +214,10 @@ public class EnemyMissionTests : GameTest
 			dummies[i].OnHit("Dummy");
 			Assert.Equal(3 - i, LMC.g_enemyUnitsRemaining);
 		}
+		int kills = Constants.kill_count_soldier;
+		dummies[0].OnHit("Dummy");     // a second shot at a dummy already down
+		Assert.Equal(1, LMC.g_enemyUnitsRemaining);
+		Assert.Equal(kills, Constants.kill_count_soldier);
 		Assert.False(LMC.gameplayOver);
 		dummies[3].OnHit("Dummy");
 		Assert.Equal(0, LMC.g_enemyUnitsRemaining);
@@ -241,8 +245,14 @@ public class EnemyMissionTests : GameTest
 		var attacker = Character(handler, "Attacker", new Vector3(0, 0, -30), false, new Vector3(0, 0, -30));
 		attacker.TargetGO.GetComponentInChildren<Point>().stayTime = 100;
 		attacker.enemyTarget = victim.transform;
+		// One that turns on its yaw alone, 20 degrees off the player across north, turns the short
+		// way.
+		var yawOnly = Character(handler, "YawOnly", new Vector3(0, 0, -50), false, new Vector3(0, 0, -50));
+		yawOnly.ShootMode = yawOnly.canShoot = yawOnly.isOnlyYrotation = true;
+		yawOnly.transform.eulerAngles = new Vector3(0, 340, 0);
 		RunFor(1.9f);
 		Assert.InRange(Yaw(shooter, 180), 30f, 85f);
+		Assert.InRange(Yaw(yawOnly, 0), 5f, 19f);
 
 		// The attacker walks at its victim, who turns to face it once.
 		Constants.BeginPressed = true;
@@ -414,6 +424,27 @@ public class EnemyMissionTests : GameTest
 		Assert.True(RunUntil(() => player.isPlayerDead(), 5f));
 		Assert.True(over);
 		Assert.True(LMC.gameplayOver);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void OnAnEarlyLevelEnemiesHoldFireForThePlayersFirstShotThenFireAtTheirRate()
+	{
+		WaveMission(LevelData.MissionType.StandAndDeliver, new[] { 2, 0, 0, 0, 0 });
+		Constants.IsFirstBulletFired = false;
+		Assert.True(RunUntil(() => UnityEngine.Object.FindObjectsOfType<EnemySoldierScript>().Length == 2, 5f));
+		EnemySoldierScript[] soldiers = UnityEngine.Object.FindObjectsOfType<EnemySoldierScript>();
+		Assert.True(RunUntil(() => Array.TrueForAll(soldiers, s => Vector3.Distance(s.transform.position, player.transform.position) < 20f), 15f));
+		RunFor(2f);
+		Assert.Equal(100f, HealthManager.HealthValue);   // in range, holding fire
+
+		// One is killed before the first shot; the other then fires once a second.
+		Assert.True(soldiers[0].setDamage(100, player.transform.position));
+		Constants.IsFirstBulletFired = true;
+		RunFor(0.5f);
+		Assert.InRange(HealthManager.HealthValue, 89f, 91f);
+		RunFor(1f);
+		Assert.InRange(HealthManager.HealthValue, 79f, 81f);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 }

@@ -391,7 +391,17 @@ public class SpecialMissionTests : GameTest
 		Random.InitState(1);
 		Constants.BeginPressed = true;
 
-		RunFor(20f);
+		// Facing 20 degrees left of the player, it turns right to face him, not back round.
+		turret.transform.eulerAngles = new Vector3(0, 340, 0);
+		float widest = 0;
+		for (int i = 0; i < 60; i++)
+		{
+			widest = Mathf.Max(widest, Mathf.Abs(Mathf.DeltaAngle(turret.transform.eulerAngles.y, 0)));
+			Frames(1);
+		}
+		Assert.Equal(20f, widest, 1);
+		Assert.True(Mathf.Abs(Mathf.DeltaAngle(turret.transform.eulerAngles.y, 0)) < 1f);
+		RunFor(19f);
 		Assert.True(player.playerCurrentHealth < 100f);                 // some shots landed
 		Assert.Equal(player.transform, laser.CurrentTarget);
 		turret._enemyDriver.setDamage(1000, Vector3.zero);
@@ -459,6 +469,28 @@ public class SpecialMissionTests : GameTest
 		RunFor(0.5f);
 		Assert.False(bike.GetComponent<CarController>().enabled);      // released once the bike tips over
 		Assert.False(bike.enabled);
+		NoErrors();
+	}
+
+	[Fact]
+	public void CopterFlyingARandomMovementPathCirclesThePlayerAtItsSpeedOnceThePathEnds()
+	{
+		Hud();
+		var player = Obj("Player", Vector3.zero, "Player").AddComponent<PlayerScript>();
+		var copter = Enemy<EnemyCopterScript>("Copter", new Vector3(0, 20, 50));
+		copter.onCopterSpawnSAD(new EnemyDO { moveSpeed = 30 });
+		var path = Obj("Path", Vector3.zero);
+		Obj("A", new Vector3(0, 20, 50), null, path.transform);
+		Obj("B", new Vector3(30, 20, 40), null, path.transform);
+		var move = copter.gameObject.AddComponent<RandomMovement>();
+		move.source = path;
+		move.useSourceAsPath = true;
+		move.time = 1;
+		move.copter = copter;
+		RunFor(1.5f);
+		Vector3 from = copter.transform.position;
+		RunFor(1f);
+		Assert.InRange(Vector3.Angle(from, copter.transform.position), 25f, 35f);   // 30 degrees a second
 		NoErrors();
 	}
 
