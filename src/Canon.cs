@@ -37,7 +37,7 @@ public class Canon : MonoBehaviour
 		{
 			// Player cannons take damage from the selected gun's stored attack; others keep the
 			// Inspector value.
-			this.setBulletDmaage();
+			this.setBulletDamage();
 		}
 		if (this.isTriggerOn)
 		{
@@ -129,12 +129,12 @@ public class Canon : MonoBehaviour
 
 	private void followFire()
 	{
-		GameObject gameObject;
+		GameObject target;
 		if (this.isFiredByPlayer)
 		{
 			// With no enemy present, a player homing shot fires nothing.
-			gameObject = GameObject.FindGameObjectWithTag("enemy");
-			if (gameObject == null)
+			target = GameObject.FindGameObjectWithTag("enemy");
+			if (target == null)
 			{
 				return;
 			}
@@ -142,11 +142,11 @@ public class Canon : MonoBehaviour
 		else
 		{
 			// Enemy homing shots need a Player-tagged object to exist.
-			gameObject = GameObject.FindGameObjectWithTag("Player").gameObject;
+			target = GameObject.FindGameObjectWithTag("Player").gameObject;
 		}
 		Bullet bullet = this.getBullet();
 		bullet.shootSpeed = this.bulletSpeed;
-		bullet.startFollowShot(gameObject, this.bulletSpeed, this.followShotTolerance);
+		bullet.startFollowShot(target, this.bulletSpeed, this.followShotTolerance);
 	}
 
 	private Bullet getBullet()
@@ -157,7 +157,7 @@ public class Canon : MonoBehaviour
 		return bullet;
 	}
 
-	private void setBulletDmaage()
+	private void setBulletDamage()
 	{
 		this.mBulletDamage = PreferenceManager.getAirGunAttack(Constants.currentSelectedGunAttack);
 	}
