@@ -11,7 +11,7 @@ public class Crosshair : MonoBehaviour
         {
             GUI.color = new Color(1f, 1f, 1f, 0.8f);
             // Half the texture size is subtracted to centre it on screen at its native pixel size.
-            GUI.DrawTexture(new Rect((float)Screen.width * 0.5f - (float)CrosshairImg.width * 0.5f, (float)Screen.height * 0.5f - (float)CrosshairImg.height * 0.5f, CrosshairImg.width, CrosshairImg.height), CrosshairImg);
+            GUI.DrawTexture(new Rect(Screen.width * 0.5f - CrosshairImg.width * 0.5f, Screen.height * 0.5f - CrosshairImg.height * 0.5f, CrosshairImg.width, CrosshairImg.height), CrosshairImg);
             // This reset stops later GUI drawing from inheriting the translucent tint.
             GUI.color = Color.white;
         }

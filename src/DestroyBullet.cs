@@ -25,7 +25,7 @@ public class DestroyBullet : MonoBehaviour
             // Spins 1000 degrees per second about local Z, then is recycled after lifeTime
             // seconds.
             transform.Rotate(0f, 0f, 1000f * Time.deltaTime);
-            if (Time.time > creationTime + (float)lifeTime)
+            if (Time.time > creationTime + lifeTime)
             {
                 this.Recycle();
             }

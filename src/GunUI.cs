@@ -26,7 +26,7 @@ public class GunUI : MonoBehaviour
         if (skin) skin.label.fontSize = 25;
         if (skin) skin.label.alignment = TextAnchor.UpperLeft;
         // The armour line is drawn only when this object has a Status component, showing its Hp.
-        if ((bool) ((Status) GetComponent(typeof(Status))))
+        if ((Status) GetComponent(typeof(Status)))
 		{
             GUI.Label(new Rect(100, Screen.height - 100, 300, 30), "ARMOR " + ((Status) GetComponent(typeof(Status))).Hp);
         }

@@ -498,7 +498,7 @@ public class MouseLook : MonoBehaviour
     {
         int Rate = getAirgunRate(CurrentGun);
         if (Rate < 90)
-            FIRE_RATE = 1 - (float)((float)Rate * 0.01);
+            FIRE_RATE = 1 - (float)(Rate * 0.01);
         else
             FIRE_RATE = 0.1f;
 		FIRE_RATE = 0.2f;
@@ -771,7 +771,7 @@ public class MouseLook : MonoBehaviour
 								if (!enemy.isVehical) {
 									if (enemy.isRobotEnemy) {
 										if (isSticky) {
-											GameObject stickBullet = (GameObject)Instantiate (_bulletType.StickbulletLight, new Vector3 (hit.point.x, hit.point.y, hit.point.z), Quaternion.identity);
+											GameObject stickBullet = Instantiate (_bulletType.StickbulletLight, new Vector3 (hit.point.x, hit.point.y, hit.point.z), Quaternion.identity);
 											stickBullet.transform.parent = enemy.transform;
 											Destroy (stickBullet, 2f);
 											StartCoroutine (StickyBulletExplosion (new Vector3 (hit.point.x, hit.point.y, hit.point.z), enemy));
@@ -817,7 +817,7 @@ public class MouseLook : MonoBehaviour
 							} else {
 								if (!enemy.isVehical) {
 									if (isSticky) {
-										GameObject stickBullet = (GameObject)Instantiate (_bulletType.StickbulletLight, new Vector3 (hit.point.x, hit.point.y, hit.point.z), Quaternion.identity);
+										GameObject stickBullet = Instantiate (_bulletType.StickbulletLight, new Vector3 (hit.point.x, hit.point.y, hit.point.z), Quaternion.identity);
 										stickBullet.transform.parent = enemy.transform;
 										Destroy (stickBullet, 2f);
 										StartCoroutine (StickyBulletExplosion (new Vector3 (hit.point.x, hit.point.y, hit.point.z), enemy));
@@ -1023,7 +1023,7 @@ public class MouseLook : MonoBehaviour
             _SniperAnimator.SetTrigger("Fire");
             if (isSticky)
             {
-                GameObject stickBullet = (GameObject)Instantiate(_bulletType.StickbulletLight,
+                GameObject stickBullet = Instantiate(_bulletType.StickbulletLight,
                     new Vector3(hit.point.x, hit.point.y, hit.point.z), Quaternion.identity);
                 stickBullet.transform.parent = enemy.transform;
                 Destroy(stickBullet, 2f);

@@ -215,7 +215,7 @@ public class WeaponLauncher : MonoBehaviour
             GetComponent<Animation>().Play("Idle", PlayMode.StopAll);
             GetComponent<Animation>().Play("Shoot", PlayMode.StopAll);
 
-            ((MouseLooking)(Camera.main.gameObject.transform.parent.gameObject.GetComponent(typeof(MouseLooking)) as MouseLooking)).Stun(5f);
+            (Camera.main.gameObject.transform.parent.gameObject.GetComponent(typeof(MouseLooking)) as MouseLooking).Stun(5f);
 
             AmmoIn = 0;
             //Reset the time when we can fire again
@@ -254,7 +254,7 @@ public class WeaponLauncher : MonoBehaviour
                 {
                     // ShellOutPosition must be set whenever Shell is; each shell is removed after
                     // 1 s.
-                    GameObject f = (GameObject)GameObject.Instantiate(Shell, ShellOutPosition.transform.position, Random.rotation);
+                    GameObject f = GameObject.Instantiate(Shell, ShellOutPosition.transform.position, Random.rotation);
                     f.GetComponent<Rigidbody>().AddForce(ShellOutPosition.transform.forward * 100);
                     GameObject.Destroy(f, 1f);
                 }
@@ -262,7 +262,7 @@ public class WeaponLauncher : MonoBehaviour
                 //Instantiate missile
                 if (missile)
                 {
-                    GameObject f = (GameObject)GameObject.Instantiate(missile, spawnpos, ShootDirQuart);
+                    GameObject f = GameObject.Instantiate(missile, spawnpos, ShootDirQuart);
 
                     if (f.GetComponent(typeof(MoverMissile)))
                     {
@@ -301,7 +301,7 @@ public class WeaponLauncher : MonoBehaviour
                 }
 
                 //Scale and roted
-                float a = Random.Range((int)(FlashSize / 2), FlashSize) / 100f;
+                float a = Random.Range(FlashSize / 2, FlashSize) / 100f;
                 Vector3 flashScale = Flash.transform.localScale;
                 flashScale.x = a;
                 flashScale.y = flashScale.x;
