@@ -62,7 +62,7 @@ public class Sniper3DGameplayTutorialManager : MonoBehaviour
 
     bool isFirstTime = true;
 
-    private float i = 0f;
+    private float followTime = 0f;
     public GameObject SlowMOTutorialEnemy;
 
 
@@ -498,12 +498,12 @@ public class Sniper3DGameplayTutorialManager : MonoBehaviour
 
             fpsMain.transform.rotation = Quaternion.Lerp(fpsMain.transform.rotation, targetRotation, Time.deltaTime * 2f);
 
-            // i is a field, so time keeps adding up across calls; the 3 s freeze can happen only
+            // followTime is a field, so it keeps adding up across calls; the 3 s freeze can happen only
             // once for each instance because isFirstTime is also a field.
-            i += Time.deltaTime;
+            followTime += Time.deltaTime;
             if (!is_squad_case)
             {
-            	if ((i >= 3f && isFirstTime && !TutorialZoomPressed) && LMC.g_enemyUnitsRemaining >= 1)//stop movement in the horizontal axis
+            	if ((followTime >= 3f && isFirstTime && !TutorialZoomPressed) && LMC.g_enemyUnitsRemaining >= 1)//stop movement in the horizontal axis
             	{
                 	// timeScale 0 freezes the game until the player presses slow motion; the
                 	// blockers keep other UI input out.
@@ -522,7 +522,7 @@ public class Sniper3DGameplayTutorialManager : MonoBehaviour
     {
         // These locals hide the fields of the same name, so every run gets its own 2 s freeze
         // check.
-        float i = 0f;
+        float followTime = 0f;
         CameraFollowingEnemy = true;
         bool isFirstTime = true;
         MouseLook ml = FindObjectOfType<MouseLook>();
@@ -545,9 +545,9 @@ public class Sniper3DGameplayTutorialManager : MonoBehaviour
 
             fpsMain.transform.rotation = Quaternion.Lerp(fpsMain.transform.rotation, targetRotation, Time.deltaTime * 2f);
 
-            i += Time.deltaTime;
+            followTime += Time.deltaTime;
 
-            if (i >= 2f & isFirstTime && TutorialIsSlowMoPressed == false && LMC.g_enemyUnitsRemaining >= 1)//stop movement in the horizontal axis
+            if (followTime >= 2f & isFirstTime && TutorialIsSlowMoPressed == false && LMC.g_enemyUnitsRemaining >= 1)//stop movement in the horizontal axis
             {
                 Time.timeScale = 0f;
                 isFirstTime = false;
@@ -561,7 +561,7 @@ public class Sniper3DGameplayTutorialManager : MonoBehaviour
 
     void stopMovement()
     {        
-        if (i >= 2f && isFirstTime && TutorialIsSlowMoPressed == false)
+        if (followTime >= 2f && isFirstTime && TutorialIsSlowMoPressed == false)
         {
             Time.timeScale = 0f;
             isFirstTime = false;
