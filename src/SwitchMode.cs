@@ -69,11 +69,11 @@ public class SwitchMode : MonoBehaviour
         Sniper3DEnemyHandler _sn3DEnemyHandler = FindObjectOfType<Sniper3DEnemyHandler>();
         // Only EnemyScripts under the Sniper3DEnemyHandler object are activated. Each one needs a
         // PrisonerBehaviour on the same object.
-        EnemyScript[] temp = _sn3DEnemyHandler.GetComponentsInChildren<EnemyScript>();
+        EnemyScript[] enemies = _sn3DEnemyHandler.GetComponentsInChildren<EnemyScript>();
 
-        foreach(EnemyScript c in temp)
+        foreach(EnemyScript enemy in enemies)
         {
-            c.GetComponent<PrisonerBehaviour>().enabled = true;
+            enemy.GetComponent<PrisonerBehaviour>().enabled = true;
         }
         
     }
