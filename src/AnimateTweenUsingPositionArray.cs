@@ -72,7 +72,7 @@ public class AnimateTweenUsingPositionArray : MonoBehaviour
         if (shouldDisable)
             iTween.MoveTo(this.gameObject, iTween.Hash("position", positionTarget[i], "time", time, "islocal", true, "easetype", easetype, "oncomplete", "disable"));
         else
-            LeanTween.move((RectTransform)this.gameObject.GetComponent<RectTransform>(), positionTarget[i], time).setEaseInOutCirc();
+            LeanTween.move(this.gameObject.GetComponent<RectTransform>(), positionTarget[i], time).setEaseInOutCirc();
     }
 
     void disable()

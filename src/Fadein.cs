@@ -33,7 +33,7 @@ public class Fadein:MonoBehaviour
 	}
 	public virtual void OnGUI ()
 	{
-		if ((bool)bg) {
+		if (bg) {
 			// Each OnGUI call closes 1% of the gap to AlphaTo: fading from 0 to 1 gives 0.01, then
 			// about 0.02. Speed follows the GUI event count, not time.
 			alpha += (AlphaTo - alpha) / 100;
