@@ -409,8 +409,8 @@ public class TutorialScript : MonoBehaviour {
 	/// <summary>
 	/// btn must carry a Collider; otherwise GetComponent returns null and this throws.
 	/// </summary>
-	void enableCollider(GameObject btn,bool flag)
+	void enableCollider(GameObject btn,bool enable)
 	{
-		btn.GetComponent<Collider> ().enabled = flag;
+		btn.GetComponent<Collider> ().enabled = enable;
 	}
 }
