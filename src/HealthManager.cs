@@ -132,13 +132,13 @@ public class HealthManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// E.g. curE 40, maxE 100, 60 s per point gives 2400 s of 6000 s, so health is 0.4.
+    /// E.g. curH 40, maxH 100, 60 s per point gives 2400 s of 6000 s, so health is 0.4.
     /// </summary>
-    void SetHealthLocal(float curE,float maxE, float timeToFillOne)
+    void SetHealthLocal(float curH,float maxH, float timeToFillOne)
     {
-        secondsPlayed = curE * (timeToFillOne);
-        maxHealth = maxE;
-        maxSecToRefillHealth = maxE * timeToFillOne;
+        secondsPlayed = curH * (timeToFillOne);
+        maxHealth = maxH;
+        maxSecToRefillHealth = maxH * timeToFillOne;
         healthValue = secondsPlayed / maxSecToRefillHealth;
         isReady=true;
 
@@ -150,9 +150,9 @@ public class HealthManager : MonoBehaviour {
         
     }
 
-    void SetHealthLocal(float curE)
+    void SetHealthLocal(float curH)
     {
-        secondsPlayed = curE * (maxSecToRefillHealth /maxHealth);
+        secondsPlayed = curH * (maxSecToRefillHealth /maxHealth);
         healthValue = secondsPlayed / maxSecToRefillHealth;
         isReady = true;
 
