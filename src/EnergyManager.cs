@@ -11,7 +11,7 @@ public class EnergyManager : MonoBehaviour {
     private static EnergyManager instance;
 
     private static float energyValue = 0f;
-    private static float fuelValuePreviousSession = 0.0f;
+    private static float energyValuePreviousSession = 0.0f;
     public float maxSecToRefillEnergy = 600;
     public float maxEnergy = 100f;
     public float energyPerLevel = 10;
@@ -112,9 +112,9 @@ public class EnergyManager : MonoBehaviour {
         else
         {
             print("OnApplicationResume");
-            fuelValuePreviousSession = PreferenceManager.getEnergyValue();
+            energyValuePreviousSession = PreferenceManager.getEnergyValue();
 
-            secondsPlayed = (maxSecToRefillEnergy) * fuelValuePreviousSession;
+            secondsPlayed = (maxSecToRefillEnergy) * energyValuePreviousSession;
 
             DateTime oldTime = PreferenceManager.getGameCloseTime();
 
