@@ -381,8 +381,8 @@ public class NewStoreScript : MonoBehaviour {
             {
                 if (FindObjectOfType<GunBuyStoreTutorial>())
                 {
-                    GunBuyStoreTutorial howToRocket = FindObjectOfType<GunBuyStoreTutorial>();
-                    howToRocket.EnforceGunBuy();
+                    GunBuyStoreTutorial gunBuyTutorial = FindObjectOfType<GunBuyStoreTutorial>();
+                    gunBuyTutorial.EnforceGunBuy();
                 }
             }
         }
@@ -447,10 +447,10 @@ public class NewStoreScript : MonoBehaviour {
         // The tutorial step advances even when the gun turns out to be locked below.
         if (!Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun())
         {
-            GunBuyStoreTutorial howToRocket = FindObjectOfType<GunBuyStoreTutorial>();
-            if (howToRocket)
+            GunBuyStoreTutorial gunBuyTutorial = FindObjectOfType<GunBuyStoreTutorial>();
+            if (gunBuyTutorial)
             {
-                howToRocket.EnforceGunBuyConfirmation();
+                gunBuyTutorial.EnforceGunBuyConfirmation();
             }
         }
 
@@ -679,10 +679,10 @@ public class NewStoreScript : MonoBehaviour {
         Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2, ":Success", ":Play");
         if (!Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun())
         {
-            GunBuyStoreTutorial howToRocket = FindObjectOfType<GunBuyStoreTutorial>();
-            if (howToRocket)
+            GunBuyStoreTutorial gunBuyTutorial = FindObjectOfType<GunBuyStoreTutorial>();
+            if (gunBuyTutorial)
             {
-                howToRocket.EnforceGunEquip();
+                gunBuyTutorial.EnforceGunEquip();
             }
         }
     }
