@@ -839,7 +839,7 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
 		LeanTween.scaleY (EnergyBar.gameObject, 0.5f, 0.25f).setOnComplete(()=>{
 			LeanTween.scaleY (EnergyBar.gameObject, 1, 0.25f);
 		});
-		((Animation)EnergyBar.transform.GetChild (0).GetComponent<Animation> ()).Play ();
+		EnergyBar.transform.GetChild (0).GetComponent<Animation> ().Play ();
 	}
 
 	private void MakeEnergyBarDisappear()
@@ -872,7 +872,7 @@ public class MainMenuManager : SingeltonBase<MainMenuManager>
 		BackButton.MoveToPostion(0, false, 1);
 		OptionsMenu.MoveToPostion(0, false, 0.5f);
 		// The environment camera is turned off only once the background has finished moving.
-		BG.MoveToPostion (0, false, 0.25f, (System.Action)delegate() {
+		BG.MoveToPostion (0, false, 0.25f, delegate() {
 			environmentCamera.gameObject.SetActive (false);
 		});
 	}

@@ -113,7 +113,7 @@ public class NewStoreScript : MonoBehaviour {
             ClipSize.text = SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunClipSize.ToString();
         }
 
-        StabilityBar.fillAmount = (float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunStability / (float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunStability;
+        StabilityBar.fillAmount = SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunStability / SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunStability;
         ZoomBar.fillAmount = SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunZoom / SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunZoom;
         DamageBar.fillAmount = (float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunDamage / (float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunDamage;
         ClipSizeBar.fillAmount = (float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunClipSize / (float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunClipSize;

@@ -96,10 +96,10 @@ public class SquadMembersStats : MonoBehaviour {
         // A nonzero value for member 0 is taken to mean stored guns exist.
         if (PreferenceManager.getGunForSquad(0) != 0)
         {
-            SquadMembersGun[(int)SquadMember.SHARPSHOOTER1] = (int)PreferenceManager.getGunForSquad((int)SquadMember.SHARPSHOOTER1);
-            SquadMembersGun[(int)SquadMember.SHARPSHOOTER2] = (int)PreferenceManager.getGunForSquad((int)SquadMember.SHARPSHOOTER2);
-            SquadMembersGun[(int)SquadMember.SHARPSHOOTER3] = (int)PreferenceManager.getGunForSquad((int)SquadMember.SHARPSHOOTER3);
-            SquadMembersGun[(int)SquadMember.SHARPSHOOTER4] = (int)PreferenceManager.getGunForSquad((int)SquadMember.SHARPSHOOTER4);
+            SquadMembersGun[(int)SquadMember.SHARPSHOOTER1] = PreferenceManager.getGunForSquad((int)SquadMember.SHARPSHOOTER1);
+            SquadMembersGun[(int)SquadMember.SHARPSHOOTER2] = PreferenceManager.getGunForSquad((int)SquadMember.SHARPSHOOTER2);
+            SquadMembersGun[(int)SquadMember.SHARPSHOOTER3] = PreferenceManager.getGunForSquad((int)SquadMember.SHARPSHOOTER3);
+            SquadMembersGun[(int)SquadMember.SHARPSHOOTER4] = PreferenceManager.getGunForSquad((int)SquadMember.SHARPSHOOTER4);
         }
 
 
