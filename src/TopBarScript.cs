@@ -163,11 +163,9 @@ public class TopBarScript : MonoBehaviour
 		int currlevel = 1;
 		int maxLevel = 1;
 		_LevelupValue.text = PreferenceManager.getXP_LEVEL(ref currlevel, ref maxLevel).ToString();
-		float p = (float)currlevel;
-		float m = (float)maxLevel;
 		// Float division of the values filled by getXP_LEVEL, e.g. 3 and 10 give 0.3; a zero
 		// maxLevel yields Infinity or NaN, not an exception.
-		_LevelupBar.fillAmount = p / m;
+		_LevelupBar.fillAmount = (float)currlevel / (float)maxLevel;
     }
 	private int GemReward=1;
 	/// <summary>
