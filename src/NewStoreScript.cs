@@ -113,7 +113,7 @@ public class NewStoreScript : MonoBehaviour {
             ClipSize.text = SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunClipSize.ToString();
         }
 
-        StabilityBar.fillAmount = (float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunStability / (float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunStability;
+        StabilityBar.fillAmount = SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunStability / SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunStability;
         ZoomBar.fillAmount = SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunZoom / SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunZoom;
         DamageBar.fillAmount = (float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunDamage / (float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunDamage;
         ClipSizeBar.fillAmount = (float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunClipSize / (float)SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunClipSize;
@@ -381,8 +381,8 @@ public class NewStoreScript : MonoBehaviour {
             {
                 if (FindObjectOfType<GunBuyStoreTutorial>())
                 {
-                    GunBuyStoreTutorial howToRocket = FindObjectOfType<GunBuyStoreTutorial>();
-                    howToRocket.EnforceGunBuy();
+                    GunBuyStoreTutorial gunBuyTutorial = FindObjectOfType<GunBuyStoreTutorial>();
+                    gunBuyTutorial.EnforceGunBuy();
                 }
             }
         }
@@ -447,10 +447,10 @@ public class NewStoreScript : MonoBehaviour {
         // The tutorial step advances even when the gun turns out to be locked below.
         if (!Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun())
         {
-            GunBuyStoreTutorial howToRocket = FindObjectOfType<GunBuyStoreTutorial>();
-            if (howToRocket)
+            GunBuyStoreTutorial gunBuyTutorial = FindObjectOfType<GunBuyStoreTutorial>();
+            if (gunBuyTutorial)
             {
-                howToRocket.EnforceGunBuyConfirmation();
+                gunBuyTutorial.EnforceGunBuyConfirmation();
             }
         }
 
@@ -679,10 +679,10 @@ public class NewStoreScript : MonoBehaviour {
         Constants.AppendIfContainsAndLog(ref Constants.EventFlowString2, ":Success", ":Play");
         if (!Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun())
         {
-            GunBuyStoreTutorial howToRocket = FindObjectOfType<GunBuyStoreTutorial>();
-            if (howToRocket)
+            GunBuyStoreTutorial gunBuyTutorial = FindObjectOfType<GunBuyStoreTutorial>();
+            if (gunBuyTutorial)
             {
-                howToRocket.EnforceGunEquip();
+                gunBuyTutorial.EnforceGunEquip();
             }
         }
     }
