@@ -89,7 +89,7 @@ public class LevelWinFail : MonoBehaviour
 		// server call only advance while the time scale is non-zero.
 		Time.timeScale = 1f;
 		_EpisodeInfo = FindObjectOfType<Sniper3dEpisodeInfo>();
-		if ((bool)FindObjectOfType<Sniper3DGameplayTutorialManager>())
+		if (FindObjectOfType<Sniper3DGameplayTutorialManager>())
 		{
 			FindObjectOfType<Sniper3DGameplayTutorialManager>().gameObject.SetActive(false);
 		}
@@ -314,7 +314,7 @@ public class LevelWinFail : MonoBehaviour
 		timeBonusValue = Mathf.Clamp(Mathf.Round(1000f / missionCompleteTime), 10f, 100f);
 		// For example, 8 enemies and 20 bullets give round(8/20*10) = 4. With zero bullets the
 		// float division gives infinity, which the win branch resets to 0 before display.
-		AccuracyValue = Mathf.Round((float)enemyhandler.totalEnemies / bulletsFired * 10f);
+		AccuracyValue = Mathf.Round(enemyhandler.totalEnemies / bulletsFired * 10f);
 		int killPoints = 0;
 		if (SceneManager.GetActiveScene().name.Contains(TrainingLevel))
 		{
@@ -360,22 +360,20 @@ public class LevelWinFail : MonoBehaviour
 		Debug.Log("KillPoints : " + killPoints);
 		if (Constants.isGameOver)
 		{
-			Transform[] winContextComponents = WinContextComponents;
-			foreach (Transform transform2 in winContextComponents)
+			foreach (Transform winComponent in WinContextComponents)
 			{
-				transform2.gameObject.SetActive(value: false);
+				winComponent.gameObject.SetActive(value: false);
 			}
-			Transform[] failContextComponents = FailContextComponents;
-			foreach (Transform transform3 in failContextComponents)
+			foreach (Transform failComponent in FailContextComponents)
 			{
-				transform3.gameObject.SetActive(value: true);
+				failComponent.gameObject.SetActive(value: true);
 			}
 			Constants.shoulShowSuggestionScreen = true;
 			LoseTitle.SetActive(value: true);
 			WinTitle.SetActive(value: false);
 			reward = levelCash;
 			// XP on a loss is 0.5% of the level cash; for example, 2000 cash gives 10.
-			Constants.Level_XP = (int)((float)reward * 0.005f);
+			Constants.Level_XP = (int)(reward * 0.005f);
 		}
 		else
 		{
@@ -390,15 +388,13 @@ public class LevelWinFail : MonoBehaviour
 			{
 				MenuButton.SetActive(value: true);
 			}
-			Transform[] winContextComponents2 = WinContextComponents;
-			foreach (Transform transform4 in winContextComponents2)
+			foreach (Transform winComponent in WinContextComponents)
 			{
-				transform4.gameObject.SetActive(value: true);
+				winComponent.gameObject.SetActive(value: true);
 			}
-			Transform[] failContextComponents2 = FailContextComponents;
-			foreach (Transform transform5 in failContextComponents2)
+			foreach (Transform failComponent in FailContextComponents)
 			{
-				transform5.gameObject.SetActive(value: false);
+				failComponent.gameObject.SetActive(value: false);
 			}
 			Constants.shoulShowSuggestionScreen = false;
 			if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Missions || SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Endless || SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Boss)
