@@ -354,7 +354,6 @@ public class HudScript : MonoBehaviour
 
             Constants.isZoomed = false;
             GameManager.Instance.HideGun();
-			int remaining=LMC.g_enemyUnitsRemaining;
 
             zoomActionCompleted = true;
 

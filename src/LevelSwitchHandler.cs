@@ -16,8 +16,6 @@ public class LevelSwitchHandler : MonoBehaviour {
 	/// disabled handler gets no calls.
 	/// </summary>
 	void OnEnable(){
-		bool isTest = (LMC.isTestMode);
-
 		EnemySpawnManager.OnLevelCompleted += OnLevelComplete;
 		LevelCompleteFailScript.OnContinuePressed += onContinuePressed;
 	}
