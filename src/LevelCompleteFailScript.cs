@@ -84,7 +84,7 @@ public class LevelCompleteFailScript : MonoBehaviour
     /// </summary>
     Constants.Medals calculateMedals(float levelTime)
     {
-        float timeForHighestMedal = (float)Constants.totalEnemies * Constants.TIME_PER_KILL;
+        float timeForHighestMedal = Constants.totalEnemies * Constants.TIME_PER_KILL;
         float highBreakpoint = Mathf.Ceil(timeForHighestMedal * .5f);
         float medBreakpoint = Mathf.Ceil(timeForHighestMedal * .8f);
         if (levelTime <= highBreakpoint)
