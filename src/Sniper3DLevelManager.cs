@@ -90,9 +90,8 @@ public class Sniper3DLevelManager : MonoBehaviour
 				// would still return them.
 				foreach (Sniper3DLevelWindow win in windows)
 				{
-					var go = win as Component;
-					go.transform.parent = null;
-					GameObject.Destroy(go.gameObject);
+					win.transform.parent = null;
+					GameObject.Destroy(win.gameObject);
 				}
 
 			}
