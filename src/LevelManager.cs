@@ -265,11 +265,11 @@ public class LevelManager {
 	public int calculateStageCompletionCash(){
 		// A random factor, between 0.5 and 0.7 if the bounds are inclusive, scales the kill-based
 		// reward.
-		float mRandom = (Methods.getRandomNumber(500,700))/1000.0f;
+		float randomFactor = (Methods.getRandomNumber(500,700))/1000.0f;
 		float kill_count =  Constants.kill_count_copter * getEnemyHealth(ENEMY_T3) +
 							Constants.kill_count_tank * getEnemyHealth(ENEMY_T2) +
 							Constants.kill_count_soldier * getEnemyHealth(ENEMY_T1) ;
-		int cash = (int)(mRandom * kill_count);
+		int cash = (int)(randomFactor * kill_count);
 		if (getBossStatus ()) 
 			cash = cash + (int)getEnemyHealth(ENEMY_BOSS);
 		return cash;
