@@ -42,39 +42,39 @@ public class Sniper3DLevelWindow : MonoBehaviour
 	/// LevelID holds the global level (local index + LevelToUnlockEpisode). Each text field is
 	/// optional and is filled only when assigned.
 	/// </summary>
-	public void SetWindow(Sniper3DLevelInfo levelInfo, int _LevelID)
+	public void SetWindow(Sniper3DLevelInfo levelInfo, int localIndex)
 	{
-		LevelID = _LevelID+levelInfo.LevelToUnlockEpisode;
+		LevelID = localIndex+levelInfo.LevelToUnlockEpisode;
 		if(CashReward)
 		{
-			CashReward.text = levelInfo._LevelData[_LevelID].CashCost.ToString();
+			CashReward.text = levelInfo._LevelData[localIndex].CashCost.ToString();
 		}
 
 		if(EnergyRequired)
 		{
-			EnergyRequired.text = levelInfo._LevelData[_LevelID].EnergyCost.ToString();
+			EnergyRequired.text = levelInfo._LevelData[localIndex].EnergyCost.ToString();
 		}
 
 		if(LevelMessage)
 		{
-			LevelMessage.text = levelInfo._LevelData[_LevelID].Message1;
+			LevelMessage.text = levelInfo._LevelData[localIndex].Message1;
 		}
 
 		if(LevelTitle)
 		{
-			LevelTitle.text = levelInfo._LevelData[_LevelID].Title;
+			LevelTitle.text = levelInfo._LevelData[localIndex].Title;
 		}
 
 
 		// There are three states. Locked levels are not clickable, unlocked levels are clickable,
 		// and the selected level also gets UI focus through Select.
-		if (levelInfo._LevelData[_LevelID].IsLocked)
+		if (levelInfo._LevelData[localIndex].IsLocked)
 			{
 				_LevelButton.interactable = false;
 			IsActive = false;
 			IsSelected = false;
 		}
-		else if (!levelInfo._LevelData[_LevelID].IsSelected) 
+		else if (!levelInfo._LevelData[localIndex].IsSelected) 
 		{
 				_LevelButton.interactable = true;
 			IsActive = true;
