@@ -181,16 +181,16 @@ public class LevelManager {
 				// A draw that lands exactly on a boundary, or past the squad slice, matches no
 				// branch and returns 0 without using anything up.
 				if (randomNo < mEnemyRangeT1) {
-					id = 1;
+					id = ENEMY_T1;
 					mEnemyUnitsT1 = mEnemyUnitsT1 - 1;
 				} else if (randomNo > mEnemyRangeT1 && randomNo < mEnemyRangeT2) {
-					id = 2;
+					id = ENEMY_T2;
 					mEnemyUnitsT2 = mEnemyUnitsT2 - 1;
 				} else if (randomNo > mEnemyRangeT2 && randomNo < mEnemyRangeT3) {
-					id = 3;
+					id = ENEMY_T3;
 					mEnemyUnitsT3 = mEnemyUnitsT3 - 1; 
 				} else if (randomNo > mEnemyRangeT3 && randomNo < mEnemyRangeT4) {
-					id = 4; 
+					id = ENEMY_T4; 
 					mEnemyUnitsT4 = mEnemyUnitsT4 - 1;
 				} else {
 					if (randomNo > mEnemyRangeT4 && randomNo < mEnemySquadRange) {
@@ -202,22 +202,22 @@ public class LevelManager {
 				// On level 1 the order is fixed: soldiers down to 5, then all squads, then the
 				// other types, then the last soldiers.
 				if (mEnemyUnitsT1 > 5) {
-					id = 1;
+					id = ENEMY_T1;
 					mEnemyUnitsT1 -- ;
 				} else if (mTotalSquads > 0) {
 					id = -1;
 					mTotalSquads -- ;
 				} else if (mEnemyUnitsT2 > 0) {
-					id = 2;
+					id = ENEMY_T2;
 					mEnemyUnitsT2 -- ;
 				} else if (mEnemyUnitsT3 > 0) {
-					id = 3;
+					id = ENEMY_T3;
 					mEnemyUnitsT3 --;
 				} else if (mEnemyUnitsT4 > 0) {
-					id = 4;
+					id = ENEMY_T4;
 					mEnemyUnitsT4 --;
 				} else {
-					id = 1;
+					id = ENEMY_T1;
 					mEnemyUnitsT1 --;
 				}
 			}
