@@ -29,31 +29,29 @@ public class CameraWaterFog : MonoBehaviour
 			this.waterObjects = GameObject.FindGameObjectsWithTag("Water");
 		}
 		// The previous state is kept so that leaving the water also triggers a settings update.
-		bool flag = this.underwater;
+		bool wasUnderwater = this.underwater;
 		this.underwater = false;
 		Ray ray = default(Ray);
 		RaycastHit hit = default(RaycastHit);
-		int num = 0;
-		GameObject[] array = this.waterObjects;
-		int i = array.Length;
+		int index = 0;
 		for (;;)
 		{
-			if (num < i)
+			if (index < this.waterObjects.Length)
 			{
 				// Cheap x/z bounds checks come first; the upward ray runs only inside a water
 				// footprint.
-				if (base.transform.position.x < array[num].GetComponent<Collider>().bounds.max.x)
+				if (base.transform.position.x < this.waterObjects[index].GetComponent<Collider>().bounds.max.x)
 				{
-					if (base.transform.position.x > array[num].GetComponent<Collider>().bounds.min.x)
+					if (base.transform.position.x > this.waterObjects[index].GetComponent<Collider>().bounds.min.x)
 					{
-						if (base.transform.position.z < array[num].GetComponent<Collider>().bounds.max.z)
+						if (base.transform.position.z < this.waterObjects[index].GetComponent<Collider>().bounds.max.z)
 						{
-							if (base.transform.position.z > array[num].GetComponent<Collider>().bounds.min.z)
+							if (base.transform.position.z > this.waterObjects[index].GetComponent<Collider>().bounds.min.z)
 							{
 								ray = new Ray(base.transform.position, Vector3.up);
 								// Underwater means the water collider lies directly above the
 								// camera.
-								if (array[num].GetComponent<Collider>().Raycast(ray, out hit, Mathf.Infinity))
+								if (this.waterObjects[index].GetComponent<Collider>().Raycast(ray, out hit, Mathf.Infinity))
 								{
 									this.underwater = true;
 									// This is set on every underwater frame, so underwater
@@ -64,12 +62,12 @@ public class CameraWaterFog : MonoBehaviour
 						}
 					}
 				}
-				num++;
+				index++;
 				continue;
 			}
 			break;
 		}
-		if (flag)
+		if (wasUnderwater)
 		{
 			if (!this.underwater)
 			{
