@@ -24,16 +24,13 @@ public class CreateFloor : MonoBehaviour
         Vector2 tileSize = new Vector2(meshFilter.mesh.bounds.extents.x * 2f, meshFilter.mesh.bounds.extents.z * 2f);
         // Each water cell must lie within 0..duplicates-1, or the marking loop throws
         // IndexOutOfRangeException. Fractional coordinates are truncated toward zero.
-        hasWater = (bool[,])Array.CreateInstance(typeof(bool), new int[] { (int)duplicates.x, (int)duplicates.y });
-        int i = 0;
-        Vector2[] cells = water;
-        for (int length = cells.Length; i < length; i++)
+        hasWater = new bool[(int)duplicates.x, (int)duplicates.y];
+        for (int i = 0; i < water.Length; i++)
         {
-            hasWater[(int)cells[i].x, (int)cells[i].y] = true;
+            hasWater[(int)water[i].x, (int)water[i].y] = true;
         }
 
-        int z;
-        for (z = 0; z < duplicates.y; z++)
+        for (int z = 0; z < duplicates.y; z++)
         {
             for (int x = 0; x < duplicates.x; x++)
             {
@@ -54,7 +51,7 @@ public class CreateFloor : MonoBehaviour
                     tile.transform.position = position;
                     // A wall is built only toward a dry neighbour inside the grid. The grid's
                     // outer edges never get walls.
-                    if ((float)z < duplicates.y - 1f && !hasWater[x, z + 1])
+                    if (z < duplicates.y - 1f && !hasWater[x, z + 1])
                     {
                         GameObject frontWall = Instantiate(tile, tile.transform.position, tile.transform.rotation);
                         frontWall.transform.Rotate(-90f, 0f, 0f);
@@ -69,7 +66,7 @@ public class CreateFloor : MonoBehaviour
                     {
                         GameObject backWall = Instantiate(tile, tile.transform.position, tile.transform.rotation);
                         backWall.transform.Rotate(90f, 0f, 0f);
-                        backWall.transform.position = backWall.transform.position + new Vector3(0f, tileSize.x * 0.5f, (0f - tileSize.x) * 0.5f);
+                        backWall.transform.position = backWall.transform.position + new Vector3(0f, tileSize.x * 0.5f, -tileSize.x * 0.5f);
                         DisplaceVertices(backWall);
                         backWall.transform.parent = transform.parent;
                     }
@@ -78,12 +75,12 @@ public class CreateFloor : MonoBehaviour
                     {
                         GameObject leftWall = Instantiate(tile, tile.transform.position, tile.transform.rotation);
                         leftWall.transform.Rotate(90f, 90f, 0f);
-                        leftWall.transform.position = leftWall.transform.position + new Vector3((0f - tileSize.x) * 0.5f, tileSize.x * 0.5f, 0f);
+                        leftWall.transform.position = leftWall.transform.position + new Vector3(-tileSize.x * 0.5f, tileSize.x * 0.5f, 0f);
                         DisplaceVertices(leftWall);
                         leftWall.transform.parent = transform.parent;
                     }
 
-                    if ((float)x < duplicates.x - 1f && !hasWater[x + 1, z])
+                    if (x < duplicates.x - 1f && !hasWater[x + 1, z])
                     {
                         GameObject rightWall = Instantiate(tile, tile.transform.position, tile.transform.rotation);
                         rightWall.transform.Rotate(90f, -90f, 0f);
@@ -112,18 +109,16 @@ public class CreateFloor : MonoBehaviour
         Vector3[] vertices = meshFilter.mesh.vertices;
         Matrix4x4 localToWorldMatrix = plane.transform.localToWorldMatrix;
         Matrix4x4 worldToLocalMatrix = plane.transform.worldToLocalMatrix;
-        int i = 0;
-        Vector3[] points = vertices;
-        for (int length = points.Length; i < length; i++)
+        for (int i = 0; i < vertices.Length; i++)
         {
-            Vector3 point = localToWorldMatrix.MultiplyPoint3x4(points[i]);
+            Vector3 point = localToWorldMatrix.MultiplyPoint3x4(vertices[i]);
             point.y += Mathf.Cos(point.x * 0.04f) * 0.2f;
             point.y += Mathf.Cos(point.x * 0.02f) * 0.2f;
             point.y += Mathf.Cos(point.z * 0.02f) * 0.3f;
             point.y += Mathf.Cos(point.z * 0.03f) * 0.3f;
             // At world origin the terms give 0.2+0.2+0.3+0.3-0.5 = 0.5.
             point.y -= Mathf.Cos(point.z * 0.001f) * 0.5f;
-            points[i] = worldToLocalMatrix.MultiplyPoint3x4(point);
+            vertices[i] = worldToLocalMatrix.MultiplyPoint3x4(point);
         }
 
         meshFilter.mesh.vertices = vertices;
