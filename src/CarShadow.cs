@@ -7,8 +7,8 @@ public class CarShadow : MonoBehaviour {
     private Vector3 initialPosition;
     private bool is_initialized = false;
 
-    private float xx;
-    private float zz;
+    private float shadowX;
+    private float shadowZ;
 
 
     void Start() {
@@ -23,11 +23,11 @@ public class CarShadow : MonoBehaviour {
         if(is_initialized) {
             // Yaw of the car minus yaw of the light, turned from degrees to radians. With length
             // 5, a 0° difference puts the shadow 5 units toward +z; 90° puts it 5 units toward -x.
-            xx = initialPosition.x - _shadowLenght * Mathf.Sin((transform.eulerAngles.y - FollowShadowRotation.transform.eulerAngles.y) / 180 * 3.1415927f);
-            zz = initialPosition.z + _shadowLenght * Mathf.Cos((transform.eulerAngles.y - FollowShadowRotation.transform.eulerAngles.y) / 180 * 3.1415927f);
+            shadowX = initialPosition.x - _shadowLenght * Mathf.Sin((transform.eulerAngles.y - FollowShadowRotation.transform.eulerAngles.y) / 180 * Mathf.PI);
+            shadowZ = initialPosition.z + _shadowLenght * Mathf.Cos((transform.eulerAngles.y - FollowShadowRotation.transform.eulerAngles.y) / 180 * Mathf.PI);
 
 
-            transform.localPosition = new Vector3(xx, transform.localPosition.y, zz);
+            transform.localPosition = new Vector3(shadowX, transform.localPosition.y, shadowZ);
         }
     }
 }
