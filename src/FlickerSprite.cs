@@ -6,7 +6,7 @@ public class FlickerSprite : MonoBehaviour
 {
 
     public GameObject FlickerObject;
-    int temp;
+    int extraFlashes;
 
     void Start()
     {
@@ -27,8 +27,8 @@ public class FlickerSprite : MonoBehaviour
             FlickerObject.SetActive(true);
             yield return new WaitForSeconds(.05f);
             FlickerObject.SetActive(false);
-            temp = Random.Range(1, 4);
-            for (int i = 0; i < temp; i++)
+            extraFlashes = Random.Range(1, 4);
+            for (int i = 0; i < extraFlashes; i++)
             {
                 FlickerObject.SetActive(true);
                 yield return new WaitForSeconds(.05f);
