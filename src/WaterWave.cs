@@ -26,16 +26,16 @@ public class WaterWave : MonoBehaviour
         // deformed shape.
         if ((Vector3.Distance(transform.position, relativeCamera.position) < distance))
         {
-            Matrix4x4 localTransform = transform.localToWorldMatrix;
-            Matrix4x4 worldTransform = transform.worldToLocalMatrix;
+            Matrix4x4 localToWorld = transform.localToWorldMatrix;
+            Matrix4x4 worldToLocal = transform.worldToLocalMatrix;
             Vector3[] updatedVertices = (defaultVertices.Clone() as Vector3[]);
             for (int i = 0; i < updatedVertices.Length; i++)
             {
-                // localTransform is local-to-world, so the height is computed from world x and z
+                // The vertex is taken to world space, so the height is computed from world x and z
                 // and neighbouring tiles line up, then mapped back to local space.
-                Vector3 v = localTransform.MultiplyPoint3x4(updatedVertices[i]);
+                Vector3 v = localToWorld.MultiplyPoint3x4(updatedVertices[i]);
                 v += new Vector3(0, (((Mathf.Cos(v.x * 0.3f + Time.time * 3) * 0.03f) - (Mathf.Cos(v.z * 1.5f + Time.time * 3) * 0.01f)) + (Mathf.Cos(v.x * 0.5f + Time.time * 5) * 0.01f)) - (Mathf.Cos(v.z * 0.6f + Time.time * 5) * 0.01f), 0);
-                updatedVertices[i] = worldTransform.MultiplyPoint3x4(v);
+                updatedVertices[i] = worldToLocal.MultiplyPoint3x4(v);
             }
             mesh.vertices = updatedVertices;
             mesh.RecalculateNormals();
