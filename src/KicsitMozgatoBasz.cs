@@ -19,18 +19,16 @@ public class KicsitMozgatoBasz : MonoBehaviour {
 		transform.Translate (0.01f * Time.deltaTime, 0, 0.01f * Time.deltaTime);
 		if (transform.position.x > curX + 0.01f)
 		{
-			float vart = curX;
 			Vector3 temp;
 			temp = transform.position;
-			temp.x = vart;
+			temp.x = curX;
 			transform.position = temp;
 		}
 		if (transform.position.z > curZ + 0.007f)
 		{
-			float vart = curZ;
 			Vector3 temp;
 			temp = transform.position;
-			temp.z = vart;
+			temp.z = curZ;
 			transform.position = temp;
 		}
 	}
