@@ -12,12 +12,11 @@ public class DemoReactivator : MonoBehaviour
 
     private void Reactivate()
     {
-        Transform[] componentsInChildren = GetComponentsInChildren<Transform>();
-        foreach (Transform component in componentsInChildren)
+        foreach (Transform child in GetComponentsInChildren<Transform>())
         {
             // Toggling each object off and on fires OnDisable/OnEnable, restarting its components.
-            component.gameObject.SetActive(false);
-            component.gameObject.SetActive(true);
+            child.gameObject.SetActive(false);
+            child.gameObject.SetActive(true);
         }
     }
 }
