@@ -16,7 +16,7 @@ public class LeaderBoardManager : SingeltonBase<LeaderBoardManager>
 
     private List<UserData> users = new List<UserData>();
     private UserData player = new UserData();
-    private string[] U_names;
+    private string[] userIds;
     private bool isPlayerLoaded = false;
 
     void Start()
@@ -60,17 +60,17 @@ public class LeaderBoardManager : SingeltonBase<LeaderBoardManager>
         Debug.Log("LB Call to leaderboard");
     }
 
-    private void getUserNames()
+    private void getUserIds()
     {
         Debug.Log("LB getuserNamesFuntion");      
         // One slot per user plus one; the player's id always takes the last slot, e.g. 5 users
         // give 6 ids with the player at index 5.
-        this.U_names = new string[users.Count + 1];
-        for (int i = 0; i < U_names.Length - 1; i++)
+        this.userIds = new string[users.Count + 1];
+        for (int i = 0; i < userIds.Length - 1; i++)
         {
-            this.U_names[i] = users[i].id;
+            this.userIds[i] = users[i].id;
         }
-        U_names[U_names.Length - 1] = player.id;
+        userIds[userIds.Length - 1] = player.id;
     }
 
     public void TopScores()
@@ -83,10 +83,9 @@ public class LeaderBoardManager : SingeltonBase<LeaderBoardManager>
         yield return new WaitForSeconds(1);        
         users.Clear();
         
-            List<string> U_names = new List<string>();
-            bool playerisavtive = Social.localUser.authenticated;
+            bool signedIn = Social.localUser.authenticated;
         // Signed out, the board stays unready and the view keeps waiting.
-        if (playerisavtive)
+        if (signedIn)
         {
             Social.LoadScores(leaderboard, (IScore[] scores) =>
             {
@@ -102,8 +101,8 @@ public class LeaderBoardManager : SingeltonBase<LeaderBoardManager>
                         player.rank = i + 1;
                     }
                 }
-                getUserNames();
-                Social.LoadUsers(this.U_names, (IUserProfile[] profiles) =>
+                getUserIds();
+                Social.LoadUsers(this.userIds, (IUserProfile[] profiles) =>
                 {
                     foreach (IUserProfile profile in profiles)
                     {
