@@ -101,7 +101,7 @@ public class LeaderboardViewHandler : MonoBehaviour
             remaningSecs = 0;
         // Zero days or hours are left out and minutes always show, e.g. 90061 s gives "1 DAYS, 1
         // HOURS, 1 MINUTES REMAINING.".
-        TimeSpan ts = TimeSpan.FromSeconds((double)remaningSecs);
+        TimeSpan ts = TimeSpan.FromSeconds(remaningSecs);
         string val = string.Empty;
         if (ts.Days > 0)
         {
@@ -146,30 +146,30 @@ public class LeaderboardViewHandler : MonoBehaviour
             if (i == pos)
             {
                 sumBig += (small - big);
-                Transform trans = positionBars[i].Find("Self");
-                trans.gameObject.SetActive(true);
-                trans.Find("KillVal").GetComponent<TextMesh>().text = userPoints.ToString("N0");
+                Transform selfBar = positionBars[i].Find("Self");
+                selfBar.gameObject.SetActive(true);
+                selfBar.Find("KillVal").GetComponent<TextMesh>().text = userPoints.ToString("N0");
             }
             else
             {
-                Transform trans2 = positionBars[i].Find("Other");
-                trans2.gameObject.SetActive(true);
-                trans2.Find("KillVal").GetComponent<TextMesh>().text = killValues[i - 1].ToString("N0");
+                Transform otherBar = positionBars[i].Find("Other");
+                otherBar.gameObject.SetActive(true);
+                otherBar.Find("KillVal").GetComponent<TextMesh>().text = killValues[i - 1].ToString("N0");
             }
             positionBars[i].Translate(0, -sumBig, 0);
             sumBig += big;
         }
         if (i == pos)
         {
-            Transform trans = positionBars[i].Find("Self");
-            trans.gameObject.SetActive(true);
-            trans.Find("KillVal").GetComponent<TextMesh>().text = userPoints.ToString("N0");
+            Transform selfBar = positionBars[i].Find("Self");
+            selfBar.gameObject.SetActive(true);
+            selfBar.Find("KillVal").GetComponent<TextMesh>().text = userPoints.ToString("N0");
         }
         else
         {
-            Transform trans2 = positionBars[i].Find("Other");
-            trans2.gameObject.SetActive(true);
-            trans2.Find("KillVal").GetComponent<TextMesh>().text = killValues[i - 1].ToString("N0");
+            Transform otherBar = positionBars[i].Find("Other");
+            otherBar.gameObject.SetActive(true);
+            otherBar.Find("KillVal").GetComponent<TextMesh>().text = killValues[i - 1].ToString("N0");
         }
 
     }
