@@ -11,9 +11,9 @@
 		{
 			request reqObject = new request();
 			
-			reqObject.call_params.Add(RequestParamKeys.BuildTypeAlias, 2);
-			reqObject.call_params.Add(RequestParamKeys.AppTypeAlias, 2600);
-			reqObject.call_params.Add(RequestParamKeys.PageNameAlias, "gw3d_login.aspx");
+			reqObject.call_params.Add(RequestParamKeys.BuildTypeAlias, ServerConstants.BuildType);
+			reqObject.call_params.Add(RequestParamKeys.AppTypeAlias, ServerConstants.AppType);
+			reqObject.call_params.Add(RequestParamKeys.PageNameAlias, ServerConstants.PageName_Login);
 			
 			return reqObject;
 		}
@@ -25,9 +25,9 @@
 		{
 			request reqObject = new request();
 
-			reqObject.call_params.Add(RequestParamKeys.BuildTypeAlias, 2);
-			reqObject.call_params.Add(RequestParamKeys.AppTypeAlias, 2600);
-			reqObject.call_params.Add(RequestParamKeys.PageNameAlias, "gw3d_register.aspx");
+			reqObject.call_params.Add(RequestParamKeys.BuildTypeAlias, ServerConstants.BuildType);
+			reqObject.call_params.Add(RequestParamKeys.AppTypeAlias, ServerConstants.AppType);
+			reqObject.call_params.Add(RequestParamKeys.PageNameAlias, ServerConstants.PageName_Register);
 			reqObject.call_params.Add(RequestParamKeys.EmailAlias, email);
 			reqObject.call_params.Add(RequestParamKeys.GangNameAlias, gangName);
 			
@@ -44,9 +44,9 @@
 			
 			request reqObject = new request();
 
-			reqObject.call_params.Add(RequestParamKeys.BuildTypeAlias, 2);
-			reqObject.call_params.Add(RequestParamKeys.AppTypeAlias, 2600);
-			reqObject.call_params.Add(RequestParamKeys.PageNameAlias, "gw3d_getweaponsList.aspx");
+			reqObject.call_params.Add(RequestParamKeys.BuildTypeAlias, ServerConstants.BuildType);
+			reqObject.call_params.Add(RequestParamKeys.AppTypeAlias, ServerConstants.AppType);
+			reqObject.call_params.Add(RequestParamKeys.PageNameAlias, ServerConstants.PageName_GetWeapons);
 			reqObject.call_params.Add(RequestParamKeys.GangIDAlias, Constants.CachedServerData_GangBO.GangId);
 			
 			return reqObject;
@@ -61,9 +61,9 @@
 			request reqObject = new request();
 
 			
-			reqObject.call_params.Add(RequestParamKeys.BuildTypeAlias, 2);
-			reqObject.call_params.Add(RequestParamKeys.AppTypeAlias, 2600);
-			reqObject.call_params.Add(RequestParamKeys.PageNameAlias, "gw3d_store.aspx");
+			reqObject.call_params.Add(RequestParamKeys.BuildTypeAlias, ServerConstants.BuildType);
+			reqObject.call_params.Add(RequestParamKeys.AppTypeAlias, ServerConstants.AppType);
+			reqObject.call_params.Add(RequestParamKeys.PageNameAlias, ServerConstants.PageName_Store);
 			reqObject.call_params.Add(RequestParamKeys.GangIDAlias, Constants.CachedServerData_GangBO.GangId);
 			reqObject.call_params.Add(RequestParamKeys.ItemIDAlias, itemID);
 			reqObject.call_params.Add(RequestParamKeys.IsDiscountedAlias, discounted);
@@ -82,9 +82,9 @@
 			request reqObject = new request();
 			
 			
-			reqObject.call_params.Add(RequestParamKeys.BuildTypeAlias, 2);
-			reqObject.call_params.Add(RequestParamKeys.AppTypeAlias, 2600);
-			reqObject.call_params.Add(RequestParamKeys.PageNameAlias, "gw3d_AvailstatsRefill.aspx");
+			reqObject.call_params.Add(RequestParamKeys.BuildTypeAlias, ServerConstants.BuildType);
+			reqObject.call_params.Add(RequestParamKeys.AppTypeAlias, ServerConstants.AppType);
+			reqObject.call_params.Add(RequestParamKeys.PageNameAlias, ServerConstants.PageName_Refill);
 			reqObject.call_params.Add(RequestParamKeys.GangIDAlias, Constants.CachedServerData_GangBO.GangId);
 			reqObject.call_params.Add(RequestParamKeys.RefillTpyeAlias, refillTpye);
 			
@@ -100,11 +100,11 @@
 			request reqObject = new request();
 			
 			
-			reqObject.call_params.Add(RequestParamKeys.BuildTypeAlias, 2);
-			reqObject.call_params.Add(RequestParamKeys.AppTypeAlias, 2600);
-			reqObject.call_params.Add(RequestParamKeys.PageNameAlias, "gw3d_sync.aspx");
+			reqObject.call_params.Add(RequestParamKeys.BuildTypeAlias, ServerConstants.BuildType);
+			reqObject.call_params.Add(RequestParamKeys.AppTypeAlias, ServerConstants.AppType);
+			reqObject.call_params.Add(RequestParamKeys.PageNameAlias, ServerConstants.PageName_Sync);
 			reqObject.call_params.Add(RequestParamKeys.GangIDAlias, Constants.CachedServerData_GangBO.GangId);
-			reqObject.call_params.Add(RequestParamKeys.SyncMissionStartStatusAlias, 0);
+			reqObject.call_params.Add(RequestParamKeys.SyncMissionStartStatusAlias, ServerConstants.SyncMissionStartStatus_SyncOnly);
 			reqObject.call_params.Add(RequestParamKeys.SyncEnergyAlias, energy);
 			reqObject.call_params.Add(RequestParamKeys.SyncHealthAlias, health);
 			reqObject.call_params.Add(RequestParamKeys.SyncStaminaAlias, stamina);
@@ -117,11 +117,11 @@
 			request reqObject = new request();
 			
 			
-			reqObject.call_params.Add(RequestParamKeys.BuildTypeAlias, 2);
-			reqObject.call_params.Add(RequestParamKeys.AppTypeAlias, 2600);
-			reqObject.call_params.Add(RequestParamKeys.PageNameAlias, "gw3d_sync.aspx");
+			reqObject.call_params.Add(RequestParamKeys.BuildTypeAlias, ServerConstants.BuildType);
+			reqObject.call_params.Add(RequestParamKeys.AppTypeAlias, ServerConstants.AppType);
+			reqObject.call_params.Add(RequestParamKeys.PageNameAlias, ServerConstants.PageName_Sync);
 			reqObject.call_params.Add(RequestParamKeys.GangIDAlias, Constants.CachedServerData_GangBO.GangId);
-			reqObject.call_params.Add(RequestParamKeys.SyncMissionStartStatusAlias, 1);
+			reqObject.call_params.Add(RequestParamKeys.SyncMissionStartStatusAlias, ServerConstants.SyncMissionStartStatus_DeductEnergy);
 			reqObject.call_params.Add(RequestParamKeys.SyncEnergyAlias, energy);
 			reqObject.call_params.Add(RequestParamKeys.SyncHealthAlias, health);
 			reqObject.call_params.Add(RequestParamKeys.SyncStaminaAlias, stamina);
@@ -139,9 +139,9 @@
 			request reqObject = new request();
 			
 			
-			reqObject.call_params.Add(RequestParamKeys.BuildTypeAlias, 2);
-			reqObject.call_params.Add(RequestParamKeys.AppTypeAlias, 2600);
-			reqObject.call_params.Add(RequestParamKeys.PageNameAlias, "gw3d_MissionCompleted.aspx");
+			reqObject.call_params.Add(RequestParamKeys.BuildTypeAlias, ServerConstants.BuildType);
+			reqObject.call_params.Add(RequestParamKeys.AppTypeAlias, ServerConstants.AppType);
+			reqObject.call_params.Add(RequestParamKeys.PageNameAlias, ServerConstants.PageName_MissionComplete);
 			reqObject.call_params.Add(RequestParamKeys.GangIDAlias, Constants.CachedServerData_GangBO.GangId);
 			reqObject.call_params.Add(RequestParamKeys.SyncMissionStartStatusAlias, 1);
 			reqObject.call_params.Add(RequestParamKeys.SyncEnergyAlias, energy);
@@ -162,9 +162,9 @@
 			request reqObject = new request();
 			
 			
-			reqObject.call_params.Add(RequestParamKeys.BuildTypeAlias, 2);
-			reqObject.call_params.Add(RequestParamKeys.AppTypeAlias, 2600);
-			reqObject.call_params.Add(RequestParamKeys.PageNameAlias, "gw3d_LeadersBoard.aspx");
+			reqObject.call_params.Add(RequestParamKeys.BuildTypeAlias, ServerConstants.BuildType);
+			reqObject.call_params.Add(RequestParamKeys.AppTypeAlias, ServerConstants.AppType);
+			reqObject.call_params.Add(RequestParamKeys.PageNameAlias, ServerConstants.PageName_Leaderboard);
 			reqObject.call_params.Add(RequestParamKeys.GangIDAlias, Constants.CachedServerData_GangBO.GangId);
 			reqObject.call_params.Add(RequestParamKeys.LeaderboardTypeAlias, leaderboardType);
 			
@@ -203,9 +203,9 @@
 			request reqObject = new request();
 			
 			
-			reqObject.call_params.Add(RequestParamKeys.BuildTypeAlias, 2);
-			reqObject.call_params.Add(RequestParamKeys.AppTypeAlias, 2600);
-			reqObject.call_params.Add(RequestParamKeys.PageNameAlias, "gw3d_store.aspx");
+			reqObject.call_params.Add(RequestParamKeys.BuildTypeAlias, ServerConstants.BuildType);
+			reqObject.call_params.Add(RequestParamKeys.AppTypeAlias, ServerConstants.AppType);
+			reqObject.call_params.Add(RequestParamKeys.PageNameAlias, ServerConstants.PageName_Store);
 			reqObject.call_params.Add(RequestParamKeys.GangIDAlias, Constants.CachedServerData_GangBO.GangId);
 			reqObject.call_params.Add(RequestParamKeys.cashDelta, cashDelta);
 			reqObject.call_params.Add(RequestParamKeys.goldDelta, goldDelta);
