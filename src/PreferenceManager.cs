@@ -889,9 +889,9 @@ public class PreferenceManager : object
     /// </summary>
     public static bool ShouldShowLeaderboard()
     {
-        int tmp = PlayerPrefs.GetInt(LEADERBOARDCOUNT, 0);
-        PlayerPrefs.SetInt(LEADERBOARDCOUNT, tmp + 1);
-        return tmp < leaderboardShowCount;
+        int timesAsked = PlayerPrefs.GetInt(LEADERBOARDCOUNT, 0);
+        PlayerPrefs.SetInt(LEADERBOARDCOUNT, timesAsked + 1);
+        return timesAsked < leaderboardShowCount;
     }
 
 
@@ -936,8 +936,8 @@ public class PreferenceManager : object
         // These starting values are only placeholders; both are overwritten before return and then
         // dropped.
         int xp = 1;
-        int m = 1;
-        return getXP_LEVEL(ref xp, ref m);
+        int xpLim = 1;
+        return getXP_LEVEL(ref xp, ref xpLim);
     }
 
     /// <summary>
