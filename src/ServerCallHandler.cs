@@ -351,7 +351,7 @@ public class ServerCallHandler :  MonoBehaviour
 		gang.Sessionid = "1";
 
 		Constants.CachedServerData_GangBO = gang;
-		Constants.setPlayerCoins((int)gang.gold);
+		Constants.setPlayerCoins(gang.gold);
 		Constants.setPlayerCash((int)gang.CashInHand);
 		Constants.GangName = gang.name;
 		ServerConstants.SessionID = gang.Sessionid;
