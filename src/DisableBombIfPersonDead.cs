@@ -24,8 +24,7 @@ public class DisableBombIfPersonDead : MonoBehaviour
             executedonce = true;
             // Lights are gathered again here, so lights added after Start are included.
             bombLights = bomb.GetComponentsInChildren<BlinkingLight>();
-            BlinkingLight[] array = bombLights;
-            foreach (BlinkingLight blinkingLight in array)
+            foreach (BlinkingLight blinkingLight in bombLights)
             {
                 blinkingLight.gameObject.SetActive(false);
             }

@@ -28,7 +28,7 @@ public class EnemyIndicator : MonoBehaviour
 		
 		_Cam = FindObjectOfType<MouseLook> ();
 		// Find matches a child's name, not a tag, so a child with this exact name is required.
-		_PointerTarget = _PointerTarget = transform.Find(PointerTargetTag);
+		_PointerTarget = transform.Find(PointerTargetTag);
 
 		is_Initialized = true;
 
