@@ -42,7 +42,7 @@ public class Enemys : MonoBehaviour
 		{
 			Target = GameObject.FindGameObjectWithTag(TargetTag).gameObject.transform;
 		}
-		if ((bool)Target)
+		if (Target)
 		{
 			PositionTarget = Target.transform.position;
 		}
@@ -55,12 +55,11 @@ public class Enemys : MonoBehaviour
 
 	public virtual void AIState()
 	{
-		AItype aItypes = AItypes;
 		// Enum value 0 re-picks a goal every 50 to 299 frames: a 40% chance (rolls 6 to 9 of 0 to
 		// 9) of the player, otherwise a random point.
-		if (aItypes != 0)
+		if (AItypes != 0)
 		{
-			if (aItypes != AItype.Attacker)
+			if (AItypes != AItype.Attacker)
 			{
 				return;
 			}
@@ -100,21 +99,21 @@ public class Enemys : MonoBehaviour
 
 	public virtual void MeleeDamage()
 	{
-		Collider[] array = Physics.OverlapSphere(base.transform.position, AttackDistance);
-		for (int i = 0; i < array.Length; i++)
+		Collider[] colliders = Physics.OverlapSphere(base.transform.position, AttackDistance);
+		for (int i = 0; i < colliders.Length; i++)
 		{
-			Collider collider = array[i];
+			Collider collider = colliders[i];
 			if (!collider)
 			{
 				continue;
 			}
 			Vector3 to = collider.transform.position - base.transform.position;
 			to.Normalize();
-			float num = Vector3.Dot(to, base.transform.forward);
+			float dot = Vector3.Dot(to, base.transform.forward);
 			// A dot product of at least 0.5 means within 60 degrees either side of forward.
-			if (!(num < 0.5f))
+			if (!(dot < 0.5f))
 			{
-				if ((bool)collider.transform.gameObject.GetComponent(typeof(Status)))
+				if (collider.transform.gameObject.GetComponent(typeof(Status)))
 				{
 					collider.transform.gameObject.GetComponent<Status>().ApplyDamage(AttackDamage, base.transform.forward);
 				}
@@ -132,14 +131,14 @@ public class Enemys : MonoBehaviour
 		AIState();
 		// Distance moved since last frame, read before lastPos is updated. It sets the run
 		// animation speed and detects being stuck.
-		float num = Vector3.Distance(base.transform.position, lastPos);
+		float moved = Vector3.Distance(base.transform.position, lastPos);
 		// Flattening the goal to the enemy's height keeps the turn to yaw only.
 		PositionTarget.y = base.transform.position.y;
-		Quaternion quaternion = Quaternion.LookRotation(PositionTarget - base.transform.position);
-		base.transform.rotation = Quaternion.Slerp(base.transform.rotation, quaternion, Time.deltaTime * 20f);
+		Quaternion lookRotation = Quaternion.LookRotation(PositionTarget - base.transform.position);
+		base.transform.rotation = Quaternion.Slerp(base.transform.rotation, lookRotation, Time.deltaTime * 20f);
 		distance = Vector3.Distance(PositionTarget, base.transform.position);
-		Model.GetComponent<Animation>()["Run"].speed = num * 2f;
-		if (num > 0.1f)
+		Model.GetComponent<Animation>()["Run"].speed = moved * 2f;
+		if (moved > 0.1f)
 		{
 			Model.GetComponent<Animation>().CrossFade("Run");
 		}
@@ -149,9 +148,9 @@ public class Enemys : MonoBehaviour
 			IsMoving = true;
 		}
 		// Barely moving counts as arrived, so a blocked enemy still attacks or idles.
-		if (distance <= AttackDistance || num < 0.1f)
+		if (distance <= AttackDistance || moved < 0.1f)
 		{
-			if ((bool)Target && Vector3.Distance(Target.transform.position, base.transform.position) <= AttackDistance)
+			if (Target && Vector3.Distance(Target.transform.position, base.transform.position) <= AttackDistance)
 			{
 				Model.GetComponent<Animation>().CrossFade("Attack");
 				if (Time.time >= attacktimetemp + AttackTime)
