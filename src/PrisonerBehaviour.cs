@@ -526,16 +526,16 @@ public class PrisonerBehaviour : MonoBehaviour
 
                 if (ShootingTarget)
                 {
-                    DamageManager d = ShootingTarget.GetComponent<DamageManager>();
+                    DamageManager targetHealth = ShootingTarget.GetComponent<DamageManager>();
                     // The cast truncates, so shootDamage 1.9 deals 1 and anything below 1 deals 0.
-                    if (GetComponent<DamageManager>().hp > 0) d.ApplyDamage((int) shootDamage, ShootingTarget.transform.position, 0);
+                    if (GetComponent<DamageManager>().hp > 0) targetHealth.ApplyDamage((int) shootDamage, ShootingTarget.transform.position, 0);
                     if (GetComponentInChildren<MultiShooter>())
                     {
                         GetComponentInChildren<MultiShooter>().ShootEffect();
                     }
 
                     // Shooting stops for good once the target or the player is out of health.
-                    if (d.hp <= 0)
+                    if (targetHealth.hp <= 0)
                     {
                         isShooting = false;
                         canShoot = false;
@@ -565,21 +565,21 @@ public class PrisonerBehaviour : MonoBehaviour
     {
         // Pitch ranges from 0.5 to 1.5, and volume follows it from 0.125 to 0.375. The flash tween
         // lasts 0.01 to 0.03 s.
-        float rd_btwn_0_o5_o5 = Random.Range(0.5f, 1.5f);
+        float randomPitch = Random.Range(0.5f, 1.5f);
         this.MuzzleFlash.SetActive(true);
         this.MuzzleFlash.transform.localScale = MuzzleScale;
         if (fireSound != null)
         {
-            fireSound.pitch = rd_btwn_0_o5_o5;
+            fireSound.pitch = randomPitch;
             fireSound.Play();
-            fireSound.volume = 0.25f * rd_btwn_0_o5_o5;
+            fireSound.volume = 0.25f * randomPitch;
         }
 
         float time = 0.02f;
         // Cancels any running tween and restores the stored scale before starting a new one, so
         // rapid shots always start from full size.
         LeanTween.cancel(this.MuzzleFlash);
-        LeanTween.scale(this.MuzzleFlash, Vector3.zero, time * rd_btwn_0_o5_o5).setLoopPingPong();
+        LeanTween.scale(this.MuzzleFlash, Vector3.zero, time * randomPitch).setLoopPingPong();
         Invoke("onMuzzleComplete", 0.5f);
     }
 
@@ -774,23 +774,23 @@ public class PrisonerBehaviour : MonoBehaviour
                 enemyAgent.speed = 0;
                 Animator enemyAnimator = enemyTarget.GetComponentInChildren<Animator>();
                 enemyAnimator.SetInteger("State", 19);
-                PrisonerBehaviour tempbehav = enemyTarget.GetComponent<PrisonerBehaviour>();
-                tempbehav.CarryItem.SetActive(false);
+                PrisonerBehaviour victim = enemyTarget.GetComponent<PrisonerBehaviour>();
+                victim.CarryItem.SetActive(false);
                 stolenItem.SetActive(true);
                 yield return new WaitForSeconds(2f);
                 // Lets the thief leave the snatch point on the next frame.
                 counter = TCount;
-                Point[] TargetPoints = enemyTarget.GetComponent<PrisonerBehaviour>().TargetGO.GetComponentsInChildren<Point>();
-                for (int i = 0; i < TargetPoints.Length; i += 2)
+                Point[] victimPoints = enemyTarget.GetComponent<PrisonerBehaviour>().TargetGO.GetComponentsInChildren<Point>();
+                for (int i = 0; i < victimPoints.Length; i += 2)
                 {
-                    TargetPoints[i] = GetComponent<Point>();
+                    victimPoints[i] = GetComponent<Point>();
                 }
 
                 enemyAgent.speed = initialSpeed;
 
                 // Pointing the victim's thiefTarget at this character makes the victim's Update
                 // start chasing it.
-                tempbehav.thiefTarget = gameObject;
+                victim.thiefTarget = gameObject;
             }
         }
     }
@@ -1296,10 +1296,10 @@ public class PrisonerBehaviour : MonoBehaviour
                 DestSet = false;
                 index = TargetPoints.Length - 1;
                 TargetPoints[index] = PanicPoint;
-                var canComp = GetComponent<UsePanicPath>();
-                if (canComp)
+                var panicPath = GetComponent<UsePanicPath>();
+                if (panicPath)
                 {
-                    canComp.startPanicPathBehaviour();
+                    panicPath.startPanicPathBehaviour();
                 }
             }
         }
@@ -1400,11 +1400,10 @@ public class PrisonerBehaviour : MonoBehaviour
         isShooting = canShoot = false;
         if (isKillerWithBody)
         {
-            GameObject gtemp = deadBody;
             // Unparents the body so it stays in the world and falls on its own when this character
             // dies.
-            gtemp.transform.parent = null;
-            Animator body = gtemp.GetComponentInChildren<Animator>();
+            deadBody.transform.parent = null;
+            Animator body = deadBody.GetComponentInChildren<Animator>();
             body.SetInteger("State", 60);
         }
     }
