@@ -223,8 +223,7 @@ public class EnemySpawnManager : MonoBehaviour
         {
             if (!Methods.isPaused())
             {
-                int i = sadLvlManager.generateSADEnemyId();
-                spawnEnemy(i);
+                spawnEnemy(sadLvlManager.generateSADEnemyId());
             }
 
             yield return new WaitForSeconds(spawnTimer);
@@ -294,30 +293,30 @@ public class EnemySpawnManager : MonoBehaviour
                 break;
 
             case 1:
-                EnemySoldierScript t1 = simpleSoldierPrefab.Spawn(getSoldierStartFixedSpawnPoint());
-                t1.playStepSound();
-                t1.onSoldierSpawnSAD(sadLvlManager.getEnemyData(pEnemyType));
+                EnemySoldierScript soldier = simpleSoldierPrefab.Spawn(getSoldierStartFixedSpawnPoint());
+                soldier.playStepSound();
+                soldier.onSoldierSpawnSAD(sadLvlManager.getEnemyData(pEnemyType));
                 break;
 
             case 2:
-                EnemyCommandoScript t2 = commandoPrefab.Spawn(getSoldierStartFixedSpawnPoint());
-                t2.onRocketSpawnSAD(sadLvlManager.getEnemyData(pEnemyType));
+                EnemyCommandoScript commando = commandoPrefab.Spawn(getSoldierStartFixedSpawnPoint());
+                commando.onRocketSpawnSAD(sadLvlManager.getEnemyData(pEnemyType));
                 break;
 
             case 3:
-                EnemyHUMVScript t3 = humVPrefab.Spawn(getTankStartFixedSpawnPoint());
-                t3.onHUMVSpawnSAD(sadLvlManager.getEnemyData(pEnemyType));
+                EnemyHUMVScript humv = humVPrefab.Spawn(getTankStartFixedSpawnPoint());
+                humv.onHUMVSpawnSAD(sadLvlManager.getEnemyData(pEnemyType));
 
                 break;
 
             case 5:
-                EnemyCopterScript t4 = helicopterPrefab.Spawn(getCopterStartFixedSpawnPoint());
-                t4.onCopterSpawnSAD(sadLvlManager.getEnemyData(pEnemyType));
+                EnemyCopterScript copter = helicopterPrefab.Spawn(getCopterStartFixedSpawnPoint());
+                copter.onCopterSpawnSAD(sadLvlManager.getEnemyData(pEnemyType));
                 break;
 
             case 4:
-                EnemyTankScript t5 = tankPrefab.Spawn(getTankStartFixedSpawnPoint());
-                t5.onTankSpawnSAD(sadLvlManager.getEnemyData(pEnemyType));
+                EnemyTankScript tank = tankPrefab.Spawn(getTankStartFixedSpawnPoint());
+                tank.onTankSpawnSAD(sadLvlManager.getEnemyData(pEnemyType));
                 break;
         }
     }
@@ -332,31 +331,31 @@ public class EnemySpawnManager : MonoBehaviour
         switch (pEnemyType + 1)
         {
             case 1:
-                EnemySoldierScript t1 = simpleSoldierPrefab.Spawn(getSoldierStartFixedSpawnPoint());
-                t1.playStepSound();
+                EnemySoldierScript soldier = simpleSoldierPrefab.Spawn(getSoldierStartFixedSpawnPoint());
+                soldier.playStepSound();
                 // Start and exit counters advance once per spawn and the lists are built in pairs,
                 // so start point sN goes with exit point eN.
-                t1.onSoldierSpawnPAB(sadLvlManager.getEnemyData(pEnemyType), getSoldierExitFixedSpawnPoint());
+                soldier.onSoldierSpawnPAB(sadLvlManager.getEnemyData(pEnemyType), getSoldierExitFixedSpawnPoint());
                 break;
 
             case 2:
-                EnemyCommandoScript t2 = commandoPrefab.Spawn(getSoldierStartFixedSpawnPoint());
-                t2.onRocketSpawnPAB(sadLvlManager.getEnemyData(pEnemyType), getSoldierExitFixedSpawnPoint());
+                EnemyCommandoScript commando = commandoPrefab.Spawn(getSoldierStartFixedSpawnPoint());
+                commando.onRocketSpawnPAB(sadLvlManager.getEnemyData(pEnemyType), getSoldierExitFixedSpawnPoint());
                 break;
 
             case 3:
-                EnemyHUMVScript t3 = humVPrefab.Spawn(getTankStartFixedSpawnPoint());
-                t3.onHUMVSpawnPAB(sadLvlManager.getEnemyData(pEnemyType), getTankExitFixedSpawnPoint());
+                EnemyHUMVScript humv = humVPrefab.Spawn(getTankStartFixedSpawnPoint());
+                humv.onHUMVSpawnPAB(sadLvlManager.getEnemyData(pEnemyType), getTankExitFixedSpawnPoint());
                 break;
 
             case 5:
-                EnemyCopterScript t4 = helicopterPrefab.Spawn(getCopterStartFixedSpawnPoint());
-                t4.onCopterSpawnPAB(sadLvlManager.getEnemyData(pEnemyType), getCopterExitFixedSpawnPoint());
+                EnemyCopterScript copter = helicopterPrefab.Spawn(getCopterStartFixedSpawnPoint());
+                copter.onCopterSpawnPAB(sadLvlManager.getEnemyData(pEnemyType), getCopterExitFixedSpawnPoint());
                 break;
 
             case 4:
-                EnemyTankScript t5 = tankPrefab.Spawn(getTankStartFixedSpawnPoint());
-                t5.onTankSpawnPAB(sadLvlManager.getEnemyData(pEnemyType), getTankExitFixedSpawnPoint());
+                EnemyTankScript tank = tankPrefab.Spawn(getTankStartFixedSpawnPoint());
+                tank.onTankSpawnPAB(sadLvlManager.getEnemyData(pEnemyType), getTankExitFixedSpawnPoint());
                 break;
         }
     }
@@ -474,31 +473,31 @@ public class EnemySpawnManager : MonoBehaviour
 
         soldierExitSpawnPointList = new List<GameObject>();
 
-        GameObject temp = PABlevelPositionData[lvlPos].SoldierSpawnPointParent.transform.Find("Start").gameObject;
+        GameObject startPoints = PABlevelPositionData[lvlPos].SoldierSpawnPointParent.transform.Find("Start").gameObject;
 
-        GameObject te = PABlevelPositionData[lvlPos].SoldierSpawnPointParent.transform.Find("Exit").gameObject;
+        GameObject exitPoints = PABlevelPositionData[lvlPos].SoldierSpawnPointParent.transform.Find("Exit").gameObject;
 
-        saveStartAndExitPoints(temp, te, soldierStartSpawnPointList, soldierExitSpawnPointList);
+        saveStartAndExitPoints(startPoints, exitPoints, soldierStartSpawnPointList, soldierExitSpawnPointList);
         #endregion
 
         #region TankSetup
         tankStartSpawnPointList = new List<GameObject>();
         tankExitSpawnPointList = new List<GameObject>();
 
-        temp = PABlevelPositionData[lvlPos].TankSpawnPointParent.transform.Find("Start").gameObject;
-        te = PABlevelPositionData[lvlPos].TankSpawnPointParent.transform.Find("Exit").gameObject;
+        startPoints = PABlevelPositionData[lvlPos].TankSpawnPointParent.transform.Find("Start").gameObject;
+        exitPoints = PABlevelPositionData[lvlPos].TankSpawnPointParent.transform.Find("Exit").gameObject;
 
-        saveStartAndExitPoints(temp, te, tankStartSpawnPointList, tankExitSpawnPointList);
+        saveStartAndExitPoints(startPoints, exitPoints, tankStartSpawnPointList, tankExitSpawnPointList);
         #endregion
 
         #region CopterSetup
         copterStartSpawnPointList = new List<GameObject>();
         copterExitSpawnPointList = new List<GameObject>();
 
-        temp = PABlevelPositionData[lvlPos].CopterSpawnPointParent.transform.Find("Start").gameObject;
-        te = PABlevelPositionData[lvlPos].CopterSpawnPointParent.transform.Find("Exit").gameObject;
+        startPoints = PABlevelPositionData[lvlPos].CopterSpawnPointParent.transform.Find("Start").gameObject;
+        exitPoints = PABlevelPositionData[lvlPos].CopterSpawnPointParent.transform.Find("Exit").gameObject;
 
-        saveStartAndExitPoints(temp, te, copterStartSpawnPointList, copterExitSpawnPointList);
+        saveStartAndExitPoints(startPoints, exitPoints, copterStartSpawnPointList, copterExitSpawnPointList);
         #endregion
 
 
