@@ -477,7 +477,7 @@ public class EnemyScript : MonoBehaviour
             yield return new WaitForEndOfFrame();
             self.destination = target.transform.position;
             // Distance from the previous frame is used, so an arrival registers one frame late.
-            if (distance <= 5f)
+            if (distance <= EXIT_DISTANCE_OFFSET)
             {
                 PABRecycle();
             }
@@ -497,7 +497,7 @@ public class EnemyScript : MonoBehaviour
                 Quaternion.LookRotation(target.transform.position - transform.position),
                 rotationSpeed * Time.deltaTime);
             transform.position = transform.position + (transform.forward * myData.moveSpeed * Time.deltaTime);
-            if (distance <= 5f)
+            if (distance <= EXIT_DISTANCE_OFFSET)
             {
                 PABRecycle();
             }
@@ -888,9 +888,9 @@ public class EnemyScript : MonoBehaviour
         IsAlive = false;
     }
 
-    public void SetIsHeadShot(bool flag)
+    public void SetIsHeadShot(bool isHeadShot)
     {
-        isHeadShot = flag;
+        this.isHeadShot = isHeadShot;
     }
 
     public virtual void playDeathAnimation()
@@ -1020,8 +1020,7 @@ public class EnemyScript : MonoBehaviour
     {
         if (!disableFireEffect)
         {
-            Vector3 v3 = new Vector3(playerScript.transform.position.x, playerScript.transform.position.y, playerScript.transform.position.z);
-            transform.LookAt(v3);
+            transform.LookAt(playerScript.transform.position);
             if (MuzzleFlash != null)
             {
                 animateMuzzle();
