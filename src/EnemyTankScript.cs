@@ -61,13 +61,13 @@ public class EnemyTankScript : EnemyScript {
 
     IEnumerator moveTankHead()
     {
-        Quaternion lookOnLook;
+        Quaternion lookRotation;
         while (true)
         {
             yield return new WaitForEndOfFrame();
-            lookOnLook = Quaternion.LookRotation(getTarget().transform.position - tankTop.transform.position);
+            lookRotation = Quaternion.LookRotation(getTarget().transform.position - tankTop.transform.position);
             // Turns at most speed (200) degrees per second, about 3.3 degrees per frame at 60 fps.
-            tankTop.transform.rotation = Quaternion.RotateTowards(tankTop.transform.rotation, lookOnLook, speed * Time.deltaTime);
+            tankTop.transform.rotation = Quaternion.RotateTowards(tankTop.transform.rotation, lookRotation, speed * Time.deltaTime);
             yield return Methods._sync(this);
         }
     }

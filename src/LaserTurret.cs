@@ -71,10 +71,10 @@ public class LaserTurret : MonoBehaviour {
         }
         _burnEffect.SetActive(true);
         Rigidbody rb =  GetComponentInParent<Rigidbody>();
-        AeroplaneAiControl copt = GetComponentInParent<AeroplaneAiControl>();
-        if (copt)
+        AeroplaneAiControl copterControl = GetComponentInParent<AeroplaneAiControl>();
+        if (copterControl)
         {
-            copt.enabled = false;
+            copterControl.enabled = false;
         }
         // Only for non-car bodies: constraints are released and gravity is enabled with zero drag,
         // so the body falls. The rotors change to speed 10.
@@ -102,10 +102,10 @@ public class LaserTurret : MonoBehaviour {
         }
         while (_enemyDriver.currentHealth > 0 && _player && _player.playerCurrentHealth>0)
         {
-            Quaternion Tarqua = Quaternion.LookRotation(_player.transform.position - transform.position);
+            Quaternion targetRotation = Quaternion.LookRotation(_player.transform.position - transform.position);
             // Only the yaw follows the player, the short way round; pitch and roll are kept, updated
             // every 0.05 s.
-            transform.eulerAngles = new Vector3(transform.eulerAngles.x, Mathf.LerpAngle(transform.eulerAngles.y, Tarqua.eulerAngles.y, Time.deltaTime * 10), transform.eulerAngles.z);
+            transform.eulerAngles = new Vector3(transform.eulerAngles.x, Mathf.LerpAngle(transform.eulerAngles.y, targetRotation.eulerAngles.y, Time.deltaTime * 10), transform.eulerAngles.z);
             yield return new WaitForSeconds(.05f);
         }
     }
