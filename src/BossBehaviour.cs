@@ -181,8 +181,8 @@ public class BossBehaviour : MonoBehaviour {
 					currentHidePoint=p.transform;
 				}
 			}
-			float newDist2=Vector3.Distance(transform.position,TargetPoints[TargetPoints.Length-1].transform.position);
-			if(newDist2 < dist){
+			float lastPointDist=Vector3.Distance(transform.position,TargetPoints[TargetPoints.Length-1].transform.position);
+			if(lastPointDist < dist){
 				currentHidePoint=TargetPoints[TargetPoints.Length-1].transform;
 			}
 			currentTarget = currentHidePoint;		

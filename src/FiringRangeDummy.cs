@@ -40,13 +40,13 @@ public class FiringRangeDummy : MonoBehaviour
             // Only x differs, so this is the x gap to Left. For example, a gap of 5 at Speed 10
             // gives a 0.5 s move, then a wait of 0.5 s plus 1 s, since the integer
             // Random.Range(1,2) returns 1.
-            float t = Vector3.Distance(transform.localPosition, new Vector3(Left, transform.localPosition.y, transform.localPosition.z));
-            MoveLeft(t / Speed);
-            yield return new WaitForSeconds((t / Speed)+UnityEngine.Random.Range(1,2));
+            float distance = Vector3.Distance(transform.localPosition, new Vector3(Left, transform.localPosition.y, transform.localPosition.z));
+            MoveLeft(distance / Speed);
+            yield return new WaitForSeconds((distance / Speed)+UnityEngine.Random.Range(1,2));
 
-            t = Vector3.Distance(transform.localPosition, new Vector3(Right, transform.localPosition.y, transform.localPosition.z));
-            MoveRight(t / Speed);
-            yield return new WaitForSeconds((t / Speed)+UnityEngine.Random.Range(1,2));
+            distance = Vector3.Distance(transform.localPosition, new Vector3(Right, transform.localPosition.y, transform.localPosition.z));
+            MoveRight(distance / Speed);
+            yield return new WaitForSeconds((distance / Speed)+UnityEngine.Random.Range(1,2));
         }
     }
 

@@ -82,10 +82,10 @@ public class Sniper3DClimberZombie : MonoBehaviour
 
 		// Travel time is straight-line distance divided by climbSpeed; the height is matched
 		// separately within 0.25 seconds.
-		float d = Vector3.Distance(transform.position, e.target.transform.position)/climbSpeed;
+		float travelTime = Vector3.Distance(transform.position, e.target.transform.position)/climbSpeed;
 		
-		LeanTween.moveX(gameObject, tp.x, d).setEase(LeanTweenType.linear);
-		LeanTween.moveZ(gameObject, tp.z, d).setEase(LeanTweenType.linear);
+		LeanTween.moveX(gameObject, tp.x, travelTime).setEase(LeanTweenType.linear);
+		LeanTween.moveZ(gameObject, tp.z, travelTime).setEase(LeanTweenType.linear);
 		
 		LeanTween.moveY(gameObject, tp.y, 0.25f).setEase(LeanTweenType.linear);
 		
