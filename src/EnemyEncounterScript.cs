@@ -75,10 +75,10 @@ public class EnemyEncounterScript : MonoBehaviour
                     original_speed = _vehicle.MaxSpeed;
                     other.gameObject.GetComponentInParent<UnityStandardAssets.Vehicles.Car.CarController>().MaxSpeed = speedOfEncounter;
 
-                    foreach (PrisonerBehaviour go in EnemiesToBeActivated)
+                    foreach (PrisonerBehaviour enemy in EnemiesToBeActivated)
 					{
-						go.enabled = true;
-                        enemyP = go;
+						enemy.enabled = true;
+                        enemyP = enemy;
 						// One second passes between waking each enemy and letting it panic.
 						yield return new WaitForSeconds(1);
 

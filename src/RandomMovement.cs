@@ -106,9 +106,9 @@ public class RandomMovement : MonoBehaviour
                 pathSize = source.transform.childCount;
                 path = new Transform[pathSize];
             }
-            for (int i = 0; i < source.transform.childCount; i++)
+            for (int child = 0; child < source.transform.childCount; child++)
             {
-                path[i] = source.transform.GetChild(i);
+                path[child] = source.transform.GetChild(child);
             }
             if (loop)
             {

@@ -13,8 +13,6 @@ public class detectEnemy : MonoBehaviour
 
     private bool isActivated;
 
-    public detectEnemy() { }
-
     public void ActivateAfter(float time)
     {
         StartCoroutine(ActivateRoutine(time));
