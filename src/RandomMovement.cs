@@ -106,9 +106,9 @@ public class RandomMovement : MonoBehaviour
                 pathSize = source.transform.childCount;
                 path = new Transform[pathSize];
             }
-            for (int child = 0; child < source.transform.childCount; child++)
+            for (int childIndex = 0; childIndex < source.transform.childCount; childIndex++)
             {
-                path[child] = source.transform.GetChild(child);
+                path[childIndex] = source.transform.GetChild(childIndex);
             }
             if (loop)
             {
